@@ -1,0 +1,7 @@
+namespace GooglePlayGames.BasicApi.Multiplayer
+{
+	/// <summary>
+	/// Receives the match and whether it should launch without prompting.
+	/// </summary>
+	public delegate void MatchDelegate(TurnBasedMatch match, bool shouldAutoLaunch);
+}

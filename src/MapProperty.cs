@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Loads the current mission's scene on top of the open map scene.
+/// </summary>
+public class MapProperty : MonoBehaviour {
+	public string[] missions;
+	// Use this for initialization
+	void Awake () {
+		// currentMission must be a valid index into missions, or this throws.
+		int currentLevel = LevelsMissionManager.instance.currentMission;
+		Application.LoadLevelAdditive (missions [currentLevel]);
+	}
+	void Start () {
+	
+	}
+}
