@@ -197,7 +197,7 @@ public class GarageScreenScript : MonoBehaviour
 			ScreenHandlerMainMenu.instance.EnableLevelSelectionScreen();
 			Game.lastScreen = GameScreens.Garage;
 		}
-		else if (Game.lastScreen == GameScreens.MainMenu) {
+		else if (Game.lastScreen == GameScreens.Menu) {
 			// Leaving while the viewed car is still locked keeps the browsed car as the current
 			// one, and its saved colour is copied for the podium. The podium car is regenerated
 			// after this either way.

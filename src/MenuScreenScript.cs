@@ -38,6 +38,7 @@ public class MenuScreenScript : MonoBehaviour
 		Chartboost.setAutoCacheAds (true);
 		Advertisements.Create ();
 		Purchaser.Create ();
+		IAPDemo.Create ();
 		SocialDemo.Create ();
 		AnalyticsDemo.Create ();
 		// Caches a rewarded video for the home screen so it can play without a load delay.

@@ -160,7 +160,7 @@ public class StoreScreenScript : MonoBehaviour
 
 	public void OnBackButtonPressed()
 	{
-		if (Game.lastScreen == GameScreens.MainMenu)
+		if (Game.lastScreen == GameScreens.Menu)
 		{
 			ScreenHandlerMainMenu.instance.EnableMainMenuScreen();
 			this.gameObject.SetActive(false);

@@ -9,7 +9,8 @@ public enum GameState
 	Running,
 	Paused,
 	GameOver,
-	GameLoading
+	GameLoading,
+	Initializing
 }
 
 public enum GameScreens {

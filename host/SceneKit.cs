@@ -1,0 +1,42 @@
+// What the Unity editor does when it lays out a scene: make objects under a parent, add components,
+// and wire the plain widgets a script's serialized fields point at.
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GameHost
+{
+	static class SceneKit
+	{
+		static readonly Type[] widgetTypes = { typeof(Text), typeof(Image), typeof(Slider), typeof(Button), typeof(InputField),
+			typeof(ScrollRect), typeof(CanvasGroup), typeof(AudioSource), typeof(ParticleSystem), typeof(Animation), typeof(RectTransform) };
+
+		public static GameObject Make(string name, Transform parent = null)
+		{
+			var go = new GameObject(name);
+			if (parent) go.transform.parent = parent;
+			return go;
+		}
+
+		/// <summary>A child object of the given name holding a new component of type T.</summary>
+		public static T Add<T>(string name, Transform parent) where T : Component
+		{
+			return Make(name, parent).AddComponent<T>();
+		}
+
+		/// <summary>The generic pass: each null public field of c that holds a GameObject, Transform or plain widget gets
+		/// a child object named after the field, as an editor would have wired it. Cross-references, arrays and values
+		/// are set by hand.</summary>
+		public static T Fill<T>(T c) where T : Component
+		{
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+				if (f.GetValue(c) as UnityEngine.Object) continue;
+				if (f.FieldType == typeof(GameObject)) f.SetValue(c, Make(f.Name, c.transform));
+				else if (f.FieldType == typeof(Transform)) f.SetValue(c, Make(f.Name, c.transform).transform);
+				else if (Array.IndexOf(widgetTypes, f.FieldType) >= 0) f.SetValue(c, Make(f.Name, c.transform).AddComponent(f.FieldType));
+			}
+			return c;
+		}
+	}
+}

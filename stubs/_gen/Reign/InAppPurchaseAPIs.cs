@@ -1,0 +1,13 @@
+// GENERATED SKELETON - replace with the real stand-in
+using System; using System.Collections; using System.Collections.Generic;
+using UnityEngine;
+namespace Reign
+{
+    public enum InAppPurchaseAPIs
+    {
+        Windows_MicrosoftStore,
+        BlackBerry_BlackBerryWorld,
+        iOS_AppleStore,
+        Android_GooglePlay,
+    }
+}

@@ -1,0 +1,11 @@
+// GENERATED SKELETON - replace with the real stand-in
+using System; using System.Collections; using System.Collections.Generic;
+using UnityEngine;
+namespace Reign
+{
+    public enum InAppPurchaseTypes
+    {
+        consumable,
+        nonConsumable,
+    }
+}

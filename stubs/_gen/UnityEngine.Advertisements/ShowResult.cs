@@ -1,0 +1,12 @@
+// GENERATED SKELETON - replace with the real stand-in
+using System; using System.Collections; using System.Collections.Generic;
+using UnityEngine;
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult
+    {
+        Failed,
+        Skipped,
+        Finished,
+    }
+}

@@ -1,0 +1,11 @@
+// GENERATED SKELETON - replace with the real stand-in
+using System; using System.Collections; using System.Collections.Generic;
+using UnityEngine;
+namespace UnityEngine.Purchasing
+{
+    public class Product
+    {
+        public ProductDefinition definition { get; set; }
+        public bool availableToPurchase { get; set; }
+    }
+}

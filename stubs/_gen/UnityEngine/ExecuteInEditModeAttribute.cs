@@ -1,0 +1,8 @@
+// GENERATED SKELETON - replace with the real stand-in
+using System; using System.Collections; using System.Collections.Generic;
+namespace UnityEngine
+{
+    public class ExecuteInEditModeAttribute : System.Attribute
+    {
+    }
+}

@@ -1,0 +1,13 @@
+// GENERATED SKELETON - replace with the real stand-in
+using System; using System.Collections; using System.Collections.Generic;
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; set; }
+        public static float fixedDeltaTime { get; set; }
+        public static float realtimeSinceStartup { get; set; }
+        public static float time { get; set; }
+        public static float timeScale { get; set; }
+    }
+}
