@@ -10,6 +10,9 @@ namespace UnityEngine
 		/// <summary>Where Debug.Log, Application.OpenURL and the stand-ins print a line.</summary>
 		public static Action<string> Log = Console.WriteLine;
 
+		/// <summary>Exceptions thrown by scripts (messages, coroutines, invokes, host calls): printed as Unity logs them, and kept here.</summary>
+		public static readonly List<string> Errors = new List<string>();
+
 		/// <summary>True once Application.Quit was called.</summary>
 		public static bool QuitRequested { get { throw new NotImplementedException(); } }
 
