@@ -26,17 +26,25 @@ namespace GameHost
 		}
 
 		/// <summary>The generic pass: each null public field of c that holds a GameObject, Transform or plain widget gets
-		/// a child object named after the field, as an editor would have wired it. Cross-references, arrays and values
-		/// are set by hand.</summary>
-		public static T Fill<T>(T c) where T : Component
+		/// a child object named after the field, as an editor would have wired it; a null AnimationCurve becomes the
+		/// straight 0..1 ramp. Fields named in skip stay null. Cross-references, arrays and values are set by hand.</summary>
+		public static T Fill<T>(T c, params string[] skip) where T : Component
 		{
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+				if (Array.IndexOf(skip, f.Name) >= 0) continue;
+				if (f.FieldType == typeof(AnimationCurve)) { if (f.GetValue(c) == null) f.SetValue(c, AnimationCurve.Linear(0, 0, 1, 1)); continue; }
 				if (f.GetValue(c) as UnityEngine.Object) continue;
 				if (f.FieldType == typeof(GameObject)) f.SetValue(c, Make(f.Name, c.transform));
 				else if (f.FieldType == typeof(Transform)) f.SetValue(c, Make(f.Name, c.transform).transform);
 				else if (Array.IndexOf(widgetTypes, f.FieldType) >= 0) f.SetValue(c, Make(f.Name, c.transform).AddComponent(f.FieldType));
 			}
 			return c;
+		}
+
+		/// <summary>Add, then Fill: a child holding T with its plain widgets wired.</summary>
+		public static T Part<T>(string name, Transform parent, params string[] skip) where T : Component
+		{
+			return Fill(Add<T>(name, parent), skip);
 		}
 	}
 }

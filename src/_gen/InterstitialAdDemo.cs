@@ -1,7 +1,0 @@
-// GENERATED SKELETON - replace with the real stand-in
-using System; using System.Collections; using System.Collections.Generic;
-using UnityEngine;
-public class InterstitialAdDemo : MonoBehaviour
-{
-        public static bool AdCachedStatus() { throw new System.NotImplementedException(); }
-}

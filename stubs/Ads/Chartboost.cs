@@ -1,0 +1,72 @@
+// Stand-in for the Chartboost SDK (rewarded videos and interstitials): nothing is cached until a test's own call
+// (Chartboost.SupplyAdForTest / SupplyInterstitialForTest) supplies one; showing a supplied rewarded video
+// completes it and raises didCompleteRewardedVideo.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace ChartboostSDK
+{
+	public class CBLocation
+	{
+		public static readonly CBLocation HomeScreen = new CBLocation("Home Screen");
+
+		readonly string name;
+
+		CBLocation(string name) { this.name = name; }
+
+		public override string ToString() { return name; }
+	}
+
+	public static class Chartboost
+	{
+		public static event Action<CBLocation, int> didCompleteRewardedVideo;
+
+		static readonly Queue<int> rewardedVideos = new Queue<int>();
+		static int interstitials;
+
+		public static void Create() { Host.Log("[Chartboost] started"); }
+
+		public static void setShouldPauseClickForConfirmation(bool shouldPause) { }
+
+		public static void setAutoCacheAds(bool autoCacheAds) { }
+
+		public static void cacheInterstitial(CBLocation location) { Host.Log("[Chartboost] cache interstitial at " + location + ": " + (interstitials > 0 ? "cached" : "none to cache")); }
+
+		public static bool hasInterstitial(CBLocation location) { return interstitials > 0; }
+
+		public static void showInterstitial(CBLocation location)
+		{
+			if (interstitials > 0) {
+				interstitials--;
+				Host.Log("[Chartboost] interstitial at " + location + " shown");
+			} else {
+				Host.Log("[Chartboost] no interstitial at " + location + " to show");
+			}
+		}
+
+		public static void cacheRewardedVideo(CBLocation location) { Host.Log("[Chartboost] cache rewarded video at " + location + ": " + (rewardedVideos.Count > 0 ? "cached" : "none to cache")); }
+
+		public static bool hasRewardedVideo(CBLocation location) { return rewardedVideos.Count > 0; }
+
+		public static void showRewardedVideo(CBLocation location)
+		{
+			if (rewardedVideos.Count == 0) {
+				Host.Log("[Chartboost] no rewarded video at " + location + " to show");
+				return;
+			}
+			int reward = rewardedVideos.Dequeue();
+			Host.Log("[Chartboost] rewarded video at " + location + " watched to the end");
+			if (didCompleteRewardedVideo != null) didCompleteRewardedVideo(location, reward);
+		}
+
+		/// <summary>Test hook: one rewarded video is cached, paying the given reward when completed.</summary>
+		public static void SupplyAdForTest(int reward = 1) { rewardedVideos.Enqueue(reward); }
+
+		/// <summary>Test hook: one interstitial is cached.</summary>
+		public static void SupplyInterstitialForTest() { interstitials++; }
+
+		/// <summary>Test hook: nothing cached, no handlers left from earlier tests (call before loading a scene).</summary>
+		public static void ResetForTest() { rewardedVideos.Clear(); interstitials = 0; didCompleteRewardedVideo = null; }
+	}
+}

@@ -1,0 +1,58 @@
+// Stand-in for the Unity engine: the attributes the scripts carry and small enums (text wrap modes, platforms).
+using System;
+
+namespace UnityEngine
+{
+	public class HeaderAttribute : Attribute
+	{
+		public readonly string header;
+		public HeaderAttribute(string header) { this.header = header; }
+	}
+
+	public class TooltipAttribute : Attribute
+	{
+		public readonly string tooltip;
+		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+	}
+
+	public class RangeAttribute : Attribute
+	{
+		public readonly float min;
+		public readonly float max;
+		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+	}
+
+	/// <summary>AddComponent adds the required type first when the object lacks it.</summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class RequireComponentAttribute : Attribute
+	{
+		public readonly Type m_Type0;
+		public RequireComponentAttribute(Type requiredComponent) { m_Type0 = requiredComponent; }
+	}
+
+	public class ExecuteInEditModeAttribute : Attribute
+	{
+	}
+
+	public class DisallowMultipleComponentAttribute : Attribute
+	{
+	}
+
+	public enum HorizontalWrapMode
+	{
+		Wrap
+	}
+
+	public enum VerticalWrapMode
+	{
+		Truncate,
+		Overflow
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXPlayer,
+		IPhonePlayer,
+		Android
+	}
+}

@@ -1,9 +1,0 @@
-// GENERATED SKELETON - replace with the real stand-in
-using System; using System.Collections; using System.Collections.Generic;
-using UnityEngine;
-namespace GooglePlayGames.Native.PInvoke
-{
-    public class PlatformConfiguration
-    {
-    }
-}
