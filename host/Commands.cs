@@ -6,7 +6,10 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
+using System.Diagnostics;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.UI;
 
 namespace GameHost
@@ -42,13 +45,13 @@ quit";
 				switch (verb) {
 				case "click": Click(rest); break;
 				case "type": Type(args); break;
-				case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); Host.Step(); break;
-				case "tap": Host.Tap(); Host.Step(); break;
+				case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); Frame(); break;
+				case "tap": Host.Tap(); Frame(); break;
 				case "hold": Host.HoldAxis(args[0], Number(args[1])); break;
-				case "wait": Host.Wait(Number(rest)); break;
-				case "collide": Host.Collide(Find(args[0], true), Find(args[1], true), args.Count > 2 ? Number(args[2]) : 10f); Host.Step(); break;
-				case "trigger": Host.Trigger(Find(args[0], true), Find(args[1], true)); Host.Step(); break;
-				case "leave": Host.Leave(Find(args[0], true), Find(args[1], true)); Host.Step(); break;
+				case "wait": for (int n = (int)Math.Ceiling(Number(rest) * 60 - 1e-4); n > 0; n--) Frame(); break;
+				case "collide": Host.Collide(Find(args[0], true), Find(args[1], true), args.Count > 2 ? Number(args[2]) : 10f); Frame(); break;
+				case "trigger": Host.Trigger(Find(args[0], true), Find(args[1], true)); Frame(); break;
+				case "leave": Host.Leave(Find(args[0], true), Find(args[1], true)); Frame(); break;
 				case "show": Show(rest); break;
 				case "prefs": Prefs(); break;
 				case "help": Host.Log(Help); break;
@@ -99,6 +102,15 @@ quit";
 			} catch (TargetInvocationException e) {
 				Host.Report(e);
 			}
+			Frame();
+		}
+
+		/// <summary>One frame, after any leaderboard reply under way has come in: the network answers within a frame,
+		/// so runs repeat exactly.</summary>
+		public static void Frame()
+		{
+			var clock = Stopwatch.StartNew();
+			while (UnityWebRequest.InFlight > 0 && clock.ElapsedMilliseconds < 5000) Thread.Sleep(1);
 			Host.Step();
 		}
 
@@ -165,25 +177,39 @@ quit";
 
 		static void Show(string path)
 		{
-			List<GameObject> all = Host.Objects.ToList();
 			var children = new Dictionary<Transform, List<GameObject>>();
 			var roots = new List<GameObject>();
-			foreach (GameObject go in all) {
+			foreach (GameObject go in Host.Objects) {
 				Transform p = go.transform.parent;
 				if (!p) { roots.Add(go); continue; }
 				if (!children.TryGetValue(p, out List<GameObject> list)) children[p] = list = new List<GameObject>();
 				list.Add(go);
 			}
-			var sb = new StringBuilder();
-			if (path.Length == 0) foreach (GameObject r in roots) Show(r, 0, children, sb);
-			else Show(Find(path.Trim('"'), false), 0, children, sb);
-			Host.Log(sb.ToString().TrimEnd());
+			IEnumerable<GameObject> shown = path.Length == 0 ? roots : new[] { Find(path.Trim('"'), false) };
+			Host.Log(string.Join("\n", shown.SelectMany(go => Render(go, children))));
 		}
 
-		static void Show(GameObject go, int depth, Dictionary<Transform, List<GameObject>> children, StringBuilder sb)
+		/// <summary>An object and, unless it is off, its children indented below it; children that fit go on its line
+		/// in braces.</summary>
+		static List<string> Render(GameObject go, Dictionary<Transform, List<GameObject>> children)
 		{
-			sb.Append(' ', depth * 2).Append(go.name);
-			if (!go.activeSelf) { sb.AppendLine(" (off)"); return; }
+			if (!go.activeSelf) return new List<string> { go.name + " (off)" };
+			string head = Describe(go);
+			List<List<string>> kids = children.TryGetValue(go.transform, out List<GameObject> list)
+				? list.Select(c => Render(c, children)).ToList() : new List<List<string>>();
+			if (kids.All(k => k.Count == 1)) {
+				string line = kids.Count == 0 ? head : head + " { " + string.Join(", ", kids.Select(k => k[0])) + " }";
+				if (line.Length <= 110) return new List<string> { line };
+			}
+			var lines = new List<string> { head };
+			foreach (List<string> k in kids) lines.AddRange(k.Select(l => "  " + l));
+			return lines;
+		}
+
+		/// <summary>Name, the game's scripts on it, and what a player would see or hear of it.</summary>
+		static string Describe(GameObject go)
+		{
+			var sb = new StringBuilder(go.name);
 			var scripts = go.GetComponentsInChildren<MonoBehaviour>().Where(c => c.gameObject == go && c.GetType().Assembly == typeof(Game).Assembly);
 			if (scripts.Any()) sb.Append(" [").Append(string.Join(", ", scripts.Select(c => c.GetType().Name))).Append(']');
 			Text text = go.GetComponent<Text>();
@@ -192,11 +218,10 @@ quit";
 			if (input) sb.Append(" input \"").Append(input.text).Append('"');
 			Slider slider = go.GetComponent<Slider>();
 			if (slider) sb.Append(" value ").Append(slider.value.ToString("0.###", CultureInfo.InvariantCulture));
-			Transform root = go.transform.root;
-			if (root.name != "Canvas" && go.transform.position != Vector3.zero) sb.Append(" at ").Append(go.transform.position);
-			sb.AppendLine();
-			if (children.TryGetValue(go.transform, out List<GameObject> list))
-				foreach (GameObject c in list) Show(c, depth + 1, children, sb);
+			AudioSource audio = go.GetComponent<AudioSource>();
+			if (audio) sb.Append(audio.isPlaying ? " playing" : "").Append(audio.mute ? " muted" : "");
+			if (go.transform.root.name != "Canvas" && go.transform.position != Vector3.zero) sb.Append(" at ").Append(go.transform.position);
+			return sb.ToString();
 		}
 
 		static void Prefs()

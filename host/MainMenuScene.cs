@@ -110,7 +110,7 @@ namespace GameHost
 		/// <summary>A popup of the garage or store: hidden, with its message text.</summary>
 		static GarageFrameProperty Popup(string name, Transform parent)
 		{
-			GarageFrameProperty p = Part<GarageFrameProperty>(name, parent, "lastObjectselected");
+			GarageFrameProperty p = Part<GarageFrameProperty>(name, parent, "selectedObject", "lastObjectselected");
 			p.gameObject.SetActive(false);
 			return p;
 		}
@@ -143,10 +143,12 @@ namespace GameHost
 			AudioManager audio = Fill(Add<AudioManager>("AudioManager", null));
 			audio.trafficSound = new AudioSource[3];
 			for (int i = 0; i < 3; i++) audio.trafficSound[i] = Add<AudioSource>("trafficSound" + i, audio.transform);
-			foreach (AudioSource s in new[] { audio.gameOverTimeUpSound, audio.gameOverCrashSound, audio.missionSuccessful })
-				s.clip = new AudioClip { name = s.name, length = 3 };
-			audio.gameplayMusic.gameObject.tag = audio.mainMenuMusic.gameObject.tag = "music";
-			audio.buttonClickSound.gameObject.tag = "sound";
+			// Clips of placeholder length: the tunes long, the effects short; music and sounds tagged for the mute switches.
+			foreach (AudioSource s in audio.gameObject.GetComponentsInChildren<AudioSource>()) {
+				bool music = s == audio.gameplayMusic || s == audio.mainMenuMusic;
+				s.clip = new AudioClip { name = s.name, length = music ? 120 : 2 };
+				s.gameObject.tag = music ? "music" : "sound";
+			}
 		}
 
 		static GameObject MainMenu(Transform canvas)

@@ -17,8 +17,8 @@ namespace UnityEngine.Networking
 		/// <summary>For the host and tests: requests sent whose reply (or failure) has not come in yet.</summary>
 		public static int InFlight { get { return Volatile.Read(ref inFlight); } }
 
-		public string url { get; }
-		public bool isDone { get { return done; } }
+		readonly string url;
+		internal bool isDone { get { return done; } }
 		/// <summary>Null on success; the failure or the HTTP status otherwise.</summary>
 		public string error { get; private set; }
 		public DownloadHandler downloadHandler { get; } = new DownloadHandler();
