@@ -1,2 +1,0 @@
-global using UnityEngine.SocialPlatforms;
-global using GooglePlayGames.BasicApi;
