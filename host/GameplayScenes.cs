@@ -90,9 +90,9 @@ namespace GameHost
 			dialogue.panelTweenScript.enabled = false;	// slides the panel away once the intro ends
 			sh.dialogScreen = Wire(dialogue).gameObject;
 
-			LeaderboardScreen lb = Leaderboard(canvas);
-			sh.leaderBoardSCreen = lb.gameObject;
-			sh.leaderboardStatsScreen = lb.GetComponentInChildren<EndlessDialogueScreen>().gameObject;
+			EndlessDialogueScreen stats = Leaderboard(canvas);
+			sh.leaderBoardSCreen = stats.lbScreen.gameObject;
+			sh.leaderboardStatsScreen = stats.gameObject;
 			sh.reviewGameScreen = Fill(UI<RateGameHotfoot>("Review", canvas, false), "lastObjectselected").gameObject;
 
 			TutorialScreen tut = UI<TutorialScreen>("Tutorial", canvas, false);
@@ -136,9 +136,12 @@ namespace GameHost
 			health.value = 1;
 			hud.sliderRect = health.GetComponent<RectTransform>();
 			hud.arrowRect = UI<Image>("Arrow", hud.transform).GetComponent<RectTransform>();
-			hud.animatedMoneyLabel = Label("animatedMoneyLabel", Popup("animatedMoneyTween", hud, true).transform);
-			hud.nearMissMoneyLabel = Label("nearMissMoneyLabel", Popup("nearMissMoneyTween", hud, false).transform);
-			hud.addTimerLabel = Label("addTimerLabel", Popup("addTimerTween", hud, false).transform);
+			hud.animatedMoneyTween = Popup("animatedMoneyTween", hud, true);
+			hud.animatedMoneyLabel = Label("animatedMoneyLabel", hud.animatedMoneyTween.transform);
+			hud.nearMissMoneyTween = Popup("nearMissMoneyTween", hud, false);
+			hud.nearMissMoneyLabel = Label("nearMissMoneyLabel", hud.nearMissMoneyTween.transform);
+			hud.addTimerTween = Popup("addTimerTween", hud, false);
+			hud.addTimerLabel = Label("addTimerLabel", hud.addTimerTween.transform);
 			GameObject drop = UI("dropMadeFader", hud.transform);
 			drop.AddComponent<CanvasGroup>();
 			hud.dropMadeFader = drop.AddComponent<UIFaderScript>();
@@ -175,7 +178,7 @@ namespace GameHost
 		}
 
 		/// <summary>The endless result: the stats dialogue first, then (BtnNext) the board's frame.</summary>
-		static LeaderboardScreen Leaderboard(Transform canvas)
+		static EndlessDialogueScreen Leaderboard(Transform canvas)
 		{
 			LeaderboardScreen lb = UI<LeaderboardScreen>("Leaderboard", canvas, false);
 			lb.socialEntries = Entries("Social List", lb.transform, false);
@@ -192,7 +195,7 @@ namespace GameHost
 			Wire(stats);
 			stats.garageAlert.SetActive(false);
 			stats.bestScoreAlert.SetActive(false);
-			return lb;
+			return stats;
 		}
 
 		static LBEntryStub[] Entries(string list, Transform parent, bool shown)

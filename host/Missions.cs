@@ -158,9 +158,9 @@ namespace GameHost
 		{
 			GameObject go = Make(kind == Kind.EndlessPursuit ? "PursuitTrigger" : "Checkpoint");
 			go.tag = "Destination";
-			go.transform.position = at;
 			go.AddComponent<SphereCollider>().isTrigger = true;
 			Add<ParticleSystem>("Particle", go.transform);
+			go.transform.position = at;
 			CheckpointTrigger ck = go.AddComponent<CheckpointTrigger>();
 			ck.type = kind;
 			ck.checkPointArray = points;
@@ -190,11 +190,19 @@ namespace GameHost
 			m.blips = GameplayScenes.copBlips;
 		}
 
+		/// <summary>A car made at the origin, its parts built, set in its place (children keep their local places).</summary>
+		static T Place<T>(T car, Vector3 at, float yaw) where T : Component
+		{
+			car.transform.position = at;
+			car.transform.eulerAngles = new Vector3(0, yaw, 0);
+			return car;
+		}
+
 		/// <summary>What the two kinds of PoliceCarController car share: body, wheels, brake lights, the
 		/// "frontCollider" and the look-ahead trigger "RotationHandler".</summary>
-		static PoliceCarController CarBase(string name, string tag, Vector3 at, float yaw)
+		static PoliceCarController CarBase(string name, string tag)
 		{
-			GameObject go = Point(name, at, yaw).gameObject;
+			GameObject go = Make(name);
 			go.tag = tag;
 			PoliceCarController pc = go.AddComponent<PoliceCarController>();
 			pc.rb = go.AddComponent<Rigidbody>();
@@ -211,18 +219,18 @@ namespace GameHost
 		/// <summary>A cop (tag "Police") chasing the hero car with NewChaseFollowAI, lights and siren.</summary>
 		static PoliceCarController Cop(string name, Vector3 at, float yaw)
 		{
-			PoliceCarController pc = CarBase(name, "Police", at, yaw);
+			PoliceCarController pc = CarBase(name, "Police");
 			pc.gameObject.AddComponent<NewChaseFollowAI>().target = Hero;
 			pc.gameObject.AddComponent<NewDamageReceiverPolice>();
 			Fill(pc.gameObject.AddComponent<LightBlink>());
-			return pc;
+			return Place(pc, at, yaw);
 		}
 
 		/// <summary>The car to hit (tag "PursuitCar"): three hits wreck it. It drives the route, one waypoint
 		/// choice per step, unless endless is given (then it roams the graph and respawns).</summary>
 		static PoliceCarController PursuitCar(Vector3 at, float yaw, CheckpointTrigger endless, params VehicleWaypoint[] route)
 		{
-			PoliceCarController pc = CarBase("PursuitCar", "PursuitCar", at, yaw);
+			PoliceCarController pc = CarBase("PursuitCar", "PursuitCar");
 			pc.pursuitCar = true;
 			pc.healthPursuitCar = 3;
 			pc.explosionPursuitCar = Add<ParticleSystem>("Explosion", pc.transform);
@@ -239,14 +247,14 @@ namespace GameHost
 				ai.targetsWayPointPath[k] = Add<pursuitSetOfWayPoints>("Step" + (k + 1), path);
 				ai.targetsWayPointPath[k].pointOptions = new[] { route[k] };
 			}
-			return pc;
+			return Place(pc, at, yaw);
 		}
 
 		/// <summary>The older cop: a VehicleParent driven by FollowAI toward the hero car, with DamageReceiverPolice,
 		/// PoliceCarRotationHandler and OtherCarDetection, which brakes it at the "CarStop" marker.</summary>
 		static void FollowAICop(Vector3 at, float yaw, Vector3 carStop)
 		{
-			GameObject go = Point("FollowAICar", at, yaw).gameObject;
+			GameObject go = Make("FollowAICar");
 			go.tag = "Police";
 			Rigidbody rb = go.AddComponent<Rigidbody>();
 			go.AddComponent<BoxCollider>();
@@ -259,6 +267,7 @@ namespace GameHost
 			HeroCar.Part(go, "frontcollider", new Vector3(0, 0.5f, 2.3f), false);
 			HeroCar.Part(go, "RotationHandler", new Vector3(0, 0.5f, 3.5f), true).AddComponent<PoliceCarRotationHandler>();
 			HeroCar.Part(go, "OtherCarDetection", Vector3.zero, true).AddComponent<OtherCarDetection>();
+			Place(go.transform, at, yaw);
 			GameObject stop = Make("CarStop");
 			stop.tag = "CarStop";
 			stop.transform.position = carStop;
@@ -268,7 +277,7 @@ namespace GameHost
 		/// <summary>A traffic car following the waypoint loop from first; its body is tagged "CarBody" for near misses.</summary>
 		static FakeCarControlScriptVelocityBased TrafficCar(string name, Vector3 at, VehicleWaypoint first)
 		{
-			GameObject go = Point(name, at, 0).gameObject;
+			GameObject go = Make(name);
 			FakeCarControlScriptVelocityBased car = go.AddComponent<FakeCarControlScriptVelocityBased>();
 			car.rb = go.AddComponent<Rigidbody>();
 			go.AddComponent<BoxCollider>();
@@ -281,7 +290,7 @@ namespace GameHost
 			follow.car = car;
 			follow.currentTargetPoint = first;
 			follow.wheels = Array.ConvertAll(car.wheel, w => w.transform);
-			return car;
+			return Place(car, at, 0);
 		}
 
 		static void TrafficTrigger(Vector3 at, params FakeCarControlScriptVelocityBased[] cars)

@@ -122,9 +122,7 @@ public class AudioManager : MonoBehaviour {
     {
         missionSuccessful.Play();
         gameplayMusic.gameObject.SetActive(false);
-        // The delay uses the time-up clip length, not missionSuccessful's, so the menu music
-        // returns after that clip's duration.
-        Invoke("PlayMainMenuSTK", gameOverTimeUpSound.clip.length);
+        Invoke("PlayMainMenuSTK", missionSuccessful.clip.length);
     }
 
     internal void PlayGameOverTimeUp()
@@ -138,8 +136,7 @@ public class AudioManager : MonoBehaviour {
     {
         gameOverCrashSound.Play();
         gameplayMusic.gameObject.SetActive(false);
-        // Same delay as the time-up case, taken from gameOverTimeUpSound's clip.
-        Invoke("PlayMainMenuSTK", gameOverTimeUpSound.clip.length);
+        Invoke("PlayMainMenuSTK", gameOverCrashSound.clip.length);
     }
 
     void OnLevelWasLoaded(int level)

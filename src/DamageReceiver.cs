@@ -240,7 +240,7 @@ public class DamageReceiver : MonoBehaviour
 			   }
 			}
 
-			if(floatCurrentHealth < 0)
+			if(floatCurrentHealth <= 0)
 			{
 				floatCurrentHealth = 0f;
 				healthBar.value = 0;

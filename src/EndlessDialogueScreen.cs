@@ -261,6 +261,8 @@ public class EndlessDialogueScreen : MonoBehaviour
 	{
 		if (rewardCash) {
 			rewardCash = false;
+			Game.AddMoneyToVault (500);
+			Game.SaveGameSettings ();
 			CallbackCashAdded ();
 		}
 	}
@@ -275,7 +277,7 @@ public class EndlessDialogueScreen : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds the fixed 500 reward to the on-screen total and shows the vault total on the
+	/// Adds the fixed 500 reward to the on-screen total and shows the run's cash on the
 	/// leaderboard screen.
 	/// </summary>
 	private void RefreshCashLabel ()
@@ -286,7 +288,7 @@ public class EndlessDialogueScreen : MonoBehaviour
 		
 		if (ScreenHandlerGameplay.instance != null) {
             ScreenHandlerGameplay.instance.leaderBoardSCreen.transform.
-				GetComponent<LeaderboardScreen>().cashEarnedText.text = string.Format("{0} $",Game.totalMoney);
+				GetComponent<LeaderboardScreen>().cashEarnedText.text = string.Format("{0} $",cashEarned);
 		}
 	}
 

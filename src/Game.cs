@@ -181,12 +181,11 @@ public class Game
         // mission 1 both read "stars111".
         int starPrev = PlayerPrefs.GetInt("stars" + area + mission, 0);
 
-        // Only a better result is saved. totalStars grows by the new full count, not by the
-        // difference, so improving 1 to 3 stars adds 3.
+        // Only a better result is saved; totalStars grows by the difference.
         if (stars > starPrev)
         {
+            totalStars += stars - starPrev;
             starPrev = stars;
-            totalStars += starPrev;
             PlayerPrefs.SetInt("stars" + area + mission, starPrev);
             PlayerPrefs.Save();
         }

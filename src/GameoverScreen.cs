@@ -131,7 +131,7 @@ public class GameoverScreen : MonoBehaviour
 
             // Unlocking the Missions
             Game.SetMaxUnlockedMapLevels(Game.selectedStage);
-            Game.currentUnlockedMission = Game.GetMaxUnlockedMapLevels(Game.selectedStage);
+            Game.currentUnlockedMission = Game.GetMaxUnlockedMapLevels(Game.currentUnlockedMap);
 
             EvaluateGarageUpdates();
 

@@ -162,8 +162,7 @@ public class HudScreen : MonoBehaviour
 	{
 		animatedMoneyLabel.gameObject.SetActive (true);
 		// A negative fader state starts a new popup amount; while the popup is showing or fading,
-		// new cash is added to the buffered amount. bufferCash is not updated in those branches,
-		// so only the first amount is carried forward.
+		// new cash is added to the buffered amount.
 		if (animatedMoneyFader.faderState < 0) {
 			animatedMoneyTween.gameObject.SetActive (true);
 			animatedMoneyTween.PlayForward ();
@@ -174,13 +173,13 @@ public class HudScreen : MonoBehaviour
 
 		else if (animatedMoneyFader.faderState == 1) {
 			animatedMoneyFader.StartFading ();
-			mCash += bufferCash;
+			bufferCash = mCash += bufferCash;
 			animatedMoneyLabel.text = "+ $" + mCash.ToString ();
 		}
 
 		else if (animatedMoneyFader.faderState == 0) {
 
-			mCash += bufferCash;
+			bufferCash = mCash += bufferCash;
 			animatedMoneyLabel.text = "+ $" + mCash.ToString ();
 		}
 	}

@@ -27,7 +27,7 @@ public class LightBlink : MonoBehaviour
 		public void Update ()
 		{
 				if (sirenSound) {
-						bool shouldPlaySiren = Game.musicMuted != 1;
+						bool shouldPlaySiren = Game.musicMuted == 1;
 						if (shouldPlaySiren && !sirenSound.isPlaying) {
 								sirenSound.Play ();
 						}

@@ -21,7 +21,7 @@ public class PoliceCarRotationHandler : MonoBehaviour {
 	void OnTriggerStay(Collider mCollider)
 	{
 		if(!mCollider.gameObject.CompareTag("Destination") && !mCollider.gameObject.CompareTag("Player") && !mCollider.gameObject.name.Contains("Rim Collider")
-		|| mCollider.gameObject.CompareTag("Ground"))
+		&& !mCollider.gameObject.CompareTag("Ground"))
 			vp.STOP_ACCELERATION = true;	
 	}
 

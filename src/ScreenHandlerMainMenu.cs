@@ -78,14 +78,12 @@ public class ScreenHandlerMainMenu : MonoBehaviour
 
 			else if (storeScreen.activeSelf)
 			{
-				StoreScreenScript.instance.OnBackButtonPressed ();
-				// Back has already been sent to the store screen before this check, so an open
-				// popup is closed along with it.
 				if( StoreScreenScript.instance.noVideoAdsPopUp.gameObject.activeSelf )
 				{
 					StoreScreenScript.instance.noVideoAdsPopUp.gameObject.SetActive(false);
 					return;
 				}
+				StoreScreenScript.instance.OnBackButtonPressed ();
 			}
 
 			else if (garageScreen.activeSelf)

@@ -30,7 +30,6 @@ namespace GameTests
 			car.LoadCarData(4, Game.lockedCarString);
 			Assert.Null(car.paintLockedID);
 			Assert.True(Active("Garage/lockButton"));
-			Assert.True(Active("Garage/Paint/0/Lock") || true);
 		}
 
 		[Fact]
@@ -79,7 +78,8 @@ namespace GameTests
 			Assert.Equal(20000 - 11 * 1000, Pref("totalMoney"));
 			Run("click " + Garage + "BtnUpgradeHealth", "click " + Garage + "BtnUpdateValues");
 			Assert.Equal(9000, Pref("totalMoney"));
-			Assert.StartsWith("ur0011111111c00111h80g1.5", (string)Pref("heroCar0"));
+			Assert.StartsWith("ur0011111111c00111h80g", (string)Pref("heroCar0"));
+			Assert.Equal(1.5f, GarageCarProperty.instance.gearValue, 3);
 		}
 
 		[Fact]
@@ -114,8 +114,8 @@ namespace GameTests
 			Assert.Equal("MainMenu", Application.loadedLevelName);
 			Assert.Null(Pref("carPurchaseCount"));
 			Run("key Escape", "key Escape", "click MainMenu/MenuScreenScript.BtnStageSelectScreen",
-				"click StageSelect/1/AreaSelectionScreen.BtnSelectMission 1/Scroll View/Content/4",
-				"click StageSelect/1/AreaSelectionScreen.BtnStartPoliceChaseLevel", "wait 0.1");
+				"click areaBoardHolder/1/AreaSelectionScreen.BtnSelectMission 1/Scroll View/Content/4",
+				"click areaBoardHolder/1/AreaSelectionScreen.BtnStartPoliceChaseLevel", "wait 0.1");
 			Assert.Equal("MainMenu", Application.loadedLevelName);
 			Assert.True(Active("Canvas/StageSelect"));
 			Assert.Equal(0, Game.selectedMission);

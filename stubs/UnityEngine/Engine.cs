@@ -187,7 +187,15 @@ namespace UnityEngine
 
 		internal static void RequestLoad(Scene s) { if (s != null) pendingLoad = s; }
 
-		internal static void LoadAdditive(Scene s) { if (s != null) Build(s.build, true); }
+		// Additive loads asked for while a level loads: Unity adds them at the end of that frame, after OnLevelWasLoaded.
+		static List<Scene> afterLoad;
+
+		internal static void LoadAdditive(Scene s)
+		{
+			if (s == null) return;
+			if (afterLoad != null) afterLoad.Add(s);
+			else Build(s.build, true);
+		}
 
 		static void Load(Scene s)
 		{
@@ -196,9 +204,13 @@ namespace UnityEngine
 			bool first = loadedLevel < 0;
 			loadedLevel = s.index;
 			loadedLevelName = s.name;
+			afterLoad = new List<Scene>();
 			Build(s.build, false);
 			// Unity sends no OnLevelWasLoaded for the first scene the player opens.
 			if (!first) SendAll("OnLevelWasLoaded", s.index);
+			List<Scene> added = afterLoad;
+			afterLoad = null;
+			foreach (Scene a in added) Build(a.build, false);
 		}
 
 		internal static GameObject LoadPrefab(string path)
