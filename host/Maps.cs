@@ -1,4 +1,4 @@
-// The map scenes, one per stage: MapProperty (which mission scene each mission loads), the waypoint graph and the
+// The map scenes, one per stage (the third area of stage select is the third stage): MapProperty (which mission scene each mission loads), the waypoint graph and the
 // ground. StagesLoader loads one additively into Gameplay, and its MapProperty loads the mission on top.
 using UnityEngine;
 using static GameHost.SceneKit;
@@ -8,7 +8,7 @@ namespace GameHost
 	static class Maps
 	{
 		/// <summary>LevelsMissionManager.stages as the inspector held them; StagesLoader renames stage 0 "Map_1WIndows".</summary>
-		internal static readonly string[] Stages = { "Map_1", "Map_2" };
+		internal static readonly string[] Stages = { "Map_1", "Map_2", "Map_3" };
 
 		/// <summary>The mission scene of each mission 0..14 of each stage; 14 is the stage's endless mode.</summary>
 		static readonly string[][] missions = {
@@ -18,6 +18,9 @@ namespace GameHost
 			new[] { "Mission_OnePoint", "Mission_Traffic", "Mission_Chase", "Mission_Pursuit", "Mission_Chase",
 				"Mission_Progressive", "Mission_Traffic", "Mission_Chase", "Mission_OnePoint", "Mission_Pursuit",
 				"Mission_Chase", "Mission_PointsThenPursuit", "Mission_Pursuit", "Mission_Pursuit", "Mission_EndlessPursuit" },
+			new[] { "Mission_Traffic", "Mission_Chase", "Mission_OnePoint", "Mission_Pursuit", "Mission_Progressive",
+				"Mission_Chase", "Mission_PointsThenPursuit", "Mission_Traffic", "Mission_Pursuit", "Mission_Chase",
+				"Mission_OnePoint", "Mission_Chase", "Mission_PointsThenPursuit", "Mission_Pursuit", "Mission_EndlessChase" },
 		};
 
 		/// <summary>The waypoint graph of the map being played: a 4 x 4 grid of roads 120 apart, WP[i, j] at
@@ -33,6 +36,7 @@ namespace GameHost
 		{
 			Host.RegisterScene("Map_1WIndows", 3, () => Build(0));
 			Host.RegisterScene(Stages[1], 4, () => Build(1));
+			Host.RegisterScene(Stages[2], 5, () => Build(2));
 		}
 
 		static void Build(int stage)

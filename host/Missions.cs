@@ -15,7 +15,7 @@ namespace GameHost
 
 		public static void Register()
 		{
-			int index = 5;
+			int index = 6;
 			Action<string, Action> scene = (name, build) => Host.RegisterScene(name, index++, build);
 			for (int level = 1; level <= 3; level++) {
 				int tutorial = level;
@@ -95,7 +95,7 @@ namespace GameHost
 			Level(60, 40, Checkpoint(Kind.Onepoint, At(0, 3)).transform);
 		}
 
-		/// <summary>Stage 0's endless mode: the checkpoint jumps to a random waypoint at each drop and adds time;
+		/// <summary>The endless mode of stages 0 and 2: the checkpoint jumps to a random waypoint at each drop and adds time;
 		/// every third drop ChaseLevelManager sends one more waiting cop. Two start places, picked at random.</summary>
 		static void EndlessChase()
 		{
@@ -236,10 +236,10 @@ namespace GameHost
 			pc.explosionPursuitCar = Add<ParticleSystem>("Explosion", pc.transform);
 			pc.ckPtTriggerPursuit = endless;
 			GameObject bar = Make("HealthBar", pc.transform);
-			bar.transform.localPosition = new Vector3(0, 2.5f, 0);
 			bar.AddComponent<PursuitHealthBarRotation>().canvasRect = bar.transform;
 			pc.healthSlider = Add<Slider>("healthSlider", bar.transform);
 			pc.healthSlider.value = 1;
+			bar.transform.localPosition = new Vector3(0, 2.5f, 0);
 			NewPursuitFollowAI ai = pc.gameObject.AddComponent<NewPursuitFollowAI>();
 			Transform path = Make("PursuitPath").transform;
 			ai.targetsWayPointPath = new pursuitSetOfWayPoints[route.Length];

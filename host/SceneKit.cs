@@ -12,10 +12,16 @@ namespace GameHost
 		static readonly Type[] widgetTypes = { typeof(Text), typeof(Image), typeof(Slider), typeof(Button), typeof(InputField),
 			typeof(ScrollRect), typeof(CanvasGroup), typeof(AudioSource), typeof(ParticleSystem), typeof(Animation), typeof(RectTransform) };
 
+		/// <summary>A new object; under a parent it sits at the parent's place, as the editor's new child does.</summary>
 		public static GameObject Make(string name, Transform parent = null)
 		{
 			var go = new GameObject(name);
-			if (parent) go.transform.parent = parent;
+			if (parent) {
+				go.transform.parent = parent;
+				go.transform.localPosition = Vector3.zero;
+				go.transform.localRotation = Quaternion.identity;
+				go.transform.localScale = Vector3.one;
+			}
 			return go;
 		}
 

@@ -57,6 +57,15 @@ namespace GameTests
 			Restart();
 		}
 
+		/// <summary>Picks mission (0-14) of stage (0-1) on stage select (both stages open unless prefs say otherwise) and
+		/// skips the intro with two taps: the mission runs.</summary>
+		protected void Play(int stage, int mission, params object[] prefs)
+		{
+			Start(prefs.Contains("currentUnlockedMap") ? prefs : prefs.Concat(new object[] { "currentUnlockedMap", 2 }).ToArray());
+			Run("click MainMenu/MenuScreenScript.BtnPlayGame", "click areaBoardHolder/" + (stage + 1) + "/AreaSelectionScreen.BtnSelectMission "
+				+ (stage + 1) + "/Scroll View/Content/" + (mission + 1), "wait 0.6", "tap", "tap");
+		}
+
 		/// <summary>A leaderboard server of this test's own holding the given scores on the board ("id:score" each, the id
 		/// also the name), then a restart onto it.</summary>
 		protected void StartWithBoard(int board, params string[] scores)

@@ -191,6 +191,28 @@ namespace GameTests
 		}
 
 		[Fact]
+		public void J12_StageSelectShowsAreasLocksStarsAndEndlessButtons()
+		{
+			Start("currentUnlockedMission", 3, "stars00", 3, "stars01", 1, "missionChaseUnlocked", 1, "endlessChaseScore", 42);
+			Run("click MainMenu/MenuScreenScript.BtnPlayGame");
+			const string area1 = "areaBoardHolder/1/Scroll View/Content/";
+			Assert.Equal("Shelter Island City", Text("areaBoardHolder/1/areaText"));
+			Assert.False(Active(area1 + "4/lockSprite") || Active(area1 + "15/lockSprite"));
+			Assert.True(Active(area1 + "5/lockSprite") && Active("areaBoardHolder/2/Scroll View/Content/1/lockSprite"));
+			Assert.True(Active(area1 + "1/Stars/Star3") && Active(area1 + "2/Stars/Star1") && !Active(area1 + "2/Stars/Star2") && !Active(area1 + "5/Stars"));
+			Assert.False(Active("areaBoardHolder/1/Btn - Endless Chase/lockSprite"));
+			Assert.Equal("Best:42", Text("areaBoardHolder/1/Btn - Endless Chase/bestScoreText"));
+			Assert.Equal("Global Rank: -", Text("areaBoardHolder/1/Btn - Endless Chase/rankText"));
+			Assert.True(Active("areaBoardHolder/2/Btn - Endless Pursuit/lockSprite"));
+			Run("click StageSelect/LevelSelectionScript.RightBtn", "wait 1");
+			Assert.Equal(-850f, Find("StageSelect/areaBoardHolder").transform.localPosition.x, 0);
+			Assert.True(Active("StageSelect/leftBtn"));
+			Run("click areaBoardHolder/1/AreaSelectionScreen.BtnSelectMission 1/Scroll View/Content/3", "wait 0.1");
+			Assert.Equal("Gameplay", Application.loadedLevelName);
+			Assert.Equal(2, LevelsMissionManager.instance.currentMission);
+		}
+
+		[Fact]
 		public void J13_LeaderboardPagesBoardsTabsNameAndNativeBoard()
 		{
 			string[] rivals = Enumerable.Range(1, 30).Select(i => "Rival" + i + ":" + i * 100).Append("mine:2550").ToArray();
