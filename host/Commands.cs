@@ -27,7 +27,7 @@ collide <a> <b> [speed]                     a collision between two objects
 trigger <a> <b>   leave <a> <b>             a trigger enter, a trigger exit
 show [object]                               the hierarchy with texts, slider values and what is off
 prefs                                       the saved PlayerPrefs
-quit";
+help, quit";
 
 		static readonly Regex clickPattern = new Regex(@"^(.+?)/(\w+)\.(\w+)(?:\s+(.*))?$");
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
@@ -44,7 +44,7 @@ quit";
 			try {
 				switch (verb) {
 				case "click": Click(rest); break;
-				case "type": Type(args); break;
+				case "type": TypeText(args); break;
 				case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); Frame(); break;
 				case "tap": Host.Tap(); Frame(); break;
 				case "hold": Host.HoldAxis(args[0], Number(args[1])); break;
@@ -129,7 +129,7 @@ quit";
 			return System.Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
 		}
 
-		static void Type(List<string> args)
+		static void TypeText(List<string> args)
 		{
 			if (args.Count < 1) throw new HostError("usage: type <object> <text>");
 			InputField field = Get(Find(args[0], true), typeof(InputField)) as InputField;

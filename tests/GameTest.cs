@@ -2,6 +2,7 @@
 // service stand-ins reset, seeded Random), the host's commands, and what the player sees or what is saved.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -25,6 +26,7 @@ namespace GameTests
 		protected GameTest()
 		{
 			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;	// car records are written and read in it
 			Host.Log = Log.Add;
 			Restart();
 		}
@@ -57,13 +59,15 @@ namespace GameTests
 			Restart();
 		}
 
-		/// <summary>Picks mission (0-14) of stage (0-1) on stage select (both stages open unless prefs say otherwise) and
-		/// skips the intro with two taps: the mission runs.</summary>
+		/// <summary>Picks mission (0-14) of stage (0-1) on stage select (both stages open unless prefs say otherwise; a
+		/// new player's Play goes straight to mission 0) and skips the intro with two taps: the mission runs.</summary>
 		protected void Play(int stage, int mission, params object[] prefs)
 		{
 			Start(prefs.Contains("currentUnlockedMap") ? prefs : prefs.Concat(new object[] { "currentUnlockedMap", 2 }).ToArray());
-			Run("click MainMenu/MenuScreenScript.BtnPlayGame", "click areaBoardHolder/" + (stage + 1) + "/AreaSelectionScreen.BtnSelectMission "
-				+ (stage + 1) + "/Scroll View/Content/" + (mission + 1), "wait 0.6", "tap", "tap");
+			Run("click MainMenu/MenuScreenScript.BtnPlayGame");
+			if (Application.loadedLevelName != "Gameplay")
+				Run("click areaBoardHolder/" + (stage + 1) + "/AreaSelectionScreen.BtnSelectMission " + (stage + 1) + "/Scroll View/Content/" + (mission + 1));
+			Run("wait 0.6", "tap", "tap");
 		}
 
 		/// <summary>A leaderboard server of this test's own holding the given scores on the board ("id:score" each, the id

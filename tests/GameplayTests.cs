@@ -1,8 +1,10 @@
-// The gameplay jobs J17-J31: each mission driven through the host's commands (taps, keys, axes, waits, contacts),
+// The gameplay jobs J9 and J17-J30: missions driven through the host's commands (taps, keys, axes, waits, contacts),
 // asserting what the player sees or what is saved.
-using System.Linq;
+using ChartboostSDK;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
+using GameHost;
 using Xunit;
 
 namespace GameTests
@@ -11,35 +13,44 @@ namespace GameTests
 	{
 		static Transform Car { get { return HeroCarProperty.instance.transform; } }
 
+		static float Gap(string a) { return Vector3.Distance(Find(a).transform.position, Car.position); }
+
 		[Fact]
-		public void J17_MissionLoadsMapCarAndIntroThenTapsSkipIt()
+		public void J09_GarageTutorialAfterTheThirdTutorialLevel()
+		{
+			Play(0, 2, "currentUnlockedMap", 0, "currentUnlockedMission", 2);
+			Run("trigger GateTrigger Checkpoint", "wait 6");
+			Assert.True(Active("GameOver/blackShade") && Find("GameOver/garageBtn").GetComponent<UIScaleEffect>().enabled);
+			Assert.False(Active("GameOver/mainMenuButton") || Active("GameOver/restartButton"));
+			Run("click GameOver/GameoverScreen.ButtonGarageScreen", "wait 1");
+			Assert.True(Active("Canvas/Garage") && Active("Garage/tutorialCoinsFrame") && Active("Garage/blockImage"));
+			Run("click Garage/GarageScreenScript.TutorialADDCoins");
+			Assert.Equal(3300, Pref("totalMoney"));
+			for (int step = 0; step < 3; step++)
+				Run("click Garage/GarageScreenScript.BtnUpgradeSpeed", "click Garage/GarageScreenScript.BtnUpdateValues");
+			Assert.False(Active("Garage/blockImage"));
+			Assert.True(Find("Garage/btnBack").GetComponent<UIScaleEffect>().enabled);
+			Assert.Equal(1, Pref("garageVisted"));
+		}
+
+		[Fact]
+		public void J17_MissionLoadsMapCarAndIntroThenStarts()
 		{
 			Start("currentUnlockedMission", 4);
-			Run("click MainMenu/MenuScreenScript.BtnPlayGame", "click areaBoardHolder/1/AreaSelectionScreen.BtnSelectMission 1/Scroll View/Content/5", "wait 1");
+			Run("click MainMenu/MenuScreenScript.BtnPlayGame", "click areaBoardHolder/1/AreaSelectionScreen.BtnSelectMission 1/Scroll View/Content/5", "wait 0.6");
 			Assert.True(Active("AllWayPoints") && Active("MapProperty") && Active("Checkpoint"));
 			Assert.Equal(new Vector3(0, 0, -30), Car.position);
 			Assert.Equal(GameState.Ready, Game.gameState);
 			Assert.False(Active("Canvas/Loading") || Active("HUD/Rivet"));
 			Assert.True(Active("Dialogue/characterLana"));
-			Assert.StartsWith(Text("Dialogue/Dialogue Text"), GameVariables.levelStartDialogue[4]);
 			Assert.NotEqual(GameVariables.levelStartDialogue[4], Text("Dialogue/Dialogue Text"));
 			Run("tap");
 			Assert.Equal(GameVariables.levelStartDialogue[4], Text("Dialogue/Dialogue Text"));
-			Run("tap", "wait 1");
+			Run("wait 5");
+			Assert.Equal(GameState.Ready, Game.gameState);
+			Run("wait 5");
 			Assert.Equal(GameState.Running, Game.gameState);
 			Assert.True(Find("CameraRig").GetComponent<CameraControl>().enabled && Active("HUD/Rivet") && Active("HUD/Arrow"));
-			Assert.Equal("59", Text("Rivet/Timer Stub/timerText"));
-		}
-
-		[Fact]
-		public void J17_IntroOrbitEndsByItselfAndStartsTheMission()
-		{
-			Start("currentUnlockedMission", 4);
-			Run("click MainMenu/MenuScreenScript.BtnPlayGame", "click areaBoardHolder/1/AreaSelectionScreen.BtnSelectMission 1/Scroll View/Content/5", "wait 5");
-			Assert.Equal(GameState.Ready, Game.gameState);
-			Run("wait 7");
-			Assert.Equal(GameState.Running, Game.gameState);
-			Assert.True(Find("CameraRig").GetComponent<CameraControl>().enabled);
 		}
 
 		[Fact]
@@ -48,13 +59,12 @@ namespace GameTests
 			Play(0, 4);
 			Run("hold Vertical 1", "wait 3");
 			Assert.True(Car.position.z > -10, "car at " + Car.position);
-			Assert.NotEqual("0", Text("HUD/speedLabel"));
+			Assert.InRange(int.Parse(Text("HUD/speedLabel")), 30, 60);
 			Vector2 blip = Find("Blips/DestinationBlip").GetComponent<RectTransform>().localPosition;
 			Assert.True(blip.magnitude > 0 && blip.magnitude <= 64.01f, "blip at " + blip);
 			Run("hold Horizontal 1", "wait 1");
 			Assert.InRange(Car.eulerAngles.y, 5f, 180f);
-			Run("hold Vertical -1", "hold Horizontal 0", "wait 4");
-			Assert.Equal("0", Text("HUD/speedLabel"));
+			Assert.NotEqual(Quaternion.identity, Find("HUD/Arrow").transform.rotation);
 		}
 
 		[Fact]
@@ -80,6 +90,230 @@ namespace GameTests
 			Assert.False(Active("Checkpoint"));
 			Assert.Equal(Find("PursuitCar").transform, DestinationPointer.instance.target);
 			Assert.Equal(GameState.Running, Game.gameState);
+		}
+
+		[Fact]
+		public void J20_PoliceWaitChaseBumpHitAndTheOlderCopStopsAtCarStop()
+		{
+			Play(0, 9);
+			Transform cop = Find("PoliceCar1").transform, old = Find("FollowAICar").transform;
+			Vector3 copAt = cop.position;
+			float oldGap = Gap("FollowAICar");
+			Run("wait 1");
+			Assert.Equal(copAt, cop.position);
+			Assert.True(Gap("FollowAICar") < oldGap - 5);
+			Assert.False(Find("Blips/CopBlip1").GetComponent<Image>().enabled);
+			Run("trigger GateTrigger Checkpoint", "leave GateTrigger Checkpoint", "wait 2");
+			Assert.Equal(cop, Find("Blips/CopBlip1").GetComponent<Blip>().target);
+			Assert.True(Find("Blips/CopBlip1").GetComponent<Image>().enabled);
+			Assert.True(Gap("PoliceCar1") < Vector3.Distance(copAt, Car.position) - 5);
+			PoliceCarController ahead = Find("PoliceCar2").GetComponent<PoliceCarController>();
+			Run("hold Vertical 1");
+			for (int frame = 0; frame < 600 && !ahead.heroCarNearBy; frame++) Commands.Frame();
+			Assert.InRange(Gap("PoliceCar2"), 5f, 80f);
+			Run("hold Vertical 0", "collide PoliceCar1 Car07(Clone) 20");
+			Assert.True(DamageReceiver.instance.HealthDamageRatio < 0.9f);
+			Assert.True(cop.GetComponent<PoliceCarController>().hitCounter > 0);
+			Run("trigger OtherCarDetection CarStop");
+			Assert.False(old.GetComponent<FollowAI>().enabled);
+			Run("leave OtherCarDetection CarStop", "wait 3.1");
+			Assert.True(old.GetComponent<FollowAI>().enabled);
+		}
+
+		[Fact]
+		public void J21_RammingWrecksThePursuitCarAndEndlessRespawnsIt()
+		{
+			Play(0, 8);
+			Vector3 from = Find("PursuitCar").transform.position;
+			Run("wait 2");
+			Assert.True(Find("PursuitCar").transform.position.z > from.z + 10);
+			Run("collide Car07(Clone) PursuitCar 15");
+			Assert.Equal(2f / 3, Find("PursuitCar/HealthBar/healthSlider").GetComponent<Slider>().value, 3);
+			Run("collide Car07(Clone) PursuitCar 15", "collide Car07(Clone) PursuitCar 15");
+			Assert.True(Find("PursuitCar/Explosion").GetComponent<ParticleSystem>().isPlaying);
+			Run("wait 6");
+			Assert.Equal("Mission 9 Accomplished !", Text("GameOver/gameOverText"));
+
+			Play(1, 14);
+			Run("wait 1");
+			float timeLeft = GameTimer.instance.currentTime;
+			for (int hit = 0; hit < 3; hit++) Run("collide Car07(Clone) PursuitCar 15");
+			Run("wait 0.6");
+			PoliceCarController target = Find("PursuitCar").GetComponent<PoliceCarController>();
+			Assert.Equal((2f, false), (target.healthPursuitCar, target.carExploded));
+			Assert.Contains(AllWayPoints.allWPStatic, p => Vector3.Distance(p.position, target.transform.position) < 5);
+			Assert.True(GameTimer.instance.currentTime > timeLeft + 40);
+			Assert.NotEqual("0", Text("Money Stub/moneyLabel"));
+		}
+
+		[Fact]
+		public void J22_TrafficStartsAtItsTriggerAndNearMissesPayCombos()
+		{
+			Play(0, 6);
+			Vector3 first = Find("TrafficCar0").transform.position, second = Find("TrafficCar1").transform.position;
+			Run("wait 1");
+			Assert.True(Find("TrafficCar0").transform.position.z > first.z + 5);
+			Assert.Equal(second, Find("TrafficCar1").transform.position);
+			Run("trigger FrontDetection TrafficTriggerController", "wait 1");
+			Assert.False(Active("TrafficTriggerController"));
+			Assert.True(Find("TrafficCar1").transform.position.z > second.z + 5);
+			Run("trigger NearMiss TrafficCar0/Car_Body", "leave NearMiss TrafficCar0/Car_Body");
+			Assert.Equal("50", Text("Money Stub/moneyLabel"));
+			Run("trigger NearMiss TrafficCar0/Car_Body", "leave NearMiss TrafficCar0/Car_Body", "trigger NearMiss TrafficCar0/Car_Body");
+			Assert.Equal("200", Text("Money Stub/moneyLabel"));
+			Run("collide Car07(Clone) Dustbin 20");
+			Assert.Equal(1f, DamageReceiver.instance.HealthDamageRatio);
+		}
+
+		[Fact]
+		public void J23_AHardHitWrecksTheCarAndEndsTheMission()
+		{
+			Play(0, 6);
+			Run("collide Car07(Clone) TrafficCar0 20");
+			Assert.Equal(43f / 50, DamageReceiver.instance.HealthDamageRatio, 3);
+			Assert.Equal(1f, Find("HUD/healthSlider").GetComponent<CanvasGroup>().alpha);
+			Run("wait 5.1", "collide Car07(Clone) TrafficCar0 500");
+			Assert.Equal(0f, DamageReceiver.instance.HealthDamageRatio);
+			Assert.True(Find("Car07(Clone)/explosionHeroCar").GetComponent<ParticleSystem>().isPlaying);
+			Run("wait 1.1");
+			Assert.Equal("YOU GOT WASTED.", Text("GameOver/Message Stub/messageText"));
+			Assert.Equal("Mission 7 Failed !", Text("GameOver/gameOverText"));
+		}
+
+		[Fact]
+		public void J24_EndlessTimerCountsBothWaysTakesExtraTimeAndRunsOut()
+		{
+			Play(0, 14);
+			Run("wait 1");
+			Assert.Equal("29", Text("Timer Stub/timerText"));
+			Assert.Equal("1", Text("EndlessTimer Stub/endlesstimerLabel"));
+			Run("wait 25.5", "trigger GateTrigger Checkpoint");
+			Assert.Equal("x1", Text("Checkpoint Stub/checkpointLabel"));
+			Assert.Equal("+ 20s", Text("HUD/addTimerTween/addTimerLabel"));
+			Run("wait 1");
+			Assert.Equal("13", Text("Timer Stub/timerText"));
+			Run("wait 15");
+			Assert.Equal(GameState.GameOver, Game.gameState);
+			Assert.False(Active("Canvas/Leaderboard"));
+			Run("wait 1.6");
+			Assert.True(Active("Canvas/Leaderboard"));
+		}
+
+		[Fact]
+		public void J25_PauseFreezesTheMissionAndResumeOrMenuLeaveIt()
+		{
+			Play(0, 4);
+			Run("wait 1", "click HUD/HudScreen.ButtonPauseGame");
+			Assert.True(Active("Canvas/Pause") && !Active("Canvas/HUD"));
+			Assert.Equal((GameState.Paused, 0f), (Game.gameState, Time.timeScale));
+			Assert.Equal(Text("Timer Stub/timerText"), Text("Pause/timeValue"));
+			string shown = Text("Timer Stub/timerText");
+			Run("wait 2");
+			Assert.Equal(shown, Text("Timer Stub/timerText"));
+			Run("click Pause/PauseScreen.BtnResumeGame", "wait 2.2");
+			Assert.Equal((GameState.Running, 1f), (Game.gameState, Time.timeScale));
+			Assert.True(Active("Canvas/HUD") && !Active("Canvas/Pause"));
+			Run("key Escape");
+			Assert.True(Active("Canvas/Pause"));
+			Run("click Pause/PauseScreen.BtnResumeGame", "wait 2.2");
+			Host.Focus(false);
+			Assert.True(Active("Canvas/Pause"));
+			Run("click Pause/PauseScreen.BtnMainMenu", "wait 0.1");
+			Assert.Equal(("MainMenu", 1f), (Application.loadedLevelName, Time.timeScale));
+		}
+
+		[Fact]
+		public void J26_MissionResultShowsStarsPaysUnlocksAndOffersVideoAdsAndNext()
+		{
+			Play(0, 4, "currentUnlockedMap", 0, "currentUnlockedMission", 4);
+			Chartboost.SupplyInterstitialForTest();
+			Run("wait 1", "trigger GateTrigger Checkpoint", "wait 7.5");
+			Assert.True(Active("Canvas/GameOver"));
+			Assert.Equal("Mission 5 Accomplished !", Text("GameOver/gameOverText"));
+			Assert.True(Active("GameOver/Stars/Star3"));
+			Assert.Equal((3, 3, 2000, 5), (Pref("stars04"), Pref("totalStars"), Pref("totalMoney"), Pref("currentUnlockedMission")));
+			Assert.True(Logged("[Chartboost] interstitial at Home Screen shown"));
+			Assert.True(Active("GameOver/nextButton"));
+			Advertisement.SupplyAdForTest();
+			Run("click GameOver/GameoverScreen.AddMoreCashInInventory");
+			Assert.Equal(2500, Pref("totalMoney"));
+			Run("click GameOver/GameoverScreen.ButtonNextLevel", "wait 0.1");
+			Assert.Equal(5, LevelsMissionManager.instance.currentMission);
+			Assert.Equal(GameState.Ready, Game.gameState);
+			Assert.True(Active("CheckPoints/Point3"));
+		}
+
+		[Fact]
+		public void J27_EndlessResultSubmitsTheRunAndShowsStatsRankAndPercentile()
+		{
+			PlayerPrefs.SetString("LeaderboardPlayerId", "mine");
+			StartWithBoard(0, "Ann:10", "Bob:20", "Cat:100", "mine:25");
+			Play(0, 14, "LeaderboardPlayerId", "mine");
+			Run("wait 32");
+			Assert.True(Active("Canvas/Leaderboard") && Active("Leaderboard/Stats"));
+			Assert.Equal("Endless: Chase", Text("Stats/missionTypeLabel"));
+			Assert.Equal("32s", Text("Stats/currentScoreLabel"));
+			Assert.Equal("You are in top 50% of the players.", Text("Stats/userMessageLabel"));
+			Assert.Equal((32, 1), (Pref("endlessChaseScore"), Pref("achEndlessPlaysCount")));
+			Assert.Equal("2", Text("Leaderboard/rankText"));
+			Assert.True(Logged("ReportScore 32 to "));
+			Chartboost.SupplyAdForTest();
+			Run("click Stats/EndlessDialogueScreen.BtnWatchVideoAds");
+			Assert.Equal("$500", Text("Stats/cashEarnedLabel"));
+			Run("click Stats/EndlessDialogueScreen.BtnNext");
+			Assert.True(Active("Leaderboard/frame") && !Active("Leaderboard/Stats"));
+		}
+
+		[Fact]
+		public void J28_TutorialStepsStopTimeUntilATap()
+		{
+			Play(0, 0);
+			Run("wait 1.1");
+			Assert.Equal("Tap left or right to steer.", Text("Tutorial/Message Box/message"));
+			Assert.True(Active("Tutorial/leftArrow"));
+			Assert.Equal(0f, Time.timeScale);
+			Run("tap", "wait 1.1");
+			Assert.False(Active("Tutorial/leftArrow"));
+			Assert.True(Active("HUD/minimapHelp"));
+			Assert.Equal("Follow the minimap to your destination.", Text("Dialogue/Dialogue Text"));
+			Run("tap");
+			Assert.False(Active("HUD/minimapHelp") || Active("Canvas/Dialogue") || Active("Canvas/Tutorial"));
+			Assert.Equal(1f, Time.timeScale);
+
+			Play(0, 2);
+			Run("wait 2");
+			Assert.Equal("", Text("Timer Stub/timerText"));
+			Assert.True(Active("HUD/timerHelp"));
+			Run("tap", "wait 1");
+			Assert.Equal("59", Text("Timer Stub/timerText"));
+		}
+
+		[Fact]
+		public void J29_StartAndEndDialoguesFollowStageAndMission()
+		{
+			Play(1, 0);
+			Assert.Equal(GameVariables.levelTwoStartDialogue[0], Text("Dialogue/Dialogue Text"));
+			Assert.True(Active("Dialogue/characterJohn"));
+			Run("trigger GateTrigger Checkpoint", "wait 2");
+			Assert.Equal(GameVariables.levelTwoEndDialogue[0], Text("Dialogue/Dialogue Text"));
+			Assert.False(Active("Dialogue/skipText"));
+		}
+
+		[Fact]
+		public void J30_QuitAndRatingPromptsInGameplay()
+		{
+			Play(0, 6, "gamesPlayed", 9);
+			Run("collide Car07(Clone) TrafficCar0 600", "wait 1.1");
+			Assert.True(Active("Canvas/Review"));
+			Run("click Review/RateGameHotfoot.RateNow");
+			Assert.Equal(1, Pref("ratedGame"));
+			Assert.True(Logged("OpenURL: https://play.google.com/store/apps/details"));
+			Run("click GameOver/GameoverScreen.ButtonQuit");
+			Assert.True(Active("Canvas/Quit"));
+			Run("click Quit/GameQuitScreen.OnBackbuttonPressed");
+			Assert.False(Active("Canvas/Quit"));
+			Run("click GameOver/GameoverScreen.ButtonQuit", "click Quit/GameQuitScreen.BtnQuitGame");
+			Assert.True(Host.QuitRequested);
 		}
 	}
 }

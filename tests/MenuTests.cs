@@ -30,8 +30,8 @@ namespace GameTests
 		public void J02_ScreensOpenAndBackKeyReturnsToMenuThenQuits()
 		{
 			Transform cam = Find("Main Camera").transform;
-			foreach (string screen in new[] { "Settings", "Garage", "Store", "StageSelect", "Leaderboard" }) {
-				string button = screen == "StageSelect" ? "StageSelect" : screen == "Settings" ? "Setting" : screen;
+			foreach ((string screen, string button) in new[] { ("Settings", "Setting"), ("Garage", "Garage"), ("Store", "Store"),
+				("StageSelect", "StageSelect"), ("Leaderboard", "Leaderboard") }) {
 				Run("click MainMenu/MenuScreenScript.Btn" + button + "Screen", "wait 2");
 				Assert.True(Active("Canvas/" + screen) && !Active("Canvas/MainMenu"), screen);
 				if (screen == "Garage") Assert.True(cam.position.x > 39.5f && Find("Main Camera").GetComponent<GaragePodiumRotator>().enabled);
@@ -61,7 +61,7 @@ namespace GameTests
 				"click Settings/SettingsScreen.BtnFacebook", "click Settings/SettingsScreen.BtnTwitter");
 			Assert.True(Logged("OpenURL: https://play.google.com/store/apps/details"));
 			Assert.Equal(1, Pref("ratedGame"));
-			Assert.Contains("Try it:", SocialManager.SharedForTest.Last());
+			Assert.True(Logged("[Reign] share") && Logged("Try it: https://play.google.com/store/apps/details"));
 			Assert.True(Logged("OpenURL: https://www.facebook.com/") && Logged("OpenURL: https://twitter.com/"));
 			Restart();
 			Assert.True(Find("AudioManager/mainMenuMusic").GetComponent<AudioSource>().mute);
@@ -277,6 +277,23 @@ namespace GameTests
 				"click " + Garage + "BtnAddStarsIntoInventory");
 			Assert.Equal(new[] { "gameStart", "Paint", "Car_Unlocked {Car : =Car04}", "Watch_Video_Ad" },
 				Log.Where(l => l.StartsWith("Analytics: CustomEvent ")).Select(l => l.Substring(23)));
+		}
+
+		[Fact]
+		public void J31_AreaMapSlidesHousesMovesTheMarkerAndAimsTheRaycaster()
+		{
+			Run("click AreaMap/UIStuffHandler.RightBtn", "click AreaMap/UIStuffHandler.RightBtn");
+			Assert.True(Active("AreaMap/leftBtn") && !Active("AreaMap/rightBtn"));
+			MoveAreaHouse house = Find("AreaMap/House2").GetComponent<MoveAreaHouse>();
+			Assert.Equal((-65f, true), (house.OffsetX, house.moveHouse));
+			Run("click AreaMap/UIStuffHandler.LeftBtn", "click AreaMap/UIStuffHandler.LeftBtn");
+			Assert.True(Active("AreaMap/rightBtn") && !Active("AreaMap/leftBtn"));
+			Run("hold Vertical 1", "wait 1", "hold Vertical 0");
+			Assert.Equal(15f, Find("AreaMap/PlayerMarker").transform.position.z, 1);
+			Run("click Raycaster/RaycastScript.TargetPosition House2");
+			RaycastScript ray = Find("AreaMap/Raycaster").GetComponent<RaycastScript>();
+			Assert.True(ray.canAnimate && !ray.destinationReached);
+			Assert.Equal(new Vector3(90, 2.5f, 0), ray.targetPos);
 		}
 	}
 }

@@ -1,9 +1,9 @@
 // The rules the jobs rest on, related cases grouped in one test each, run on the real scripts in the host's scenes.
 using System.Linq;
-using ChartboostSDK;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using Reign;
+using UnityEngine.UI;
 using Xunit;
 
 namespace GameTests
@@ -11,6 +11,8 @@ namespace GameTests
 	public class RuleTests : GameTest
 	{
 		const string Garage = "Canvas/Garage/GarageScreenScript.";
+
+		static Transform Car { get { return HeroCarProperty.instance.transform; } }
 
 		[Fact]
 		public void CarRecordLoadsEachFieldSavesItBackAndFillsDefaults()
@@ -38,10 +40,11 @@ namespace GameTests
 			Game.SaveStarValue(0, 4, 2);
 			Assert.Equal((2, 2), (Game.LoadStarValue(0, 4), Game.totalStars));
 			Game.SaveStarValue(0, 4, 1);
+			Assert.Equal((2, 2), (Game.LoadStarValue(0, 4), Game.totalStars));
 			Game.SaveStarValue(0, 4, 2);
 			Assert.Equal((2, 2), (Game.LoadStarValue(0, 4), Game.totalStars));
 			Game.SaveStarValue(0, 4, 3);
-			Assert.Equal(3, Pref("stars04"));
+			Assert.Equal((3, 3), (Pref("stars04"), Game.totalStars));
 			Assert.Equal(0, Game.LoadStarValue(0, 5));
 			Assert.Equal(3, Game.LoadTotalStars());
 		}
@@ -59,6 +62,7 @@ namespace GameTests
 			Game.endlessChaseScore = 200;
 			Game.levelFailedCount = 2;
 			Game.checkAndUnlockAcheivements();
+			Assert.Equal(1, Reports(GPGSIds.achievement_rich_man));
 			Game.AddMoneyToVault(5000);
 			Assert.Equal((1, 1, 1), (Reports(GPGSIds.achievement_rich_man), Reports(GPGSIds.achievement_no_boundations), Reports(GPGSIds.achievement_never_gonna_give_it_up)));
 			Assert.Equal(1, Pref("achievementsCompleted1"));
@@ -119,6 +123,183 @@ namespace GameTests
 			Assert.Equal("MainMenu", Application.loadedLevelName);
 			Assert.True(Active("Canvas/StageSelect"));
 			Assert.Equal(0, Game.selectedMission);
+		}
+
+		[Fact]
+		public void StarRatingNeedsBothHealthAndTimeForThree()
+		{
+			Play(0, 4);
+			int Rating(float health, float seconds)
+			{
+				DamageReceiver.instance.floatCurrentHealth = health * DamageReceiver.instance.floatMaxHealth;
+				GameTimer.instance.currentTime = GameTimer.instance.timeForLevel - seconds;
+				return LevelProperty.instance.ComputePlayerRating();
+			}
+			Assert.Equal(3, Rating(1f, 10));
+			Assert.Equal(3, Rating(0.8f, 34.99f));
+			Assert.Equal(2, Rating(0.8f, 35));
+			Assert.Equal(35f, LevelProperty.instance.GetLevelCompleteTime);
+			Assert.Equal(2, Rating(0.78f, 10));
+			Assert.Equal(1, Rating(0.78f, 35));
+		}
+
+		[Fact]
+		public void ResultPaysAndUnlocksByOutcome()
+		{
+			Play(0, 0, "currentUnlockedMap", 0);
+			Run("trigger GateTrigger Checkpoint", "wait 7");
+			Assert.Equal((500, 1, 1, 3), (Pref("totalMoney"), Pref("missionChaseUnlocked"), Pref("currentUnlockedMission"), Pref("stars00")));
+
+			Play(0, 6, "currentUnlockedMap", 0, "currentUnlockedMission", 13, "maxLevelsMap0", 13);
+			Run("trigger NearMiss TrafficCar0/Car_Body", "collide Car07(Clone) TrafficCar0 600", "wait 1.2");
+			Assert.Equal((550, 13, 2), (Pref("totalMoney"), Pref("currentUnlockedMission"), Pref("gamesPlayed")));
+			Assert.Null(Pref("stars06"));
+
+			Play(0, 13, "currentUnlockedMap", 0);
+			for (int hit = 0; hit < 3; hit++) Run("collide Car07(Clone) PursuitCar 15");
+			Run("wait 7");
+			Assert.Equal((2550, 1, 0, 13), (Pref("totalMoney"), Pref("currentUnlockedMap"), Pref("currentUnlockedMission"), Pref("maxLevelsMap0")));
+			Assert.Equal((1, 0), (Game.selectedStage, Game.selectedMission));
+
+		}
+
+		[Fact]
+		public void TimerBlinksUnderFiveSecondsStopsWhenTimeIsAddedAndEndsAtZero()
+		{
+			Play(0, 14);
+			Run("wait 24.5");
+			Assert.False(GameTimer.instance.IsInvoking("TimerBlink"));
+			Run("wait 1");
+			Assert.True(GameTimer.instance.IsInvoking("TimerBlink"));
+			Assert.Contains(Find("Timer Stub/timeFillImage").GetComponent<Image>().color, new[] { Color.red, new Color(0.627451f, 0, 0) });
+			Run("trigger GateTrigger Checkpoint", "wait 0.1");
+			Assert.False(GameTimer.instance.IsInvoking("TimerBlink"));
+
+			Play(0, 4);
+			Run("wait 60.2");
+			Assert.Equal("0", Text("Timer Stub/timerText"));
+			Assert.Equal(GameState.GameOver, Game.gameState);
+			Assert.False(Active("Canvas/GameOver"));
+			Run("wait 1.6");
+			Assert.Equal("YOU RAN OUT OF TIME.", Text("GameOver/Message Stub/messageText"));
+		}
+
+		[Fact]
+		public void EndlessDropsAddTimeCappedAtTwentyAndMoveTheCheckpointWithinTheRing()
+		{
+			Play(0, 14);
+			Transform ck = Find("Checkpoint").transform;
+			for (int drop = 1; drop <= 11; drop++) {
+				float left = GameTimer.instance.currentTime;
+				Run("trigger GateTrigger Checkpoint", "leave GateTrigger Checkpoint");
+				Assert.Equal(left + System.Math.Min(10 + drop, 20), GameTimer.instance.timeForLevel, 3);
+				float from = drop > 9 ? 250 : drop > 2 ? 150 : 50, to = drop > 9 ? 600 : drop > 2 ? 350 : 225;
+				Assert.InRange(Vector3.Distance(Car.position, ck.position), from, to);
+				Assert.Equal(drop >= 3, Find("PoliceCar1").GetComponent<PoliceCarController>().playOnStart);
+			}
+			Assert.Equal("x11", Text("Checkpoint Stub/checkpointLabel"));
+		}
+
+		[Fact]
+		public void DamageNeedsAHardEnoughHitAndPausesForTheTimeout()
+		{
+			Play(0, 6);
+			float Health() => DamageReceiver.instance.floatCurrentHealth;
+			Run("collide Car07(Clone) TrafficCar1 13");
+			Assert.Equal(50f, Health());
+			Run("collide Car07(Clone) TrafficCar1 100");
+			Assert.Equal(50f, Health());
+			Run("wait 5", "collide Car07(Clone) TrafficCar1 14");
+			Assert.Equal(43f, Health());
+			Assert.Equal(1f, Find("HUD/healthSlider").GetComponent<CanvasGroup>().alpha);
+			Run("wait 5", "collide Car07(Clone) TrafficCar1 100");
+			Assert.Equal(33f, Health(), 3);
+			Run("wait 5.1");
+			Assert.Equal(0f, Find("HUD/healthSlider").GetComponent<CanvasGroup>().alpha);
+			Run("collide Car07(Clone) Dustbin 100");
+			Assert.Equal(33f, Health(), 3);
+		}
+
+		[Fact]
+		public void ResumeCountsDownThreeTwoOneBeforePlayGoesOn()
+		{
+			Play(0, 4);
+			Run("wait 1", "key Escape", "click Pause/PauseScreen.BtnResumeGame");
+			Text label = Find("HUD/resumeTimeLabel").GetComponent<Text>();
+			Color[] colors = HudScreen.instance.counterColors;
+			string timer = Text("Timer Stub/timerText");
+			Assert.Equal(("3", colors[2], 0f), (label.text, label.color, Time.timeScale));
+			Run("wait 0.7");
+			Assert.Equal(("2", colors[1], 0f), (label.text, label.color, Time.timeScale));
+			Run("wait 0.7");
+			Assert.Equal(("1", colors[0], timer), (label.text, label.color, Text("Timer Stub/timerText")));
+			Run("wait 0.7");
+			Assert.False(Active("HUD/resumeTimeLabel"));
+			Assert.Equal(1f, Time.timeScale);
+
+			Play(0, 0);
+			Run("wait 1.1", "key Escape", "click Pause/PauseScreen.BtnResumeGame", "wait 3");
+			Assert.False(Active("HUD/resumeTimeLabel"));
+			Assert.Equal(0f, Time.timeScale);
+		}
+
+		[Fact]
+		public void PoliceAndPursuitPathSearchAvoidsADeadEndAndTakesTheShorterRoute()
+		{
+			Play(0, 5);
+			VehicleWaypoint Point(string name, float x, float z)
+			{
+				VehicleWaypoint p = new GameObject(name).AddComponent<VehicleWaypoint>();
+				p.transform.position = new Vector3(x, 0, 1000 + z);
+				return p;
+			}
+			VehicleWaypoint a = Point("A", 0, 0), deadEnd = Point("B", 100, 0), c = Point("C", 0, 100), d = Point("D", 200, 100), goal = Point("G", 200, 0),
+				e = Point("E", 0, -200), f = Point("F", 200, -200);
+			void Link(VehicleWaypoint p, params VehicleWaypoint[] near) { p.surroundingPoints = near; }
+			Link(a, deadEnd, c, e); Link(deadEnd, a); Link(c, a, d); Link(d, c, goal); Link(goal, d, f); Link(e, a, f); Link(f, e, goal);
+			AllWayPoints.allWPStatic = new[] { a, deadEnd, c, d, goal, e, f };
+
+			NewChaseFollowAI cop = Find("PoliceCar1").GetComponent<NewChaseFollowAI>();
+			cop.target = goal.transform;
+			cop.pos = a.position;
+			cop.getNextTargetPoint();
+			Assert.Equal(c.position, (Vector3)typeof(NewChaseFollowAI).GetField("targetPoint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cop));
+			Assert.Equal((400f, 9999999f), (a.hCost, deadEnd.hCost));
+
+			NewPursuitFollowAI pursuit = Find("PursuitCar").GetComponent<NewPursuitFollowAI>();
+			pursuit.transform.position = a.position + new Vector3(2, 0, 1);
+			pursuit.target = goal;
+			pursuit.getNextTargetPoint();
+			Assert.Equal((c, d, goal), (pursuit.targetPoint, c.childPoint, d.childPoint));
+		}
+
+		[Fact]
+		public void BackKeyClosesTheTopmostLayerFirst()
+		{
+			Run("key Escape");
+			Assert.True(Active("Canvas/Quit"));
+			Run("key Escape", "click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnUpgradeSpeed", "click " + Garage + "BtnAddStarsIntoInventory");
+			Run("key Escape");
+			Assert.True(!Active("Garage/promptStoreFrame") && Active("Garage/noVideoAdsPopUp"));
+			Run("key Escape");
+			Assert.True(Active("Canvas/Garage") && !Active("Garage/noVideoAdsPopUp"));
+			Run("key Escape", "click MainMenu/MenuScreenScript.BtnStoreScreen", "click Store/StoreScreenScript.ButtonWatchVideoAd", "key Escape");
+			Assert.True(Active("Canvas/Store") && !Active("Store/noVideoAdsPopUp"));
+			Run("key Escape", "click MainMenu/MenuScreenScript.BtnLeaderboardScreen", "click Leaderboard/LeaderboardScreen.BtnEditNameLeaderboard", "key Escape");
+			Assert.True(Active("Canvas/Leaderboard") && !Active("Leaderboard/Edit"));
+			Run("key Escape");
+			Assert.True(Active("Canvas/MainMenu") && !Active("Canvas/Quit"));
+
+			Play(0, 6, "gamesPlayed", 9);
+			Run("key Escape");
+			Assert.True(Active("Canvas/Pause"));
+			Run("click Pause/PauseScreen.BtnResumeGame", "wait 2.2", "collide Car07(Clone) TrafficCar0 600", "wait 1.1",
+				"click GameOver/GameoverScreen.ButtonGetMoreCash", "key Escape");
+			Assert.True(!Active("Canvas/Review") && Active("GameOver/getMoreCashPanel"));
+			Run("key Escape");
+			Assert.True(Active("Canvas/GameOver") && !Active("GameOver/getMoreCashPanel"));
+			Run("key Escape", "wait 0.1");
+			Assert.Equal("MainMenu", Application.loadedLevelName);
 		}
 	}
 }
