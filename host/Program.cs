@@ -39,10 +39,12 @@ namespace GameHost
 
 		static LeaderboardServer server;
 
-		/// <summary>The game's own leaderboard server, started once in this process on 127.0.0.1 at a free port.</summary>
+		/// <summary>The game's own leaderboard server, started once in this process on 127.0.0.1 at the port
+		/// LEADERBOARD_PORT names, or at a free one.</summary>
 		static string LocalLeaderboard()
 		{
-			if (server == null) server = new LeaderboardServer(0);
+			int port;
+			if (server == null) server = new LeaderboardServer(int.TryParse(Environment.GetEnvironmentVariable("LEADERBOARD_PORT"), out port) ? port : 0);
 			return server.Url;
 		}
 	}
