@@ -44,7 +44,6 @@ namespace GameHost
 			ScreenHandlerMainMenu screens = Add<ScreenHandlerMainMenu>("ScreenHandler", null);
 			CarSettings();
 			Audio();
-			Fill(Add<ScoresDemo>("ScoresDemo", null));
 			Add<VelrinorBoard>("VelrinorBoard", null).serverUrl = LeaderboardUrl;
 
 			// The camera moves between three targets and looks at the podium; in the garage the rotator takes over.
@@ -82,6 +81,8 @@ namespace GameHost
 				screens.settingsScreen, screens.leaderboardScreen, screens.quitGameScreen, screens.reviewGameScreen })
 				s.SetActive(false);
 			AreaMap();
+			// After the menu, so its start-up sign-in has run when ScoresDemo starts.
+			Fill(Add<ScoresDemo>("ScoresDemo", null));
 		}
 
 		static Transform Point(string name, Transform parent, float x, float y, float z)

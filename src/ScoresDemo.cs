@@ -56,7 +56,8 @@ public class ScoresDemo : MonoBehaviour
 		if (singleton != this)
 			return;
 
-		if (PlayGamesPlatform.Instance.IsAuthenticated())
+		// A player who turned sign-in down (GoogleSignin 0) is not asked again, as in MenuScreenScript.
+		if (PlayGamesPlatform.Instance.IsAuthenticated() || PlayerPrefs.GetInt("GoogleSignin", 1) == 0)
 			OnSignIn(true);
 		else
 			PlayGamesPlatform.Instance.Authenticate(OnSignIn, false);
