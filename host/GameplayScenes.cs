@@ -181,8 +181,8 @@ namespace GameHost
 		static EndlessDialogueScreen Leaderboard(Transform canvas)
 		{
 			LeaderboardScreen lb = UI<LeaderboardScreen>("Leaderboard", canvas, false);
-			lb.socialEntries = Entries("Social List", lb.transform, false);
-			lb.globalEntries = Entries("Global List", lb.transform, true);
+			lb.socialEntries = Entries("Social List", lb.transform, BoardRows, "Stub", false);
+			lb.globalEntries = Entries("Global List", lb.transform, BoardRows, "Stub");
 			lb.editScreen = Wire(UI<LBEditScreen>("editScreen", lb.transform, false));
 			lb.frame = Tween("frame", lb.transform);
 			lb.frame.gameObject.SetActive(false);
@@ -196,38 +196,6 @@ namespace GameHost
 			stats.garageAlert.SetActive(false);
 			stats.bestScoreAlert.SetActive(false);
 			return stats;
-		}
-
-		static LBEntryStub[] Entries(string list, Transform parent, bool shown)
-		{
-			Transform t = UI(list, parent, shown).transform;
-			LBEntryStub[] entries = new LBEntryStub[EntryCount];
-			for (int i = 0; i < entries.Length; i++) {
-				LBEntryStub e = entries[i] = UI<LBEntryStub>("Entry" + (i + 1), t);
-				e.upArrowRank = Label("upArrowRank", UI("Up Stub", e.transform, false).transform);
-				e.downArrowRank = Label("downArrowRank", UI("Down Stub", e.transform, false).transform);
-				Fill(e);
-			}
-			return entries;
-		}
-
-		const int EntryCount = 10;		// rows per board page
-
-		// ---- helpers shared by the gameplay, map, mission and car builders ----
-
-		/// <summary>A UI object: a child with a RectTransform, inactive if asked.</summary>
-		internal static GameObject UI(string name, Transform parent, bool active = true)
-		{
-			GameObject go = Make(name, parent);
-			go.AddComponent<RectTransform>();
-			if (!active)
-				go.SetActive(false);
-			return go;
-		}
-
-		internal static T UI<T>(string name, Transform parent, bool active = true) where T : Component
-		{
-			return UI(name, parent, active).AddComponent<T>();
 		}
 
 		static Text Label(string name, Transform parent, string text = "")

@@ -7,8 +7,6 @@ namespace GameHost
 {
 	static class HeroCar
 	{
-		static readonly string[] wheelNames = { "Wheel_FL", "Wheel_FR", "Wheel_RL", "Wheel_RR" };
-
 		/// <summary>The car (tag "Player") with its body, wheels and the trigger children the scripts tell apart by
 		/// tag or name: "GateTrigger" (checkpoints), "NearMiss", "RotationHandler", "FrontDetection" (traffic
 		/// triggers) and "rearcollider" (cops keep off the rear). Cars later in the sequence are faster.</summary>

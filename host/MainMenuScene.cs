@@ -18,7 +18,7 @@ namespace GameHost
 		static readonly int[] carPrice = { 0, 2000, 4000, 6000, 8000, 10000, 12000, 15000, 18000, 21000, 25000, 30000, 0, 0 };
 		static readonly Color[] palette = { new Color(1, 1, 1), new Color(0.8f, 0.1f, 0.1f), new Color(0.1f, 0.2f, 0.8f),
 			new Color(1, 0.8f, 0), new Color(0.1f, 0.6f, 0.2f), new Color(0.1f, 0.1f, 0.1f), new Color(1, 0.5f, 0), new Color(0.5f, 0.1f, 0.6f) };
-		const int Paints = 5, Wheels = 10, Missions = 15, GlobalRows = 10;
+		const int Paints = 5, Wheels = 10, Missions = 15;
 
 		public static void Register()
 		{
@@ -48,15 +48,15 @@ namespace GameHost
 
 			// The camera moves between three targets and looks at the podium; in the garage the rotator takes over.
 			Transform targets = Make("Camera Targets").transform;
-			Transform start = Point("Start Target", targets, 0, 3, -12), podium = Point("Podium", null, 40, 0, 0);
+			Transform start = Point("Start Target", new Vector3(0, 3, -12), 0, targets), podium = Point("Podium", new Vector3(40, 0, 0), 0);
 			GameObject cam = Make("Main Camera");
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera>().fieldOfView = 46;
 			cam.transform.position = start.position;
 			CameraAnimate anim = cam.AddComponent<CameraAnimate>();
 			anim.startTarget = start;
-			anim.levelTarget = Point("Level Target", targets, 20, 5, -12);
-			anim.garageTarget = Point("Garage Target", targets, 40, 2, -7);
+			anim.levelTarget = Point("Level Target", new Vector3(20, 5, -12), 0, targets);
+			anim.garageTarget = Point("Garage Target", new Vector3(40, 2, -7), 0, targets);
 			anim.targetObject = podium;
 			GaragePodiumRotator rotator = cam.AddComponent<GaragePodiumRotator>();
 			rotator.target = podium;
@@ -85,23 +85,10 @@ namespace GameHost
 			Fill(Add<ScoresDemo>("ScoresDemo", null));
 		}
 
-		static Transform Point(string name, Transform parent, float x, float y, float z)
-		{
-			Transform t = Make(name, parent).transform;
-			t.position = new Vector3(x, y, z);
-			return t;
-		}
-
-		/// <summary>A UI object: one with a RectTransform.</summary>
-		static RectTransform UI(string name, Transform parent)
-		{
-			return Make(name, parent).AddComponent<RectTransform>();
-		}
-
 		/// <summary>A screen's slide-in frame: moves up from below over half a second.</summary>
 		static UITweenPosition Frame(Transform parent)
 		{
-			UITweenPosition tween = Fill(UI("Frame", parent).gameObject.AddComponent<UITweenPosition>());
+			UITweenPosition tween = Fill(UI<UITweenPosition>("Frame", parent));
 			tween.fromPosition = new Vector3(0, -600, 0);
 			tween.startDelay = 0.1f;
 			tween.duration = 0.5f;
@@ -168,7 +155,7 @@ namespace GameHost
 				AreaSelectionScreen area = Part<AreaSelectionScreen>((a + 1).ToString(), stages.areaBoardHolder, "scrollView");
 				area.transform.localPosition = new Vector3(850 * a, 0, 0);
 				area.scrollView = Add<ScrollRect>("Scroll View", area.transform);
-				area.scrollView.content = UI("Content", area.scrollView.transform);
+				area.scrollView.content = UI<RectTransform>("Content", area.scrollView.transform);
 				for (int m = 0; m < Missions; m++) {
 					LevelButtonsScript button = Add<LevelButtonsScript>((m + 1).ToString(), area.scrollView.content);
 					button.parentTransform = area.transform;
@@ -223,7 +210,7 @@ namespace GameHost
 				paint.lockSprite[i] = Make("Lock", paint.paintImages[i].transform);
 			}
 			ButtonLockHandlerAlloys wheels = Add<ButtonLockHandlerAlloys>("Wheels", t);
-			wheels.frameTransform = UI("List", wheels.transform);
+			wheels.frameTransform = UI<RectTransform>("List", wheels.transform);
 			wheels.lockSprite = new GameObject[Wheels];
 			for (int i = 0; i < Wheels; i++) wheels.lockSprite[i] = Make("Lock", Make(i.ToString(), wheels.frameTransform).transform);
 			Fill(wheels);
@@ -257,9 +244,8 @@ namespace GameHost
 		{
 			LeaderboardScreen lb = Add<LeaderboardScreen>("Leaderboard", canvas);
 			lb.MAIN_MENU_SCREEN = true;
-			lb.socialEntries = Entries(lb.transform, "Social List", 5);
-			lb.globalEntries = Entries(lb.transform, "Global List", GlobalRows);
-			lb.socialEntries[0].transform.parent.gameObject.SetActive(false);
+			lb.socialEntries = Entries("Social List", lb.transform, 5, "Arrow", false);
+			lb.globalEntries = Entries("Global List", lb.transform, BoardRows, "Arrow");
 			lb.editScreen = Part<LBEditScreen>("Edit", lb.transform);
 			lb.editScreen.gameObject.SetActive(false);
 			lb.frame = Frame(lb.transform);
@@ -267,22 +253,6 @@ namespace GameHost
 			lb.googlePlusButtonPosition.gameObject.AddComponent<RectTransform>();
 			lb.googleplayGamesentryFrame.SetActive(false);
 			return lb.gameObject;
-		}
-
-		/// <summary>A list of leaderboard rows; each rank-change arrow is a text inside its own arrow object.</summary>
-		static LBEntryStub[] Entries(Transform parent, string name, int count)
-		{
-			Transform list = Make(name, parent).transform;
-			var entries = new LBEntryStub[count];
-			for (int i = 0; i < count; i++) {
-				LBEntryStub e = Add<LBEntryStub>("Entry" + (i + 1), list);
-				e.upArrowRank = Add<Text>("upArrowRank", Make("Up Arrow", e.transform).transform);
-				e.downArrowRank = Add<Text>("downArrowRank", Make("Down Arrow", e.transform).transform);
-				e.upArrowRank.transform.parent.gameObject.SetActive(false);
-				e.downArrowRank.transform.parent.gameObject.SetActive(false);
-				entries[i] = Fill(e);
-			}
-			return entries;
 		}
 
 		/// <summary>The area map: three houses slid by the side buttons, a marker driven by the axes, and the raycaster

@@ -11,8 +11,6 @@ namespace GameHost
 {
 	static class Missions
 	{
-		static readonly string[] wheelNames = { "Wheel_FL", "Wheel_FR", "Wheel_RL", "Wheel_RR" };
-
 		public static void Register()
 		{
 			int index = 6;
@@ -126,14 +124,6 @@ namespace GameHost
 		static Transform Hero
 		{
 			get { return HeroCarProperty.instance ? HeroCarProperty.instance.transform : null; }
-		}
-
-		static Transform Point(string name, Vector3 at, float yaw, Transform parent = null)
-		{
-			Transform t = Make(name, parent).transform;
-			t.position = at;
-			t.eulerAngles = new Vector3(0, yaw, 0);
-			return t;
 		}
 
 		/// <summary>LevelProperty: time limit, three-star time, money for 3, 2, 1, 0 stars; the car starts 30 m

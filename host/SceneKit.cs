@@ -12,6 +12,12 @@ namespace GameHost
 		static readonly Type[] widgetTypes = { typeof(Text), typeof(Image), typeof(Slider), typeof(Button), typeof(InputField),
 			typeof(ScrollRect), typeof(CanvasGroup), typeof(AudioSource), typeof(ParticleSystem), typeof(Animation), typeof(RectTransform) };
 
+		/// <summary>A car's four wheels, as the car scripts list them.</summary>
+		public static readonly string[] wheelNames = { "Wheel_FL", "Wheel_FR", "Wheel_RL", "Wheel_RR" };
+
+		/// <summary>Rows on a leaderboard page.</summary>
+		public const int BoardRows = 10;
+
 		/// <summary>A new object; under a parent it sits at the parent's place, as the editor's new child does.</summary>
 		public static GameObject Make(string name, Transform parent = null)
 		{
@@ -51,6 +57,45 @@ namespace GameHost
 		public static T Part<T>(string name, Transform parent, params string[] skip) where T : Component
 		{
 			return Fill(Add<T>(name, parent), skip);
+		}
+
+		/// <summary>A place: an object at a world position, turned yaw degrees about the vertical.</summary>
+		public static Transform Point(string name, Vector3 at, float yaw, Transform parent = null)
+		{
+			Transform t = Make(name, parent).transform;
+			t.position = at;
+			t.eulerAngles = new Vector3(0, yaw, 0);
+			return t;
+		}
+
+		/// <summary>A UI object: a child with a RectTransform, inactive if asked.</summary>
+		public static GameObject UI(string name, Transform parent, bool active = true)
+		{
+			GameObject go = Make(name, parent);
+			go.AddComponent<RectTransform>();
+			if (!active)
+				go.SetActive(false);
+			return go;
+		}
+
+		public static T UI<T>(string name, Transform parent, bool active = true) where T : Component
+		{
+			return UI(name, parent, active).AddComponent<T>();
+		}
+
+		/// <summary>A list of leaderboard rows; each rank-change arrow is a text inside its own hidden object
+		/// ("Up " + arrow, "Down " + arrow).</summary>
+		public static LBEntryStub[] Entries(string list, Transform parent, int count, string arrow, bool shown = true)
+		{
+			Transform t = UI(list, parent, shown).transform;
+			var entries = new LBEntryStub[count];
+			for (int i = 0; i < count; i++) {
+				LBEntryStub e = entries[i] = UI<LBEntryStub>("Entry" + (i + 1), t);
+				e.upArrowRank = UI<Text>("upArrowRank", UI("Up " + arrow, e.transform, false).transform);
+				e.downArrowRank = UI<Text>("downArrowRank", UI("Down " + arrow, e.transform, false).transform);
+				Fill(e);
+			}
+			return entries;
 		}
 	}
 }

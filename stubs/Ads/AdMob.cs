@@ -1,6 +1,6 @@
 // Stand-in for Google Mobile Ads (AdMob), called by the project's Advertisements helper and the reward screens:
-// no rewarded video or interstitial is loaded until a test's own call (RewardBasedVideoAd.SupplyAdForTest,
-// InterstitialAd.SupplyAdForTest) supplies one; showing a supplied rewarded video raises OnAdRewarded.
+// no rewarded video is loaded until a test's own call (RewardBasedVideoAd.SupplyAdForTest) supplies one, and no
+// interstitial ever is; showing a supplied rewarded video raises OnAdRewarded.
 // The remaining types are only named in the project's GoogleMobileAds/Common/AdClients.cs.
 using System;
 using UnityEngine;
@@ -58,33 +58,18 @@ namespace GoogleMobileAds.Api
 		public static void ResetForTest() { Instance.loaded = 0; Instance.OnAdRewarded = null; }
 	}
 
+	/// <summary>No interstitial can be had here: the ad only prints what it is asked to do.</summary>
 	public class InterstitialAd
 	{
-		static int supplied;
-
 		readonly string adUnitId;
 
 		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-		public void LoadAd(AdRequest request) { Host.Log("[AdMob] load interstitial " + adUnitId + ": " + (supplied > 0 ? "loaded" : "none to load")); }
+		public void LoadAd(AdRequest request) { Host.Log("[AdMob] load interstitial " + adUnitId + ": none to load"); }
 
-		public bool IsLoaded() { return supplied > 0; }
+		public bool IsLoaded() { return false; }
 
-		public void Show()
-		{
-			if (supplied == 0) {
-				Host.Log("[AdMob] no interstitial to show");
-				return;
-			}
-			supplied--;
-			Host.Log("[AdMob] interstitial " + adUnitId + " shown");
-		}
-
-		/// <summary>Test hook: one interstitial is loaded.</summary>
-		public static void SupplyAdForTest() { supplied++; }
-
-		/// <summary>Test hook: nothing loaded.</summary>
-		public static void ResetForTest() { supplied = 0; }
+		public void Show() { Host.Log("[AdMob] no interstitial to show"); }
 	}
 
 	/// <summary>No banner ad can be had here: the view only prints what it is asked to do.</summary>

@@ -2,7 +2,6 @@
 // (Chartboost.SupplyAdForTest / SupplyInterstitialForTest) supplies one; showing a supplied rewarded video
 // completes it and raises didCompleteRewardedVideo.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace ChartboostSDK
@@ -22,8 +21,7 @@ namespace ChartboostSDK
 	{
 		public static event Action<CBLocation, int> didCompleteRewardedVideo;
 
-		static readonly Queue<int> rewardedVideos = new Queue<int>();
-		static int interstitials;
+		static int rewardedVideos, interstitials;
 
 		public static void Create() { Host.Log("[Chartboost] started"); }
 
@@ -45,28 +43,28 @@ namespace ChartboostSDK
 			}
 		}
 
-		public static void cacheRewardedVideo(CBLocation location) { Host.Log("[Chartboost] cache rewarded video at " + location + ": " + (rewardedVideos.Count > 0 ? "cached" : "none to cache")); }
+		public static void cacheRewardedVideo(CBLocation location) { Host.Log("[Chartboost] cache rewarded video at " + location + ": " + (rewardedVideos > 0 ? "cached" : "none to cache")); }
 
-		public static bool hasRewardedVideo(CBLocation location) { return rewardedVideos.Count > 0; }
+		public static bool hasRewardedVideo(CBLocation location) { return rewardedVideos > 0; }
 
 		public static void showRewardedVideo(CBLocation location)
 		{
-			if (rewardedVideos.Count == 0) {
+			if (rewardedVideos == 0) {
 				Host.Log("[Chartboost] no rewarded video at " + location + " to show");
 				return;
 			}
-			int reward = rewardedVideos.Dequeue();
+			rewardedVideos--;
 			Host.Log("[Chartboost] rewarded video at " + location + " watched to the end");
-			if (didCompleteRewardedVideo != null) didCompleteRewardedVideo(location, reward);
+			if (didCompleteRewardedVideo != null) didCompleteRewardedVideo(location, 1);
 		}
 
-		/// <summary>Test hook: one rewarded video is cached, paying the given reward when completed.</summary>
-		public static void SupplyAdForTest(int reward = 1) { rewardedVideos.Enqueue(reward); }
+		/// <summary>Test hook: one rewarded video is cached, paying a reward of 1 when completed.</summary>
+		public static void SupplyAdForTest() { rewardedVideos++; }
 
 		/// <summary>Test hook: one interstitial is cached.</summary>
 		public static void SupplyInterstitialForTest() { interstitials++; }
 
 		/// <summary>Test hook: nothing cached, no handlers left from earlier tests (call before loading a scene).</summary>
-		public static void ResetForTest() { rewardedVideos.Clear(); interstitials = 0; didCompleteRewardedVideo = null; }
+		public static void ResetForTest() { rewardedVideos = 0; interstitials = 0; didCompleteRewardedVideo = null; }
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for Reign's social share and screenshot (used by SocialDemo): nothing can be shared or captured here, so
-// each share and capture is recorded and printed.
-using System.Collections.Generic;
+// each share and capture is printed.
 using UnityEngine;
 
 namespace Reign
@@ -11,14 +10,10 @@ namespace Reign
 
 	public static class SocialManager
 	{
-		/// <summary>The text of every share, in order (for tests).</summary>
-		public static readonly List<string> SharedForTest = new List<string>();
-
 		public static void Init(SocialDesc desc) { }
 
 		public static void Share(byte[] data, string dataFilename, string text, string title, string desc, SocialShareDataTypes type)
 		{
-			SharedForTest.Add(text);
 			Host.Log("[Reign] share \"" + title + "\" (" + (data == null ? "text only" : data.Length + " bytes of " + dataFilename) + "):" + text);
 		}
 	}

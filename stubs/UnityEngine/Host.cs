@@ -35,9 +35,6 @@ namespace UnityEngine
 		/// <summary>One frame of 1/60 s: fixed steps, Update, coroutines and invokes, LateUpdate, destroys, level loads.</summary>
 		public static void Step() { Engine.Step(); }
 
-		/// <summary>Steps frames until the given seconds of frame time have passed.</summary>
-		public static void Wait(float seconds) { for (int n = (int)Math.Ceiling(seconds * 60.0 - 1e-4); n > 0; n--) Engine.Step(); }
-
 		/// <summary>Input.GetKeyDown(key) is true during the next frame.</summary>
 		public static void PressKey(KeyCode key) { Input.next.Add(key); }
 

@@ -29,14 +29,12 @@ namespace UnityEngine
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
 
-		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
 		/// <summary>Degrees, each in 0..360, such that Euler(eulerAngles) gives this rotation back.</summary>
 		public Vector3 eulerAngles
 		{
 			get
 			{
-				float m01 = 2f * (x * y - w * z), m02 = 2f * (x * z + w * y);
+				float m02 = 2f * (x * z + w * y);
 				float m10 = 2f * (x * y + w * z), m11 = 1f - 2f * (x * x + z * z), m12 = 2f * (y * z - w * x);
 				float m00 = 1f - 2f * (y * y + z * z), m20 = 2f * (x * z - w * y), m22 = 1f - 2f * (x * x + y * y);
 				float sx = Math.Clamp(-m12, -1f, 1f);

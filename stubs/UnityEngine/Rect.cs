@@ -24,7 +24,6 @@ namespace UnityEngine
 
 	public enum Space
 	{
-		World,
-		Self
+		World
 	}
 }

@@ -4,19 +4,17 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	/// <summary>Keeps the shader properties set on it by name.</summary>
+	/// <summary>Keeps the colors and texture offsets set on it by name; floats are taken and not kept (nothing reads them).</summary>
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
 		public void SetColor(string name, Color value) { colors[name] = value; }
-		public void SetFloat(string name, float value) { floats[name] = value; }
+		public void SetFloat(string name, float value) { }
 		public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
 
 		public Color GetColor(string name) { colors.TryGetValue(name, out Color c); return c; }
-		public float GetFloat(string name) { floats.TryGetValue(name, out float f); return f; }
 		public Vector2 GetTextureOffset(string name) { offsets.TryGetValue(name, out Vector2 v); return v; }
 	}
 

@@ -24,11 +24,9 @@ namespace UnityEngine.SocialPlatforms
 
 namespace UnityEngine.Analytics
 {
-	/// <summary>Nothing is sent: each event is kept in Sent and printed on one line.</summary>
+	/// <summary>Nothing is sent: each event is printed on one line.</summary>
 	public static class Analytics
 	{
-		public static readonly List<string> Sent = new List<string>();
-
 		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
 		{
 			string data = eventData == null ? "" : " {" + string.Join(", ", eventData.Select(p => p.Key + "=" + p.Value)) + "}";
@@ -42,7 +40,6 @@ namespace UnityEngine.Analytics
 
 		static void Record(string line)
 		{
-			Sent.Add(line);
 			Host.Log("Analytics: " + line);
 		}
 	}

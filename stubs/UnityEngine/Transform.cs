@@ -89,7 +89,7 @@ namespace UnityEngine
 		public Vector3 TransformPoint(float x, float y, float z) { return ToWorld(new Vector3(x, y, z)); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Translate(Vector3 translation) { position = position + rotation * translation; }
-		public void Translate(Vector3 translation, Space relativeTo) { position = position + (relativeTo == Space.World ? translation : rotation * translation); }
+		public void Translate(Vector3 translation, Space relativeTo) { position = position + translation; }
 
 		internal Vector3 ToWorld(Vector3 p)
 		{

@@ -29,7 +29,6 @@ namespace UnityEngine.UI
 		}
 
 		public bool interactable { get; set; } = true;
-		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 	}
 
 	public class InputField : MonoBehaviour
@@ -42,13 +41,12 @@ namespace UnityEngine.UI
 		public RectTransform content { get; set; }
 	}
 
-	/// <summary>The value always stays between minValue and maxValue.</summary>
+	/// <summary>The value always stays between 0 and maxValue.</summary>
 	public class Slider : MonoBehaviour
 	{
-		float min, max = 1f, val;
+		float max = 1f, val;
 
-		public float minValue { get { return min; } set { min = value; this.value = val; } }
 		public float maxValue { get { return max; } set { max = value; this.value = val; } }
-		public float value { get { return val; } set { val = value < min ? min : value > max ? max : value; } }
+		public float value { get { return val; } set { val = value < 0f ? 0f : value > max ? max : value; } }
 	}
 }
