@@ -170,7 +170,8 @@ namespace GameHost
 			tween.toPosition = new Vector3(0, 40, 0);
 			if (fades) {
 				tween.gameObject.AddComponent<CanvasGroup>();
-				tween.gameObject.AddComponent<UIFaderScript>();
+				tween.onFinished = new UnityEngine.Events.UnityEvent();	// once shown, the popup fades
+				tween.onFinished.AddListener(tween.gameObject.AddComponent<UIFaderScript>().StartFading);
 			}
 			else
 				tween.gameObject.SetActive(false);

@@ -212,7 +212,7 @@ namespace GameHost
 			PoliceCarController pc = CarBase(name, "Police");
 			pc.gameObject.AddComponent<NewChaseFollowAI>().target = Hero;
 			pc.gameObject.AddComponent<NewDamageReceiverPolice>();
-			Fill(pc.gameObject.AddComponent<LightBlink>());
+			Fill(pc.gameObject.AddComponent<LightBlink>()).sirenSound.clip = new AudioClip { name = "siren", length = 1 };
 			return Place(pc, at, yaw);
 		}
 

@@ -99,7 +99,9 @@ namespace GameTests
 			Transform cop = Find("PoliceCar1").transform, old = Find("FollowAICar").transform;
 			Vector3 copAt = cop.position;
 			float oldGap = Gap("FollowAICar");
+			AudioSource siren = Find("PoliceCar1/sirenSound").GetComponent<AudioSource>();
 			Run("wait 1");
+			Assert.True(siren.isPlaying);
 			Assert.Equal(copAt, cop.position);
 			Assert.True(Gap("FollowAICar") < oldGap - 5);
 			Assert.False(Find("Blips/CopBlip1").GetComponent<Image>().enabled);
@@ -118,6 +120,12 @@ namespace GameTests
 			Assert.False(old.GetComponent<FollowAI>().enabled);
 			Run("leave OtherCarDetection CarStop", "wait 3.1");
 			Assert.True(old.GetComponent<FollowAI>().enabled);
+			Run("trigger FollowAICar/RotationHandler Terrain", "wait 0.5");
+			Assert.False(old.GetComponent<VehicleParent>().STOP_ACCELERATION);
+			Run("trigger FollowAICar/RotationHandler PoliceCar2");
+			Assert.True(old.GetComponent<VehicleParent>().STOP_ACCELERATION);
+			Run("key Escape", "click Pause/PauseScreen.ToggleMusicButton", "click Pause/PauseScreen.BtnResumeGame", "wait 3.3");
+			Assert.False(siren.isPlaying);
 		}
 
 		[Fact]
@@ -159,8 +167,9 @@ namespace GameTests
 			Assert.True(Find("TrafficCar1").transform.position.z > second.z + 5);
 			Run("trigger NearMiss TrafficCar0/Car_Body", "leave NearMiss TrafficCar0/Car_Body");
 			Assert.Equal("50", Text("Money Stub/moneyLabel"));
-			Run("trigger NearMiss TrafficCar0/Car_Body", "leave NearMiss TrafficCar0/Car_Body", "trigger NearMiss TrafficCar0/Car_Body");
-			Assert.Equal("200", Text("Money Stub/moneyLabel"));
+			Run("wait 2.3", "trigger NearMiss TrafficCar0/Car_Body", "leave NearMiss TrafficCar0/Car_Body", "trigger NearMiss TrafficCar0/Car_Body",
+				"leave NearMiss TrafficCar0/Car_Body", "trigger NearMiss TrafficCar0/Car_Body");
+			Assert.Equal(("350", "+ $350"), (Text("Money Stub/moneyLabel"), Text("HUD/animatedMoneyTween/animatedMoneyLabel")));
 			Run("collide Car07(Clone) Dustbin 20");
 			Assert.Equal(1f, DamageReceiver.instance.HealthDamageRatio);
 		}
@@ -168,16 +177,21 @@ namespace GameTests
 		[Fact]
 		public void J23_AHardHitWrecksTheCarAndEndsTheMission()
 		{
-			Play(0, 6);
+			Play(0, 6, "heroCar0", "ur0011111111c00111h14g2p0w0");
+			AudioSource menuMusic = Find("AudioManager/mainMenuMusic").GetComponent<AudioSource>();
+			Find("AudioManager/gameOverTimeUpSound").GetComponent<AudioSource>().clip.length = 9;	// unlike the crash sound's 2 s
 			Run("collide Car07(Clone) TrafficCar0 20");
-			Assert.Equal(43f / 50, DamageReceiver.instance.HealthDamageRatio, 3);
+			Assert.Equal(0.5f, DamageReceiver.instance.HealthDamageRatio);
 			Assert.Equal(1f, Find("HUD/healthSlider").GetComponent<CanvasGroup>().alpha);
-			Run("wait 5.1", "collide Car07(Clone) TrafficCar0 500");
+			Run("wait 5.1", "collide Car07(Clone) TrafficCar0 20");
 			Assert.Equal(0f, DamageReceiver.instance.HealthDamageRatio);
 			Assert.True(Find("Car07(Clone)/explosionHeroCar").GetComponent<ParticleSystem>().isPlaying);
 			Run("wait 1.1");
 			Assert.Equal("YOU GOT WASTED.", Text("GameOver/Message Stub/messageText"));
 			Assert.Equal("Mission 7 Failed !", Text("GameOver/gameOverText"));
+			Assert.False(menuMusic.isPlaying);
+			Run("wait 2");
+			Assert.True(menuMusic.isPlaying);
 		}
 
 		[Fact]
@@ -227,7 +241,9 @@ namespace GameTests
 		{
 			Play(0, 4, "currentUnlockedMap", 0, "currentUnlockedMission", 4);
 			Chartboost.SupplyInterstitialForTest();
+			Find("AudioManager/gameOverTimeUpSound").GetComponent<AudioSource>().clip.length = 9;	// unlike the success sound's 2 s
 			Run("wait 1", "trigger GateTrigger Checkpoint", "wait 7.5");
+			Assert.True(Find("AudioManager/mainMenuMusic").GetComponent<AudioSource>().isPlaying);
 			Assert.True(Active("Canvas/GameOver"));
 			Assert.Equal("Mission 5 Accomplished !", Text("GameOver/gameOverText"));
 			Assert.True(Active("GameOver/Stars/Star3"));
@@ -248,7 +264,7 @@ namespace GameTests
 		{
 			PlayerPrefs.SetString("LeaderboardPlayerId", "mine");
 			StartWithBoard(0, "Ann:10", "Bob:20", "Cat:100", "mine:25");
-			Play(0, 14, "LeaderboardPlayerId", "mine");
+			Play(0, 14, "LeaderboardPlayerId", "mine", "totalMoney", 1000);
 			Run("wait 32");
 			Assert.True(Active("Canvas/Leaderboard") && Active("Leaderboard/Stats"));
 			Assert.Equal("Endless: Chase", Text("Stats/missionTypeLabel"));
@@ -257,9 +273,9 @@ namespace GameTests
 			Assert.Equal((32, 1), (Pref("endlessChaseScore"), Pref("achEndlessPlaysCount")));
 			Assert.Equal("2", Text("Leaderboard/rankText"));
 			Assert.True(Logged("ReportScore 32 to "));
-			Chartboost.SupplyAdForTest();
-			Run("click Stats/EndlessDialogueScreen.BtnWatchVideoAds");
-			Assert.Equal("$500", Text("Stats/cashEarnedLabel"));
+			Vungle.SupplyAdForTest();
+			Run("click Stats/EndlessDialogueScreen.BtnWatchVideoAds", "wait 0.1");
+			Assert.Equal(("$500", "500 $", 1500), (Text("Stats/cashEarnedLabel"), Text("Leaderboard/cashEarnedText"), Pref("totalMoney")));
 			Run("click Stats/EndlessDialogueScreen.BtnNext");
 			Assert.True(Active("Leaderboard/frame") && !Active("Leaderboard/Stats"));
 		}

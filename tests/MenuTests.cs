@@ -180,7 +180,8 @@ namespace GameTests
 			Run("click Store/StoreScreenScript.ButtonMoneyPack2", "click Store/StoreScreenScript.Button8Star");
 			Assert.Equal("40000", Text("Store/moneyLabel"));
 			Assert.Equal(40000, Pref("totalMoney"));
-			Assert.Null(Pref("totalStars"));
+			Run("click Store/StoreScreenScript.ButtonRemoveAds");
+			Assert.Null(Pref("totalStars") ?? Pref("adsRemoved"));
 			UnityPurchasing.PayNextPurchaseForTest(Purchaser.item9);
 			Run("click Store/StoreScreenScript.ButtonRemoveAds", "click Store/StoreScreenScript.BtnRestore");
 			Assert.Equal(1, Pref("adsRemoved"));

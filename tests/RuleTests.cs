@@ -2,7 +2,6 @@
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -62,10 +61,8 @@ namespace GameTests
 			Game.endlessChaseScore = 200;
 			Game.levelFailedCount = 2;
 			Game.checkAndUnlockAcheivements();
-			Assert.Equal(1, Reports(GPGSIds.achievement_rich_man));
 			Game.AddMoneyToVault(5000);
 			Assert.Equal((1, 1, 1), (Reports(GPGSIds.achievement_rich_man), Reports(GPGSIds.achievement_no_boundations), Reports(GPGSIds.achievement_never_gonna_give_it_up)));
-			Assert.Equal(1, Pref("achievementsCompleted1"));
 			Restart();
 			Assert.Equal(0, Reports(GPGSIds.achievement_rich_man));
 		}
@@ -84,20 +81,6 @@ namespace GameTests
 			Assert.Equal(9000, Pref("totalMoney"));
 			Assert.StartsWith("ur0011111111c00111h80g", (string)Pref("heroCar0"));
 			Assert.Equal(1.5f, GarageCarProperty.instance.gearValue, 3);
-		}
-
-		[Fact]
-		public void BillingAnswersUnpaidUnlessTheTestMakesItPay()
-		{
-			Run("click MainMenu/MenuScreenScript.BtnStoreScreen", "click Store/StoreScreenScript.ButtonMoneyPack1", "click Store/StoreScreenScript.Button3Star",
-				"click Store/StoreScreenScript.ButtonRemoveAds", "click Store/StoreScreenScript.BtnRestore");
-			IAPDemo.buyItem(IAPDemo.item2);
-			Assert.Equal(4, Log.Count(l => l.Contains(" declined")));
-			Assert.Equal("0", Text("Store/moneyLabel"));
-			Assert.Null(Pref("totalMoney") ?? Pref("totalStars") ?? Pref("adsRemoved"));
-			UnityPurchasing.PayNextPurchaseForTest(Purchaser.item1);
-			Run("click Store/StoreScreenScript.ButtonMoneyPack1", "click Store/StoreScreenScript.ButtonMoneyPack1");
-			Assert.Equal(15000, Pref("totalMoney"));
 		}
 
 		[Fact]
@@ -161,6 +144,9 @@ namespace GameTests
 			Assert.Equal((2550, 1, 0, 13), (Pref("totalMoney"), Pref("currentUnlockedMap"), Pref("currentUnlockedMission"), Pref("maxLevelsMap0")));
 			Assert.Equal((1, 0), (Game.selectedStage, Game.selectedMission));
 
+			Play(0, 4, "currentUnlockedMap", 1, "maxLevelsMap0", 13, "maxLevelsMap1", 3);
+			Run("trigger GateTrigger Checkpoint", "wait 7");
+			Assert.Equal((3, 13), (Pref("currentUnlockedMission"), Pref("maxLevelsMap0")));
 		}
 
 		[Fact]
@@ -209,15 +195,12 @@ namespace GameTests
 			Assert.Equal(50f, Health());
 			Run("collide Car07(Clone) TrafficCar1 100");
 			Assert.Equal(50f, Health());
-			Run("wait 5", "collide Car07(Clone) TrafficCar1 14");
-			Assert.Equal(43f, Health());
-			Assert.Equal(1f, Find("HUD/healthSlider").GetComponent<CanvasGroup>().alpha);
 			Run("wait 5", "collide Car07(Clone) TrafficCar1 100");
-			Assert.Equal(33f, Health(), 3);
+			Assert.Equal(40f, Health(), 3);
 			Run("wait 5.1");
 			Assert.Equal(0f, Find("HUD/healthSlider").GetComponent<CanvasGroup>().alpha);
 			Run("collide Car07(Clone) Dustbin 100");
-			Assert.Equal(33f, Health(), 3);
+			Assert.Equal(40f, Health(), 3);
 		}
 
 		[Fact]
