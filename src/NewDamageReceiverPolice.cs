@@ -39,7 +39,7 @@ public class NewDamageReceiverPolice : MonoBehaviour
             return;
         }
         
-        if (mCollision.contacts[0].thisCollider.name.Equals("frontCollider"))
+        if (mCollision.contacts[0].thisCollider.name.Equals("frontcollider"))
         {
             // The side of the contact normal relative to the chase point decides which way to turn
             // away.
