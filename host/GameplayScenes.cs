@@ -68,7 +68,11 @@ namespace GameHost
 			sh.pauseScreen = pause.gameObject;
 
 			GameoverScreen over = UI<GameoverScreen>("GameOver", canvas, false);
-			over.messageText = Label("messageText", UI("Message Stub", over.transform).transform);
+			UITweenScale message = UI<UITweenScale>("Message Stub", over.transform);	// grows in as the result shows
+			message.toScale = Vector3.one;
+			message.duration = 0.3f;
+			message.curve = AnimationCurve.Linear(0, 0, 1, 1);
+			over.messageText = Label("messageText", message.transform);
 			StarsComponentHandler stars = over.starHolder = UI<StarsComponentHandler>("Stars", over.transform);
 			stars.stars = new GameObject[3];
 			for (int i = 0; i < 3; i++)
@@ -117,6 +121,12 @@ namespace GameHost
 			Tween("Timer Stub", rivet.transform);
 			hud.checkpointLabel = Label("checkpointLabel", UI("Checkpoint Stub", rivet.transform, false).transform);
 			hud.endlessTimerStub = UI("EndlessTimer Stub", hud.transform);
+			// The steering buttons, shown after the level-start camera and faded out (not on the first tutorial).
+			GameObject side = UI("SideButtons", hud.transform);
+			side.AddComponent<CanvasGroup>();
+			side.AddComponent<SideButtonsFaderScript>();
+			hud.leftButton = UI("leftButton", side.transform);
+			hud.rightButton = UI("rightButton", side.transform);
 
 			// The minimap: MiniMapScript on "MiniMap/Map", the markers under "MiniMap/Blips" (LevelProperty finds
 			// "Blips/DestinationBlip" from the map's parent; ChaseLevelManager hands out the cop blips).

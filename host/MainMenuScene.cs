@@ -19,6 +19,7 @@ namespace GameHost
 		static readonly Color[] palette = { new Color(1, 1, 1), new Color(0.8f, 0.1f, 0.1f), new Color(0.1f, 0.2f, 0.8f),
 			new Color(1, 0.8f, 0), new Color(0.1f, 0.6f, 0.2f), new Color(0.1f, 0.1f, 0.1f), new Color(1, 0.5f, 0), new Color(0.5f, 0.1f, 0.6f) };
 		const int Paints = 5, Wheels = 10, Missions = 15;
+		const string NoVideo = "No video is available right now. Please try again later.";
 
 		public static void Register()
 		{
@@ -29,12 +30,14 @@ namespace GameHost
 			}
 		}
 
-		/// <summary>The car on the garage podium: body and four wheels, each with its own material.</summary>
+		/// <summary>The car on the garage podium: a body material, and one rim material the four wheels share.</summary>
 		static GameObject PodiumCar(string name)
 		{
 			GameObject car = Make("N" + name);
-			foreach (string part in new[] { "Car_Body", "Wheel_FL", "Wheel_FR", "Wheel_RR", "Wheel_RL" })
-				Add<MeshRenderer>(part, car.transform).sharedMaterial = new Material { name = name + "_" + part };
+			Add<MeshRenderer>("Car_Body", car.transform).sharedMaterial = new Material { name = name + "_Body" };
+			Material rim = new Material { name = name + "_Rim" };
+			foreach (string wheel in wheelNames)
+				Add<MeshRenderer>(wheel, car.transform).sharedMaterial = rim;
 			return car;
 		}
 
@@ -95,10 +98,11 @@ namespace GameHost
 			return tween;
 		}
 
-		/// <summary>A popup of the garage or store: hidden, with its message text.</summary>
-		static GarageFrameProperty Popup(string name, Transform parent)
+		/// <summary>A popup of the garage or store: hidden, with its message text (set by the scripts where none is given).</summary>
+		static GarageFrameProperty Popup(string name, Transform parent, string message = "")
 		{
 			GarageFrameProperty p = Part<GarageFrameProperty>(name, parent, "selectedObject", "lastObjectselected");
+			p.economomyValue.text = message;
 			p.gameObject.SetActive(false);
 			return p;
 		}
@@ -131,11 +135,12 @@ namespace GameHost
 			AudioManager audio = Fill(Add<AudioManager>("AudioManager", null));
 			audio.trafficSound = new AudioSource[3];
 			for (int i = 0; i < 3; i++) audio.trafficSound[i] = Add<AudioSource>("trafficSound" + i, audio.transform);
-			// Clips of placeholder length: the tunes long, the effects short; music and sounds tagged for the mute switches.
+			// Clips of placeholder length: the tunes long, the effects short. Untagged: AudioManager mutes them from the saved
+			// musicMuted, and AudioButtonSettings (on Settings) unmutes whatever is tagged "music" or "sound" from prefs that
+			// nothing writes.
 			foreach (AudioSource s in audio.gameObject.GetComponentsInChildren<AudioSource>()) {
 				bool music = s == audio.gameplayMusic || s == audio.mainMenuMusic;
 				s.clip = new AudioClip { name = s.name, length = music ? 120 : 2 };
-				s.gameObject.tag = music ? "music" : "sound";
 			}
 		}
 
@@ -191,12 +196,12 @@ namespace GameHost
 			g.cashFrame = Popup("cashFrame", t);
 			g.lockedPanelFrame = Popup("lockedPanelFrame", t);
 			g.promptPurchaseFrame = Popup("promptPurchaseFrame", t);
-			g.promptUpgradeFrame = Popup("promptUpgradeFrame", t);
+			g.promptUpgradeFrame = Popup("promptUpgradeFrame", t, "Upgrade for 1000$?");
 			g.promptStoreFrame = Popup("promptStoreFrame", t);
 			g.promptUnlockCarFrame = Popup("promptUnlockCarFrame", t);
 			g.getStarsFrame = Popup("getStarsFrame", t);
-			g.noVideoAdsPopUp = Popup("noVideoAdsPopUp", t);
-			g.tutorialCoinsFrame = Popup("tutorialCoinsFrame", t);
+			g.noVideoAdsPopUp = Popup("noVideoAdsPopUp", t, NoVideo);
+			g.tutorialCoinsFrame = Popup("tutorialCoinsFrame", t, "Here is 3000$ to upgrade your car. Collect it!");
 			Fill(g);
 			g.healthSlider.maxValue = 100;
 			g.blockImage.SetActive(false);
@@ -220,7 +225,7 @@ namespace GameHost
 		static GameObject Store(Transform canvas)
 		{
 			StoreScreenScript store = Add<StoreScreenScript>("Store", canvas);
-			store.noVideoAdsPopUp = Popup("noVideoAdsPopUp", store.transform);
+			store.noVideoAdsPopUp = Popup("noVideoAdsPopUp", store.transform, NoVideo);
 			store.frame = Frame(store.transform);
 			Fill(store);
 			foreach (string pack in new[] { "Money Pack 1", "Money Pack 2", "Money Pack 3", "Money Pack 4", "Money Pack 5", "3 Stars", "8 Stars", "15 Stars" })

@@ -73,11 +73,12 @@ public class AreaSelectionScreen : MonoBehaviour
 			Resources.UnloadUnusedAssets ();
 			
 			Game.currentScreen = GameScreens.Menu;
+			if (AudioManager.instance != null)
+				AudioManager.instance.StopMainMenuSTK ();
 		}
 
 		if (AudioManager.instance != null) {
 			AudioManager.instance.buttonClickSound.Play ();
-			AudioManager.instance.StopMainMenuSTK ();
 		}
 		
 	}

@@ -80,6 +80,8 @@ public class Game
         adsRemoved = 0;
         missionChaseUnlocked = 0;
         missionPursuitUnlocked = 0;
+        selectedMission = 0;
+        selectedStage = 0;
 
         // Writes the reset values straight back so the next load does not fall back to stale
         // in-memory fields.

@@ -55,6 +55,7 @@ public class GameTutorial : MonoBehaviour
 		else
 		{
 			screen.UpdateMessage(string.Empty);
+			screen.UseArrows(false, false);
 			Helper.SetActive(true);
 			DialogueScreen.instance.StartTutorialDialogue(helpMessages[TUTORIAL_LEVEL - 1]);
 		}

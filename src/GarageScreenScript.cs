@@ -195,6 +195,7 @@ public class GarageScreenScript : MonoBehaviour
 	{
 		if (Game.lastScreen == GameScreens.StageSelect) {
 			ScreenHandlerMainMenu.instance.EnableLevelSelectionScreen();
+			CameraAnimate.instance.ResetCamera();
 			Game.lastScreen = GameScreens.Garage;
 		}
 		else if (Game.lastScreen == GameScreens.Menu) {
@@ -534,6 +535,7 @@ public class GarageScreenScript : MonoBehaviour
                 }
             }
 		}
+		promptUpgradeFrame.DeactivateObject();
         Game.SaveGameSettings();
         AudioManager.instance.buttonClickSound.Play();
     }
@@ -574,6 +576,7 @@ public class GarageScreenScript : MonoBehaviour
 		Game.totalMoney = Game.totalMoney - moneyToPurchase;
 		RefreshMoneyText();
 		DisableLockButton();
+		promptUnlockCarFrame.DeactivateObject();
 		Game.SaveMoneyInGame();
         int carID = GarageManager.instance.currentCarIndex;
         int adjustedCarIndex = GameVariables.carSequenceIndex[carID] - 1;
@@ -819,6 +822,7 @@ public class GarageScreenScript : MonoBehaviour
         Game.totalMoney += 3000;
         Game.SaveMoneyInGame();
         RefreshMoneyText();
+        tutorialCoinsFrame.DeactivateObject();
     }
 
 	/// <summary>

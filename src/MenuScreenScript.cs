@@ -154,6 +154,8 @@ public class MenuScreenScript : MonoBehaviour
 
 	void OnEnable() 
 	{
+		moneyText.text = Game.totalMoney.ToString ();
+		starsText.text = Game.totalStars.ToString ();
 		if(frameTitle)
 			frameTitle.PlayForwardDelayed();
 		if( frameLeft )

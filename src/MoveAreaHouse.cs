@@ -16,7 +16,11 @@ public class MoveAreaHouse : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		
+		if (moveHouse) {
+			transform.position = Vector3.MoveTowards (transform.position, targetPosition, Time.deltaTime * 130f);
+			if (transform.position == targetPosition)
+				moveHouse = false;
+		}
 	}
 
 	/// <summary>

@@ -16,6 +16,7 @@ public class NearMissScript : MonoBehaviour
                 if(angle > 0.97f)
                 {
                     HeroCarProperty.instance.StartCombo();                    
+                    nearHitMiss.ActivateBonusEffect();
                 }
             }
         }        

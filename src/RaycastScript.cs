@@ -25,6 +25,13 @@ public class RaycastScript : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		if (canAnimate) {
+			transform.position = Vector3.MoveTowards (transform.position, targetPos, Time.deltaTime * speed);
+			if (transform.position == targetPos) {
+				destinationReached = true;
+				canAnimate = false;
+			}
+		}
 	}
 
 	public void TargetPosition(Transform mTarget)

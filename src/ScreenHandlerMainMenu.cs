@@ -106,6 +106,12 @@ public class ScreenHandlerMainMenu : MonoBehaviour
 					return;
 				}
 
+				if( GarageScreenScript.instance.promptUnlockCarFrame.gameObject.activeSelf )
+				{
+					GarageScreenScript.instance.promptUnlockCarFrame.gameObject.SetActive(false);
+					return;
+				}
+
 				if( GarageScreenScript.instance.promptStoreFrame.gameObject.activeSelf )
 				{
 					GarageScreenScript.instance.promptStoreFrame.gameObject.SetActive(false);

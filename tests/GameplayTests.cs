@@ -23,9 +23,11 @@ namespace GameTests
 			Assert.True(Active("GameOver/blackShade") && Find("GameOver/garageBtn").GetComponent<UIScaleEffect>().enabled);
 			Assert.False(Active("GameOver/mainMenuButton") || Active("GameOver/restartButton"));
 			Run("click GameOver/GameoverScreen.ButtonGarageScreen", "wait 1");
-			Assert.True(Active("Canvas/Garage") && Active("Garage/tutorialCoinsFrame") && Active("Garage/blockImage"));
+			Assert.True(Active("Canvas/Garage") && Active("Garage/blockImage"));
+			Assert.Equal("Here is 3000$ to upgrade your car. Collect it!", Text("Garage/tutorialCoinsFrame/economomyValue"));
 			Run("click Garage/GarageScreenScript.TutorialADDCoins");
 			Assert.Equal(3300, Pref("totalMoney"));
+			Assert.False(Active("Garage/tutorialCoinsFrame"));
 			for (int step = 0; step < 3; step++)
 				Run("click Garage/GarageScreenScript.BtnUpgradeSpeed", "click Garage/GarageScreenScript.BtnUpdateValues");
 			Assert.False(Active("Garage/blockImage"));
@@ -51,6 +53,9 @@ namespace GameTests
 			Run("wait 5");
 			Assert.Equal(GameState.Running, Game.gameState);
 			Assert.True(Find("CameraRig").GetComponent<CameraControl>().enabled && Active("HUD/Rivet") && Active("HUD/Arrow"));
+			Assert.InRange(Find("HUD/SideButtons").GetComponent<CanvasGroup>().alpha, 0.1f, 1f);
+			Run("wait 5");
+			Assert.False(Active("HUD/SideButtons"));
 		}
 
 		[Fact]
@@ -167,6 +172,7 @@ namespace GameTests
 			Assert.True(Find("TrafficCar1").transform.position.z > second.z + 5);
 			Run("trigger NearMiss TrafficCar0/Car_Body", "leave NearMiss TrafficCar0/Car_Body");
 			Assert.Equal("50", Text("Money Stub/moneyLabel"));
+			Assert.True(Active("NearMissUI"));
 			Run("wait 2.3", "trigger NearMiss TrafficCar0/Car_Body", "leave NearMiss TrafficCar0/Car_Body", "trigger NearMiss TrafficCar0/Car_Body",
 				"leave NearMiss TrafficCar0/Car_Body", "trigger NearMiss TrafficCar0/Car_Body");
 			Assert.Equal(("350", "+ $350"), (Text("Money Stub/moneyLabel"), Text("HUD/animatedMoneyTween/animatedMoneyLabel")));
@@ -188,10 +194,13 @@ namespace GameTests
 			Assert.True(Find("Car07(Clone)/explosionHeroCar").GetComponent<ParticleSystem>().isPlaying);
 			Run("wait 1.1");
 			Assert.Equal("YOU GOT WASTED.", Text("GameOver/Message Stub/messageText"));
+			Transform message = Find("GameOver/Message Stub").transform;
+			Assert.True(message.localScale.x < 1, "the message grows in");
 			Assert.Equal("Mission 7 Failed !", Text("GameOver/gameOverText"));
 			Assert.False(menuMusic.isPlaying);
 			Run("wait 2");
 			Assert.True(menuMusic.isPlaying);
+			Assert.Equal(1f, message.localScale.x, 3);
 		}
 
 		[Fact]
@@ -295,11 +304,12 @@ namespace GameTests
 			Run("tap");
 			Assert.False(Active("HUD/minimapHelp") || Active("Canvas/Dialogue") || Active("Canvas/Tutorial"));
 			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(0f, Find("HUD/SideButtons").GetComponent<CanvasGroup>().alpha);
 
 			Play(0, 2);
 			Run("wait 2");
 			Assert.Equal("", Text("Timer Stub/timerText"));
-			Assert.True(Active("HUD/timerHelp"));
+			Assert.True(Active("HUD/timerHelp") && !Active("Tutorial/leftArrow"));
 			Run("tap", "wait 1");
 			Assert.Equal("59", Text("Timer Stub/timerText"));
 		}

@@ -39,7 +39,10 @@ namespace GameTests
 				Run("key Escape", "wait 1");
 				Assert.True(Active("Canvas/MainMenu") && !Active("Canvas/" + screen), screen);
 			}
-			Run("key Escape");
+			Run("click MainMenu/MenuScreenScript.BtnStageSelectScreen", "click StageSelect/LevelSelectionScript.BtnGarageScreen", "wait 2", "key Escape", "wait 2");
+			Assert.True(Active("Canvas/StageSelect") && (cam.position - new Vector3(20, 5, -12)).magnitude < 0.01f);
+			Assert.False(Find("Main Camera").GetComponent<GaragePodiumRotator>().enabled);
+			Run("key Escape", "wait 2", "key Escape", "wait 1", "key Escape");	// stage select's back returns to the garage
 			Assert.True(Active("Canvas/Quit"));
 			Run("key Escape");
 			Assert.False(Active("Canvas/Quit"));
@@ -58,12 +61,14 @@ namespace GameTests
 			Assert.Equal(-20f, Find("Settings/soundBtn").GetComponent<RectTransform>().anchoredPosition.x);
 			Assert.Equal(-20f, Find("Settings/qualityBtn").GetComponent<RectTransform>().anchoredPosition.x);
 			Run("click Settings/SettingsScreen.BtnRateGame", "click Settings/SettingsScreen.BtnShareGame",
-				"click Settings/SettingsScreen.BtnFacebook", "click Settings/SettingsScreen.BtnTwitter");
+				"click Settings/SettingsScreen.BtnFacebook", "click Settings/SettingsScreen.BtnTwitter", "click Settings/SettingsScreen.BtnMoreGames");
 			Assert.True(Logged("OpenURL: https://play.google.com/store/apps/details"));
 			Assert.Equal(1, Pref("ratedGame"));
 			Assert.True(Logged("[Reign] share") && Logged("Try it: https://play.google.com/store/apps/details"));
 			Assert.True(Logged("OpenURL: https://www.facebook.com/") && Logged("OpenURL: https://twitter.com/"));
+			Assert.True(Logged("OpenURL: https://play.google.com/store/search"));
 			Restart();
+			Run("click MainMenu/MenuScreenScript.BtnSettingScreen");
 			Assert.True(Find("AudioManager/mainMenuMusic").GetComponent<AudioSource>().mute);
 		}
 
@@ -71,12 +76,15 @@ namespace GameTests
 		public void J04_ResetProgressWipesSavesAndReloadsTheMenu()
 		{
 			Start("totalMoney", 5000, "totalStars", 9, "stars03", 3, "heroCar1", Game.unlockedCarString);
+			(Game.selectedStage, Game.selectedMission) = (1, 14);	// as after an endless run
 			Run("click MainMenu/MenuScreenScript.BtnResetSettings", "wait 0.5");
 			Assert.Equal("0", Text("MainMenu/moneyText"));
 			Assert.Equal("0", Text("MainMenu/starsText"));
 			Assert.Equal(0, Pref("totalMoney"));
 			Assert.Null(Pref("stars03"));
 			Assert.Null(Pref("heroCar1"));
+			Run("click MainMenu/MenuScreenScript.BtnPlayGame", "wait 0.6");
+			Assert.Equal((0, 0), (LevelsMissionManager.instance.currentStage, LevelsMissionManager.instance.currentMission));
 		}
 
 		[Fact]
@@ -102,9 +110,12 @@ namespace GameTests
 		public void J06_BuyingACarForCashAndAPremiumCarThroughBilling()
 		{
 			Start("totalStars", 3, "totalMoney", 5000);
-			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnRightPressed", "click " + Garage + "BtnUnlock");
+			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnRightPressed", "click " + Garage + "BtnUnlock", "key Escape");
+			Assert.True(Active("Canvas/Garage") && !Active("Garage/promptUnlockCarFrame"));
+			Run("click " + Garage + "BtnUnlock");
 			Assert.Equal("Do you want to purchase this car for 2000?", Text("Garage/promptUnlockCarFrame/economomyValue"));
 			Run("click " + Garage + "UnlockCarFromGarage");
+			Assert.False(Active("Garage/promptUnlockCarFrame"));
 			Assert.Equal(3000, Pref("totalMoney"));
 			Assert.Equal("3000", Text("Garage/cashLabel"));
 			Assert.Equal("ur0011111111c00111h52g1.95p0w0", Pref("heroCar1"));
@@ -119,6 +130,8 @@ namespace GameTests
 			Run("click " + Garage + "BtnUnlock");
 			Assert.Equal("ur0000000000c00000h74g1.4p0w0", Pref("heroCar12"));
 			Assert.False(Active("Garage/lockButton"));
+			Run("key Escape");
+			Assert.Equal("3000", Text("MainMenu/moneyText"));
 		}
 
 		[Fact]
@@ -126,8 +139,10 @@ namespace GameTests
 		{
 			Start("totalMoney", 2500);
 			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnUpgradeSpeed");
-			Assert.True(Active("Garage/promptUpgradeFrame"));
-			Run("click " + Garage + "BtnUpdateValues", "click " + Garage + "BtnUpgradeHealth", "click " + Garage + "BtnUpdateValues");
+			Assert.Equal("Upgrade for 1000$?", Text("Garage/promptUpgradeFrame/economomyValue"));
+			Run("click " + Garage + "BtnUpdateValues");
+			Assert.False(Active("Garage/promptUpgradeFrame"));
+			Run("click " + Garage + "BtnUpgradeHealth", "click " + Garage + "BtnUpdateValues");
 			Assert.Equal(500, Pref("totalMoney"));
 			Assert.Equal("500", Text("Garage/cashLabel"));
 			Assert.Equal("ur0011111111c00111h55g1.9p0w0", Pref("heroCar0"));
@@ -150,6 +165,7 @@ namespace GameTests
 			Assert.Equal(100, Pref("totalMoney"));
 			Assert.False(Active("Garage/Paint/3/Lock"));
 			Run("click " + Garage + "BtnSwitchTyres Wheels/List/1");
+			Run("key Escape", "wait 1", "click MainMenu/MenuScreenScript.BtnGarageScreen");
 			Assert.Equal(100 / 1024f, Find("Podium/NCar07(Clone)/Wheel_RR").GetComponent<MeshRenderer>().sharedMaterial.GetTextureOffset("_MainTex").x);
 			Assert.Equal("ur0011111111c00101h50g2p3w0.09765625", Pref("heroCar0"));
 		}
@@ -283,18 +299,23 @@ namespace GameTests
 		[Fact]
 		public void J31_AreaMapSlidesHousesMovesTheMarkerAndAimsTheRaycaster()
 		{
-			Run("click AreaMap/UIStuffHandler.RightBtn", "click AreaMap/UIStuffHandler.RightBtn");
-			Assert.True(Active("AreaMap/leftBtn") && !Active("AreaMap/rightBtn"));
 			MoveAreaHouse house = Find("AreaMap/House2").GetComponent<MoveAreaHouse>();
-			Assert.Equal((-65f, true), (house.OffsetX, house.moveHouse));
-			Run("click AreaMap/UIStuffHandler.LeftBtn", "click AreaMap/UIStuffHandler.LeftBtn");
+			Run("click AreaMap/UIStuffHandler.RightBtn");
+			Assert.True(house.moveHouse);
+			Run("wait 1", "click AreaMap/UIStuffHandler.RightBtn", "wait 1");
+			Assert.True(Active("AreaMap/leftBtn") && !Active("AreaMap/rightBtn"));
+			Assert.Equal((-65f, false), (house.transform.position.x, house.moveHouse));
+			Run("click AreaMap/UIStuffHandler.LeftBtn", "wait 1", "click AreaMap/UIStuffHandler.LeftBtn", "wait 1");
 			Assert.True(Active("AreaMap/rightBtn") && !Active("AreaMap/leftBtn"));
+			Assert.Equal(65f, house.transform.position.x);
 			Run("hold Vertical 1", "wait 1", "hold Vertical 0");
 			Assert.Equal(15f, Find("AreaMap/PlayerMarker").transform.position.z, 1);
 			Run("click Raycaster/RaycastScript.TargetPosition House2");
 			RaycastScript ray = Find("AreaMap/Raycaster").GetComponent<RaycastScript>();
 			Assert.True(ray.canAnimate && !ray.destinationReached);
 			Assert.Equal(new Vector3(90, 2.5f, 0), ray.targetPos);
+			Run("wait 10");
+			Assert.True(ray.destinationReached && !ray.canAnimate && ray.transform.position == ray.targetPos);
 		}
 	}
 }

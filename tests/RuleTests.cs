@@ -91,7 +91,7 @@ namespace GameTests
 			Assert.Equal("You don't have enough cash. Get more cash?", Text("Garage/promptStoreFrame/economomyValue"));
 			Assert.False(Active("Garage/promptUpgradeFrame"));
 			Run("click " + Garage + "BtnAddStarsIntoInventory");
-			Assert.True(Active("Garage/noVideoAdsPopUp"));
+			Assert.Equal("No video is available right now. Please try again later.", Text("Garage/noVideoAdsPopUp/economomyValue"));
 			Run("key Escape", "key Escape", "click " + Garage + "BtnRightPressed", "click " + Garage + "BtnPlayGame");
 			Assert.True(Active("Garage/lockedPanelFrame"));
 			Run("click " + Garage + "BtnUnlock");
@@ -104,7 +104,7 @@ namespace GameTests
 				"click areaBoardHolder/1/AreaSelectionScreen.BtnSelectMission 1/Scroll View/Content/4",
 				"click areaBoardHolder/1/AreaSelectionScreen.BtnStartPoliceChaseLevel", "wait 0.1");
 			Assert.Equal("MainMenu", Application.loadedLevelName);
-			Assert.True(Active("Canvas/StageSelect"));
+			Assert.True(Active("Canvas/StageSelect") && Find("AudioManager/mainMenuMusic").GetComponent<AudioSource>().isPlaying);
 			Assert.Equal(0, Game.selectedMission);
 		}
 
