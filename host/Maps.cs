@@ -1,5 +1,5 @@
-// The map scenes, one per stage (the third area of stage select is the third stage): MapProperty (which mission scene each mission loads), the waypoint graph and the
-// ground. StagesLoader loads one additively into Gameplay, and its MapProperty loads the mission on top.
+// The map scenes, one per stage (the third area of stage select is the third stage): MapProperty (which mission scene each mission loads), the waypoint graph, the
+// ground and the buildings between the roads. StagesLoader loads one additively into Gameplay, and its MapProperty loads the mission on top.
 using UnityEngine;
 using static GameHost.SceneKit;
 
@@ -27,6 +27,8 @@ namespace GameHost
 		/// (120 i, 0, 120 j), linked to its grid neighbours; nextPoint runs one loop through all sixteen.</summary>
 		internal static VehicleWaypoint[,] WP;
 		internal const float Spacing = 120;
+		/// <summary>The layer of the buildings, which block the cops' view (their viewBlockMask); the ground stays on layer 0.</summary>
+		internal const int BuildingLayer = 8;
 
 		// The loop of nextPoint links: up column 0, along row 3, then snaking back down to (1, 0) and (0, 0).
 		static readonly int[,] loop = { { 0, 0 }, { 0, 1 }, { 0, 2 }, { 0, 3 }, { 1, 3 }, { 2, 3 }, { 3, 3 }, { 3, 2 },
@@ -46,6 +48,16 @@ namespace GameHost
 			ground.AddComponent<BoxCollider>();
 			ground.transform.localScale = new Vector3(500, 1, 500);
 			Waypoints();
+			// A building 80 m wide (20 m high, its box reaching under the ground) in the middle of each block between the roads.
+			Transform buildings = Make("Buildings").transform;
+			for (int i = 0; i < 3; i++)
+				for (int j = 0; j < 3; j++) {
+					GameObject b = Make("Building_" + i + "_" + j, buildings);
+					b.layer = BuildingLayer;
+					b.AddComponent<BoxCollider>();
+					b.transform.position = new Vector3((i + 0.5f) * Spacing, 0, (j + 0.5f) * Spacing);
+					b.transform.localScale = new Vector3(80, 40, 80);
+				}
 			// The chase camera follows the hero car, made by CarSettingsScript before StagesLoader loads this map.
 			if (GameplayScenes.cameraControl && HeroCarProperty.instance)
 				GameplayScenes.cameraControl.target = HeroCarProperty.instance.transform;

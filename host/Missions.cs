@@ -62,11 +62,12 @@ namespace GameHost
 		}
 
 		/// <summary>Two points; the first starts two cops (NewChaseFollowAI), whom ChaseLevelManager gives minimap
-		/// blips. An older cop (FollowAI on a VehicleParent) chases from the start until it stops at "CarStop".</summary>
+		/// blips; the first waits behind a building, out of the hero's sight. An older cop (FollowAI on a VehicleParent)
+		/// chases from the start until it stops at "CarStop".</summary>
 		static void Chase()
 		{
 			Transform[] points = Points(At(0, 1), At(2, 2));
-			Cops(points[0], Cop("PoliceCar1", At(2, 0), -90), Cop("PoliceCar2", At(0, 3), 180));
+			Cops(points[0], Cop("PoliceCar1", At(1, 2), 180), Cop("PoliceCar2", At(0, 3), 180));
 			ChaseManager();
 			FollowAICop(At(3, 1), -90, At(2, 1));
 			Level(90, 60, Checkpoint(Kind.Progressive, points[0].position, points).transform);
@@ -210,7 +211,9 @@ namespace GameHost
 		static PoliceCarController Cop(string name, Vector3 at, float yaw)
 		{
 			PoliceCarController pc = CarBase(name, "Police");
-			pc.gameObject.AddComponent<NewChaseFollowAI>().target = Hero;
+			NewChaseFollowAI ai = pc.gameObject.AddComponent<NewChaseFollowAI>();
+			ai.target = Hero;
+			ai.viewBlockMask.value = 1 << Maps.BuildingLayer;
 			pc.gameObject.AddComponent<NewDamageReceiverPolice>();
 			Fill(pc.gameObject.AddComponent<LightBlink>()).sirenSound.clip = new AudioClip { name = "siren", length = 1 };
 			return Place(pc, at, yaw);
@@ -231,6 +234,7 @@ namespace GameHost
 			pc.healthSlider.value = 1;
 			bar.transform.localPosition = new Vector3(0, 2.5f, 0);
 			NewPursuitFollowAI ai = pc.gameObject.AddComponent<NewPursuitFollowAI>();
+			ai.viewBlockMask.value = 1 << Maps.BuildingLayer;
 			Transform path = Make("PursuitPath").transform;
 			ai.targetsWayPointPath = new pursuitSetOfWayPoints[route.Length];
 			for (int k = 0; k < route.Length; k++) {

@@ -109,10 +109,13 @@ namespace GameTests
 			Assert.Equal(cop, Find("Blips/CopBlip1").GetComponent<Blip>().target);
 			Assert.True(Find("Blips/CopBlip1").GetComponent<Image>().enabled);
 			Assert.True(Gap("PoliceCar1") < Vector3.Distance(copAt, Car.position) - 5);
+			PoliceCarController behind = cop.GetComponent<PoliceCarController>();
+			Assert.Equal(Maps.WP[0, 2].position, behind.targetPointChase);	// a building hides the hero: the road's next waypoint
 			PoliceCarController ahead = Find("PoliceCar2").GetComponent<PoliceCarController>();
 			Run("hold Vertical 1");
 			for (int frame = 0; frame < 600 && !ahead.heroCarNearBy; frame++) Commands.Frame();
 			Assert.InRange(Gap("PoliceCar2"), 5f, 80f);
+			Assert.InRange(Vector3.Distance(behind.targetPointChase, Car.position), 0f, 30f);	// in sight: it closes in
 			Run("hold Vertical 0", "collide PoliceCar1 Car07(Clone) 20");
 			Assert.True(DamageReceiver.instance.HealthDamageRatio < 0.9f);
 			Assert.True(cop.GetComponent<PoliceCarController>().hitCounter > 0);

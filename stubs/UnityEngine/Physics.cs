@@ -1,11 +1,31 @@
 // Stand-in for the Unity engine's physics: colliders, a Rigidbody that integrates its velocities at each fixed step,
-// and the contacts the host delivers (Host.Collide/Trigger/Leave). Nothing is simulated beyond that.
+// the contacts the host delivers (Host.Collide/Trigger/Leave), and Linecast against box colliders. Nothing is simulated beyond that.
 namespace UnityEngine
 {
 	public static class Physics
 	{
-		/// <summary>Nothing is ever in the way.</summary>
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { return false; }
+		/// <summary>True when the segment crosses an active BoxCollider on a layer in layerMask; the box is its transform's
+		/// place, rotation and scale (a unit cube).</summary>
+		public static bool Linecast(Vector3 start, Vector3 end, int layerMask)
+		{
+			foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>()) {
+				if ((layerMask & (1 << box.gameObject.layer)) == 0) continue;
+				Vector3 a = box.transform.ToLocal(start), b = box.transform.ToLocal(end);
+				float t0 = 0f, t1 = 1f;
+				if (Slab(a.x, b.x, ref t0, ref t1) && Slab(a.y, b.y, ref t0, ref t1) && Slab(a.z, b.z, ref t0, ref t1)) return true;
+			}
+			return false;
+		}
+
+		/// <summary>Narrows t0..t1 of the segment a..b to where it lies within -0.5..0.5 on one axis; false once nothing is left.</summary>
+		static bool Slab(float a, float b, ref float t0, ref float t1)
+		{
+			if (a == b) return a >= -0.5f && a <= 0.5f;
+			float u = (-0.5f - a) / (b - a), v = (0.5f - a) / (b - a);
+			t0 = System.Math.Max(t0, System.Math.Min(u, v));
+			t1 = System.Math.Min(t1, System.Math.Max(u, v));
+			return t0 <= t1;
+		}
 	}
 
 	public class Collider : Component
