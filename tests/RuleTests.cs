@@ -1,7 +1,9 @@
 // The rules the jobs rest on, related cases grouped in one test each, run on the real scripts in the host's scenes.
 using System.Linq;
 using System.Reflection;
+using GameHost;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.UI;
 using Xunit;
 
@@ -283,6 +285,16 @@ namespace GameTests
 			Assert.True(Active("Canvas/GameOver") && !Active("GameOver/getMoreCashPanel"));
 			Run("key Escape", "wait 0.1");
 			Assert.Equal("MainMenu", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void ALeaderboardReplyIsTakenUpNoSoonerThanTheNextFrame()
+		{
+			UnityWebRequestAsyncOperation reply = UnityWebRequest.Get(VelrinorBoard.instance.serverUrl + "page?board=0&id=x&start=1&count=1").SendWebRequest();
+			while (UnityWebRequest.InFlight > 0) System.Threading.Thread.Sleep(1);
+			Assert.True(reply.keepWaiting);
+			Commands.Frame();
+			Assert.False(reply.keepWaiting);
 		}
 	}
 }

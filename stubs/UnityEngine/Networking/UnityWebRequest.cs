@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityWebRequest (GET only), sent by System.Net.Http.HttpClient on a task; a
-// coroutine yields SendWebRequest() and resumes on the main thread once the reply is in.
+// coroutine yields SendWebRequest() and resumes on the main thread once the reply is in, no sooner than the next frame.
 using System;
 using System.Net.Http;
 using System.Threading;
@@ -59,7 +59,8 @@ namespace UnityEngine.Networking
 	public class UnityWebRequestAsyncOperation : CustomYieldInstruction
 	{
 		readonly UnityWebRequest request;
+		readonly int sentFrame = Engine.frame;
 		internal UnityWebRequestAsyncOperation(UnityWebRequest request) { this.request = request; }
-		public override bool keepWaiting { get { return !request.isDone; } }
+		public override bool keepWaiting { get { return !request.isDone || Engine.frame == sentFrame; } }
 	}
 }
