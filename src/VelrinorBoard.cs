@@ -166,5 +166,10 @@ public class VelrinorBoard : MonoBehaviour
 			if (rowRank == newRank)
 				screen.globalEntries [i].UpdateRanks (rankChange [board]);
 		}
+
+		// The endless result on this screen shows the day's rank that the run's score has just been given.
+		EndlessDialogueScreen endless = screen.GetComponentInChildren<EndlessDialogueScreen> ();
+		if (submitted && endless != null)
+			EndlessDialogueScreen.updatePercentage (endless.userMessageLabel);
 	}
 }

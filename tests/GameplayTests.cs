@@ -266,7 +266,7 @@ namespace GameTests
 		public void J27_EndlessResultSubmitsTheRunAndShowsStatsRankAndPercentile()
 		{
 			PlayerPrefs.SetString("LeaderboardPlayerId", "mine");
-			StartWithBoard(0, "Ann:10", "Bob:20", "Cat:100", "mine:25");
+			StartWithBoard(0, "Ann:10", "Bob:20", "Cat:100");
 			Play(0, 14, "LeaderboardPlayerId", "mine", "totalMoney", 1000);
 			Run("wait 32");
 			Assert.True(Active("Canvas/Leaderboard") && Active("Leaderboard/Stats"));
