@@ -114,10 +114,13 @@ namespace GameTests
 			Assert.Equal(cop, Find("Blips/CopBlip1").GetComponent<Blip>().target);
 			Assert.True(Find("Blips/CopBlip1").GetComponent<Image>().enabled);
 			Assert.True(Gap("PoliceCar1") < Vector3.Distance(copAt, Car.position) - 5);
+			PoliceCarController behind = cop.GetComponent<PoliceCarController>();
+			Assert.Equal(Maps.WP[0, 2].position, behind.targetPointChase);	// a building hides the hero: the road's next waypoint
 			PoliceCarController ahead = Find("PoliceCar2").GetComponent<PoliceCarController>();
 			Run("hold Vertical 1");
 			for (int frame = 0; frame < 600 && !ahead.heroCarNearBy; frame++) Commands.Frame();
 			Assert.InRange(Gap("PoliceCar2"), 5f, 80f);
+			Assert.InRange(Vector3.Distance(behind.targetPointChase, Car.position), 0f, 30f);	// in sight: it closes in
 			Run("hold Vertical 0", "collide PoliceCar1 Car07(Clone) 20");
 			Assert.True(DamageReceiver.instance.HealthDamageRatio < 0.9f);
 			Assert.True(cop.GetComponent<PoliceCarController>().hitCounter > 0);
@@ -272,7 +275,7 @@ namespace GameTests
 		public void J27_EndlessResultSubmitsTheRunAndShowsStatsRankAndPercentile()
 		{
 			PlayerPrefs.SetString("LeaderboardPlayerId", "mine");
-			StartWithBoard(0, "Ann:10", "Bob:20", "Cat:100", "mine:25");
+			StartWithBoard(0, "Ann:10", "Bob:20", "Cat:100");
 			Play(0, 14, "LeaderboardPlayerId", "mine", "totalMoney", 1000);
 			Run("wait 32");
 			Assert.True(Active("Canvas/Leaderboard") && Active("Leaderboard/Stats"));
