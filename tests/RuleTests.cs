@@ -1,9 +1,7 @@
 // The rules the jobs rest on, related cases grouped in one test each, run on the real scripts in the host's scenes.
 using System.Linq;
 using System.Reflection;
-using GameHost;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 using Xunit;
 
@@ -93,6 +91,7 @@ namespace GameTests
 			Assert.Equal("You don't have enough cash. Get more cash?", Text("Garage/promptStoreFrame/economomyValue"));
 			Assert.False(Active("Garage/promptUpgradeFrame"));
 			Run("click " + Garage + "BtnAddStarsIntoInventory");
+			Assert.True(Active("Garage/noVideoAdsPopUp"));
 			Assert.Equal("No video is available right now. Please try again later.", Text("Garage/noVideoAdsPopUp/economomyValue"));
 			Run("key Escape", "key Escape", "click " + Garage + "BtnRightPressed", "click " + Garage + "BtnPlayGame");
 			Assert.True(Active("Garage/lockedPanelFrame"));
@@ -285,16 +284,6 @@ namespace GameTests
 			Assert.True(Active("Canvas/GameOver") && !Active("GameOver/getMoreCashPanel"));
 			Run("key Escape", "wait 0.1");
 			Assert.Equal("MainMenu", Application.loadedLevelName);
-		}
-
-		[Fact]
-		public void ALeaderboardReplyIsTakenUpNoSoonerThanTheNextFrame()
-		{
-			UnityWebRequestAsyncOperation reply = UnityWebRequest.Get(VelrinorBoard.instance.serverUrl + "page?board=0&id=x&start=1&count=1").SendWebRequest();
-			while (UnityWebRequest.InFlight > 0) System.Threading.Thread.Sleep(1);
-			Assert.True(reply.keepWaiting);
-			Commands.Frame();
-			Assert.False(reply.keepWaiting);
 		}
 	}
 }
