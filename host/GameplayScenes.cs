@@ -82,6 +82,8 @@ namespace GameHost
 			over.blackShade.SetActive(false);
 			over.shareBtn.SetActive(false);
 			over.garageAlert.SetActive(false);
+			over.noVideoAdsPopUp.economomyValue.text = NoVideo;
+			over.getMoreCashPanel.economomyValue.text = "Watch a video to get 500$.";
 			sh.gameOverScreen = over.gameObject;
 
 			GarageFrameProperty loading = Fill(UI<GarageFrameProperty>("Loading", canvas), "selectedObject", "lastObjectselected");
@@ -206,6 +208,7 @@ namespace GameHost
 			Wire(stats);
 			stats.garageAlert.SetActive(false);
 			stats.bestScoreAlert.SetActive(false);
+			stats.noVideoAdsPopUp.economomyValue.text = NoVideo;
 			return stats;
 		}
 

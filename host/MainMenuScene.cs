@@ -19,7 +19,6 @@ namespace GameHost
 		static readonly Color[] palette = { new Color(1, 1, 1), new Color(0.8f, 0.1f, 0.1f), new Color(0.1f, 0.2f, 0.8f),
 			new Color(1, 0.8f, 0), new Color(0.1f, 0.6f, 0.2f), new Color(0.1f, 0.1f, 0.1f), new Color(1, 0.5f, 0), new Color(0.5f, 0.1f, 0.6f) };
 		const int Paints = 5, Wheels = 10, Missions = 15;
-		const string NoVideo = "No video is available right now. Please try again later.";
 
 		public static void Register()
 		{
@@ -199,7 +198,7 @@ namespace GameHost
 			g.promptUpgradeFrame = Popup("promptUpgradeFrame", t, "Upgrade for 1000$?");
 			g.promptStoreFrame = Popup("promptStoreFrame", t);
 			g.promptUnlockCarFrame = Popup("promptUnlockCarFrame", t);
-			g.getStarsFrame = Popup("getStarsFrame", t);
+			g.getStarsFrame = Popup("getStarsFrame", t, "Watch a video to get 1 star.");
 			g.noVideoAdsPopUp = Popup("noVideoAdsPopUp", t, NoVideo);
 			g.tutorialCoinsFrame = Popup("tutorialCoinsFrame", t, "Here is 3000$ to upgrade your car. Collect it!");
 			Fill(g);

@@ -18,6 +18,9 @@ namespace GameHost
 		/// <summary>Rows on a leaderboard page.</summary>
 		public const int BoardRows = 10;
 
+		/// <summary>The message of every popup shown when no rewarded video is ready.</summary>
+		public const string NoVideo = "No video is available right now. Please try again later.";
+
 		/// <summary>A new object; under a parent it sits at the parent's place, as the editor's new child does.</summary>
 		public static GameObject Make(string name, Transform parent = null)
 		{
