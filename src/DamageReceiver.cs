@@ -94,21 +94,24 @@ public class DamageReceiver : MonoBehaviour
 		float carVelovity = vp.velMag;
 		// For example, velMag 20 gives about 44.7, which falls in the 50-particle band.
 		float kph = carVelovity * 2.23694f;
-		if(kph > 45f)
+		if(smoke != null)
 		{
-			smoke.maxParticles = 100;               
-		}
-		else if(kph > 20f)
-		{
-			smoke.maxParticles = 50;
-		}
-		else if(kph > 10f)
-		{
-			smoke.maxParticles = 30;
-		}
-		else
-		{
-			smoke.maxParticles = 5;
+			if(kph > 45f)
+			{
+				smoke.maxParticles = 100;               
+			}
+			else if(kph > 20f)
+			{
+				smoke.maxParticles = 50;
+			}
+			else if(kph > 10f)
+			{
+				smoke.maxParticles = 30;
+			}
+			else
+			{
+				smoke.maxParticles = 5;
+			}
 		}
 
 		// The bar only follows the car while it is visible.
@@ -138,7 +141,8 @@ public class DamageReceiver : MonoBehaviour
 		if(transform.position.y < -5.0f)
 		{
 			floatCurrentHealth = 0;
-			healthBar.value = 0;
+			if(healthBar != null)
+				healthBar.value = 0;
 			if(vp.explosionHeroCar && !carExploded)
 			{
 				Game.achThree += 1;
@@ -146,6 +150,12 @@ public class DamageReceiver : MonoBehaviour
 				vp.explosionHeroCar.Play();
 				carExploded = true;
 				Invoke("invokeGameOver", 1f);    
+			}
+			// Without an explosion effect, game over follows at once, as on the collision path.
+			if(vp.explosionHeroCar == null && !carExploded)
+			{
+				carExploded = true;
+				invokeGameOver();
 			}
         }
     }
@@ -243,7 +253,8 @@ public class DamageReceiver : MonoBehaviour
 			if(floatCurrentHealth <= 0)
 			{
 				floatCurrentHealth = 0f;
-				healthBar.value = 0;
+				if(healthBar != null)
+					healthBar.value = 0;
 				if(vp.explosionHeroCar && !carExploded)
 				{
 					AudioManager.instance.explodeSound.Play();
@@ -296,7 +307,8 @@ public class DamageReceiver : MonoBehaviour
 	void invokeGameOver()
 	{
 		GameManager.instance.GameOver(true);
-		healthBar.gameObject.SetActive(false);
+		if(healthBar != null)
+			healthBar.gameObject.SetActive(false);
 	}
 	
 	/// <summary>

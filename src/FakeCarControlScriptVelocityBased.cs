@@ -200,7 +200,7 @@ public class FakeCarControlScriptVelocityBased : MonoBehaviour {
         unitVelocity /= unitVelocity.magnitude;
 
         if(hitCounter <= 0) {
-            if (currentSpeed > (STOP_ACCELERATION ? targetSpeed / 3 : targetSpeed) + .0001f || currentSpeed < (STOP_ACCELERATION ? targetSpeed / 3 : targetSpeed) - .0001f) {
+            if (rb.velocity.x > unitVelocity.x * currentSpeed + .0001f || rb.velocity.x < unitVelocity.x * currentSpeed - .0001f || rb.velocity.z > unitVelocity.z * currentSpeed + .0001f || rb.velocity.z < unitVelocity.z * currentSpeed - .0001f) {
                 // Upward velocity is dropped to keep the car from lifting off; falling is kept.
                 rb.velocity = new Vector3(unitVelocity.x * currentSpeed, rb.velocity.y > 0 ? 0 : rb.velocity.y, unitVelocity.z * currentSpeed);
             }

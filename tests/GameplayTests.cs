@@ -173,6 +173,7 @@ namespace GameTests
 			Run("trigger FrontDetection TrafficTriggerController", "wait 1");
 			Assert.False(Active("TrafficTriggerController"));
 			Assert.True(Find("TrafficCar1").transform.position.z > second.z + 5);
+			Assert.Equal(20, Find("TrafficCar0").GetComponent<Rigidbody>().velocity.magnitude, 2);	// its waypoint's speed, reached
 			Run("trigger NearMiss TrafficCar0/Car_Body", "leave NearMiss TrafficCar0/Car_Body");
 			Assert.Equal("50", Text("Money Stub/moneyLabel"));
 			Assert.True(Active("NearMissUI"));
