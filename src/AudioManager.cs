@@ -58,7 +58,7 @@ public class AudioManager : MonoBehaviour {
         if (level == 2)
         {
             PlayGameplaySTK();
-            MuteGamePlay();
+            MuteGamePlayWhenAudioIsStopped();
         }
 
         previousLevel = level;
@@ -163,8 +163,7 @@ public class AudioManager : MonoBehaviour {
         missionSuccessful.mute = status;
         explodeSound.mute = status;
         dustbinHitSound.mute = status;
-        // Traffic sources are always unmuted here whatever status is.
-        MuteTrafficSound(false);
+        MuteTrafficSound(status);
         carHitSound.mute = status;
         cameraWooshSound.mute = status;
         starSound.mute = status;

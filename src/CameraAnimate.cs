@@ -98,9 +98,9 @@ public class CameraAnimate : MonoBehaviour {
 		}
 		transform.LookAt (targetObject);
 
-		// Finish is judged on x alone, within 0.1 below the target. Clearing animationStarted
-		// limits the event to once per SetState.
-		if (transform.position.x >= targetPos.x - 0.1f && animationStarted)
+		// Finish is judged within 0.1 of the target. Clearing animationStarted limits the event to
+		// once per SetState.
+		if (Vector3.Distance (transform.position, targetPos) <= 0.1f && animationStarted)
 		{
 			if (CamAnimationFinished != null) {
 				CamAnimationFinished (camAnimState);

@@ -69,7 +69,7 @@ public class EndlessMissionButton : MonoBehaviour
 				
 				rankText.text = "Global Rank: "+ VelrinorBoard.globalLeaderBoard1Rank;				
 			} 
-			else 
+			else if (btnProperty == MissionButtonType.EndlessPursuitA2)
 			{
 				rankText.text = "Global Rank: "+ VelrinorBoard.globalLeaderBoard2Rank;
 			}

@@ -71,10 +71,12 @@ public class GarageManager : MonoBehaviour {
 		
 		carBodyMtl.SetColor ("_DiffuseColor", GameVariables.gvCarColor);
 		
-		// Only the front-left wheel gets the saved offset here, unlike ChangeCarTyres, which sets
-		// all four.
+		// All four wheels get the saved offset, as in ChangeCarTyres.
 		Material curFLMtl    = myCar.transform.Find("Wheel_FL").GetComponent<MeshRenderer>().sharedMaterial;
 		curFLMtl.SetTextureOffset ("_MainTex", new Vector2(GameVariables.gvWheelOffset,0));
+		wheelFRMtl.SetTextureOffset ("_MainTex", new Vector2(GameVariables.gvWheelOffset,0));
+		wheelRRMtl.SetTextureOffset ("_MainTex", new Vector2(GameVariables.gvWheelOffset,0));
+		wheelRLMtl.SetTextureOffset ("_MainTex", new Vector2(GameVariables.gvWheelOffset,0));
 		
 		lastCar = myCar;	
 	}

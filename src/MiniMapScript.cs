@@ -85,7 +85,7 @@ public class MiniMapScript : MonoBehaviour
     {
         if (lockMapRotation)
         {
-            return new Vector3(0, 0, mRotation.y);
+            return new Vector3(0, 0, -mRotation.y);
         }
 
         // Marker angle is relative to the vehicle's yaw.

@@ -90,6 +90,7 @@ public class UITweenPosition : MonoBehaviour
 		if (stepCount >= 1)
 		{
 			isForward = false;
+			startRecordTime = false;
 
 			// Reverse and forward completions fire separate events.
 			if ((isReversed == true) && (onReverseFinish != null))
@@ -101,7 +102,6 @@ public class UITweenPosition : MonoBehaviour
 			{
 				//invoke all functions and methods added to callback lists
 				onFinished.Invoke();
-				startRecordTime = false;
 			}
 				
 

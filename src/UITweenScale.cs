@@ -80,6 +80,7 @@ public class UITweenScale : MonoBehaviour
 		if (stepCount >= 1)
 		{
 			isForward = false;
+			startRecordTime = false;
 
 			if ((isReversed == true) && (onReverseFinish != null))
 			{

@@ -204,6 +204,12 @@ namespace GameTests
 			Run("wait 2");
 			Assert.True(menuMusic.isPlaying);
 			Assert.Equal(1f, message.localScale.x, 3);
+			UITweenScale grow = message.GetComponent<UITweenScale>();
+			int grown = 0;
+			grow.onFinished = new UnityEngine.Events.UnityEvent();
+			grow.onFinished.AddListener(() => grown++);
+			Run("click GameOver/Message Stub/UITweenScale.PlayForwardDelayed", "wait 2");
+			Assert.Equal(1, grown);	// once, not again at every later step
 		}
 
 		[Fact]

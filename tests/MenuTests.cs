@@ -30,6 +30,12 @@ namespace GameTests
 		public void J02_ScreensOpenAndBackKeyReturnsToMenuThenQuits()
 		{
 			Transform cam = Find("Main Camera").transform;
+			UITweenPosition frame = Find("MainMenu/Frame").GetComponent<UITweenPosition>();
+			int reversed = 0, camFinished = -1;
+			frame.onReverseFinish = new UnityEngine.Events.UnityEvent();
+			frame.onReverseFinish.AddListener(() => reversed++);
+			Run("click MainMenu/Frame/UITweenPosition.PlayReverseDelayed", "wait 1");
+			Assert.Equal(1, reversed);	// once, not again at every later step
 			foreach ((string screen, string button) in new[] { ("Settings", "Setting"), ("Garage", "Garage"), ("Store", "Store"),
 				("StageSelect", "StageSelect"), ("Leaderboard", "Leaderboard") }) {
 				Run("click MainMenu/MenuScreenScript.Btn" + button + "Screen", "wait 2");
@@ -39,7 +45,11 @@ namespace GameTests
 				Run("key Escape", "wait 1");
 				Assert.True(Active("Canvas/MainMenu") && !Active("Canvas/" + screen), screen);
 			}
-			Run("click MainMenu/MenuScreenScript.BtnStageSelectScreen", "click StageSelect/LevelSelectionScript.BtnGarageScreen", "wait 2", "key Escape", "wait 2");
+			CameraAnimate.CamAnimationFinished += id => camFinished = id;
+			Run("click MainMenu/MenuScreenScript.BtnStageSelectScreen", "click StageSelect/LevelSelectionScript.BtnGarageScreen", "wait 2", "key Escape");
+			Assert.Equal(2, camFinished);	// the move back to stage select has only begun
+			Run("wait 2");
+			Assert.Equal(1, camFinished);
 			Assert.True(Active("Canvas/StageSelect") && (cam.position - new Vector3(20, 5, -12)).magnitude < 0.01f);
 			Assert.False(Find("Main Camera").GetComponent<GaragePodiumRotator>().enabled);
 			Run("key Escape", "wait 2", "key Escape", "wait 1", "key Escape");	// stage select's back returns to the garage
@@ -56,6 +66,7 @@ namespace GameTests
 			Run("click MainMenu/MenuScreenScript.BtnSettingScreen", "wait 1", "click Settings/SettingsScreen.ToggleMusicButton");
 			Assert.Equal(-1, Pref("musicMuted"));
 			Assert.True(Find("AudioManager/mainMenuMusic").GetComponent<AudioSource>().mute);
+			Assert.True(Find("AudioManager/trafficSound0").GetComponent<AudioSource>().mute);
 			Assert.Equal(-20f, Find("Settings/musicBtn").GetComponent<RectTransform>().anchoredPosition.x);
 			Run("click Settings/SettingsScreen.ToggleSoundButton", "click Settings/SettingsScreen.ToggleQualitySettingButton");
 			Assert.Equal(-20f, Find("Settings/soundBtn").GetComponent<RectTransform>().anchoredPosition.x);
@@ -227,6 +238,9 @@ namespace GameTests
 			Run("click areaBoardHolder/1/AreaSelectionScreen.BtnSelectMission 1/Scroll View/Content/3", "wait 0.1");
 			Assert.Equal("Gameplay", Application.loadedLevelName);
 			Assert.Equal(2, LevelsMissionManager.instance.currentMission);
+			Start("currentUnlockedMap", 2);
+			Run("click MainMenu/MenuScreenScript.BtnStageSelectScreen", "wait 1", "key Escape", "wait 1", "click MainMenu/MenuScreenScript.BtnStageSelectScreen");
+			Assert.Equal("", Text("areaBoardHolder/3/Btn - Endless/rankText"));	// an area button shows no board's rank
 		}
 
 		[Fact]
