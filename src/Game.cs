@@ -80,6 +80,8 @@ public class Game
         adsRemoved = 0;
         missionChaseUnlocked = 0;
         missionPursuitUnlocked = 0;
+        achConehitCount = 0;
+        achEndlessPlaysCount = 0;
         selectedMission = 0;
         selectedStage = 0;
 

@@ -304,8 +304,9 @@ public class GameManager : MonoBehaviour {
 			Game.SetState(GameState.Paused);
 		}
 
-		// Timescale 0 freezes gameplay; the resume countdown in Update runs on
-		// realtimeSinceStartup, which keeps advancing.
+		// Timescale 0 freezes gameplay; a resume countdown still running (it runs on
+		// realtimeSinceStartup) is stopped, and the next resume starts it again.
+		canEvaluate = false;
 		Time.timeScale = 0;
 
 		AudioManager.instance.MuteGamePlay();

@@ -212,10 +212,11 @@ public class GameoverScreen : MonoBehaviour
     /// </summary>
     public void ButtonRestart()
     {
-        if (!GameManager.instance.isGameOver)
+        if (!GameManager.instance.isGameOver && Game.selectedMission != LevelsMissionManager.instance.currentMission)
         {
-            // The saved selection was already advanced on success, so restarting steps it back by
-            // one, undoing a stage rollover from mission 0 to mission 13 of the previous stage.
+            // The saved selection was advanced on success unless it stayed put (mission 13 of stage
+            // 2, any mission from stage 3 on), so restarting steps it back by one, undoing a stage
+            // rollover from mission 0 to mission 13 of the previous stage.
             if (Game.selectedStage > 0 && Game.selectedMission == 0)
             {
                 Game.selectedMission = 13;
@@ -313,8 +314,9 @@ public class GameoverScreen : MonoBehaviour
         AudioManager.instance.buttonClickSound.Play();
         if (Chartboost.hasRewardedVideo(CBLocation.HomeScreen))
         {
-            // The handler removes itself after one completion, so each showing is subscribed only
-            // once per tap that found a video.
+            // The handler removes itself after one completion; removing it first keeps it attached
+            // once when an earlier video was closed before completing.
+            Chartboost.didCompleteRewardedVideo -= HandledidCompleteRewardedVideo;
             Chartboost.didCompleteRewardedVideo += HandledidCompleteRewardedVideo;
             Chartboost.showRewardedVideo(CBLocation.HomeScreen);
 
@@ -429,8 +431,9 @@ public class GameoverScreen : MonoBehaviour
         {
             EventSystem.current.SetSelectedGameObject(restartButton.gameObject);
         }
-        // Checked after restart so that the next button takes focus whenever it is visible.
-        if (nextButton.gameObject.activeSelf)
+        // Checked after restart so that the next button takes focus whenever it stays visible
+        // (Start hides it after a failure).
+        if (nextButton.gameObject.activeSelf && !GameManager.instance.isGameOver)
         {
             EventSystem.current.SetSelectedGameObject(nextButton.gameObject);
         }

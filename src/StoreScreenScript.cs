@@ -191,8 +191,9 @@ public class StoreScreenScript : MonoBehaviour
 	{		
 		if (ChartboostSDK.Chartboost.hasRewardedVideo(ChartboostSDK.CBLocation.HomeScreen))
 		{
-			// The handler removes itself after one completion, keeping it to one subscription per
-			// show.
+			// The handler removes itself after one completion; removing it first keeps it attached
+			// once when an earlier video was closed before completing.
+			ChartboostSDK.Chartboost.didCompleteRewardedVideo -= HandledidCompleteRewardedVideo;
 			ChartboostSDK.Chartboost.didCompleteRewardedVideo += HandledidCompleteRewardedVideo;
 			ChartboostSDK.Chartboost.showRewardedVideo(CBLocation.HomeScreen);	
 		}

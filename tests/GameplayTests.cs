@@ -244,6 +244,8 @@ namespace GameTests
 			Run("click Pause/PauseScreen.BtnResumeGame", "wait 2.2");
 			Host.Focus(false);
 			Assert.True(Active("Canvas/Pause"));
+			Run("click Pause/PauseScreen.BtnResumeGame", "wait 0.5", "click HUD/HudScreen.ButtonPauseGame", "wait 2.2");
+			Assert.Equal((GameState.Paused, 0f), (Game.gameState, Time.timeScale));
 			Run("click Pause/PauseScreen.BtnMainMenu", "wait 0.1");
 			Assert.Equal(("MainMenu", 1f), (Application.loadedLevelName, Time.timeScale));
 		}
@@ -269,6 +271,10 @@ namespace GameTests
 			Assert.Equal(5, LevelsMissionManager.instance.currentMission);
 			Assert.Equal(GameState.Ready, Game.gameState);
 			Assert.True(Active("CheckPoints/Point3"));
+			Play(2, 13, "currentUnlockedMission", 13);
+			for (int hit = 0; hit < 3; hit++) Run("collide Car07(Clone) PursuitCar 15");
+			Run("wait 6", "click GameOver/GameoverScreen.ButtonRestart", "wait 0.1");
+			Assert.Equal((2, 13), (LevelsMissionManager.instance.currentStage, LevelsMissionManager.instance.currentMission));
 		}
 
 		[Fact]

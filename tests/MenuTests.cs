@@ -184,6 +184,10 @@ namespace GameTests
 			Assert.Equal("600", Text("Store/moneyLabel"));
 			Assert.Equal(600, Pref("totalMoney"));
 			Assert.Equal(2, Pref("videoAdsCount"));
+			Chartboost.SupplyAdForTest(true);
+			Chartboost.SupplyAdForTest();
+			Run("click Store/StoreScreenScript.ButtonWatchVideoAd", "click Store/StoreScreenScript.ButtonWatchVideoAd");
+			Assert.Equal(1100, Pref("totalMoney"));
 		}
 
 		[Fact]

@@ -1,6 +1,6 @@
 // Stand-in for the Chartboost SDK (rewarded videos and interstitials): nothing is cached until a test's own call
 // (Chartboost.SupplyAdForTest / SupplyInterstitialForTest) supplies one; showing a supplied rewarded video
-// completes it and raises didCompleteRewardedVideo.
+// completes it and raises didCompleteRewardedVideo, unless it was supplied as closed early.
 using System;
 using UnityEngine;
 
@@ -21,7 +21,7 @@ namespace ChartboostSDK
 	{
 		public static event Action<CBLocation, int> didCompleteRewardedVideo;
 
-		static int rewardedVideos, interstitials;
+		static int rewardedVideos, interstitials, closedEarly;
 
 		public static void Create() { Host.Log("[Chartboost] started"); }
 
@@ -54,17 +54,23 @@ namespace ChartboostSDK
 				return;
 			}
 			rewardedVideos--;
+			if (closedEarly > 0) {
+				closedEarly--;
+				Host.Log("[Chartboost] rewarded video at " + location + " closed before the end");
+				return;
+			}
 			Host.Log("[Chartboost] rewarded video at " + location + " watched to the end");
 			if (didCompleteRewardedVideo != null) didCompleteRewardedVideo(location, 1);
 		}
 
-		/// <summary>Test hook: one rewarded video is cached, paying a reward of 1 when completed.</summary>
-		public static void SupplyAdForTest() { rewardedVideos++; }
+		/// <summary>Test hook: one rewarded video is cached, paying a reward of 1 when completed; a closed early one
+		/// (shown before those supplied after it) completes nothing.</summary>
+		public static void SupplyAdForTest(bool closeEarly = false) { rewardedVideos++; if (closeEarly) closedEarly++; }
 
 		/// <summary>Test hook: one interstitial is cached.</summary>
 		public static void SupplyInterstitialForTest() { interstitials++; }
 
 		/// <summary>Test hook: nothing cached, no handlers left from earlier tests (call before loading a scene).</summary>
-		public static void ResetForTest() { rewardedVideos = 0; interstitials = 0; didCompleteRewardedVideo = null; }
+		public static void ResetForTest() { rewardedVideos = 0; interstitials = 0; closedEarly = 0; didCompleteRewardedVideo = null; }
 	}
 }
