@@ -679,8 +679,9 @@ public class GarageScreenScript : MonoBehaviour
             {
                 handledidCompleteRewardedVideo = HandledidCompleteRewardedVideo;
             }
-            // Subscribes just before each show. The completion handler unsubscribes itself, so a
-            // given reward is granted once per completed video.
+            // Subscribes just before each show, once: the completion handler unsubscribes itself, and
+            // removing it first drops the one left by a video closed before completing.
+            Chartboost.didCompleteRewardedVideo -= handledidCompleteRewardedVideo;
             Chartboost.didCompleteRewardedVideo += handledidCompleteRewardedVideo;
 
             Chartboost.showRewardedVideo(CBLocation.HomeScreen);

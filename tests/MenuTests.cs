@@ -185,8 +185,9 @@ namespace GameTests
 		public void J10_RewardedVideosInGarageAndStorePayOnceWatched()
 		{
 			Start("totalMoney", 100);
+			Chartboost.SupplyAdForTest(true);
 			Chartboost.SupplyAdForTest();
-			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnAddStarsIntoInventory");
+			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnAddStarsIntoInventory", "click " + Garage + "BtnAddStarsIntoInventory");
 			Assert.Equal("1", Text("Garage/starLabel"));
 			Assert.Equal(1, Pref("totalStars"));
 			Run("click " + Garage + "BtnEnableStoreScreen");
