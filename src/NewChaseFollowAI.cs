@@ -219,11 +219,11 @@ public class NewChaseFollowAI : MonoBehaviour
                 }
 
                 //bump logic
-                if ((pos - targetPoint).sqrMagnitude < 600 + 1000 * targetBody.velocity.magnitude / 20 || (pos - target.position).sqrMagnitude < 600 + 1000 * targetBody.velocity.magnitude / 20)
+                if ((pos - targetPoint).sqrMagnitude < 600 + 1000 * (targetBody != null ? targetBody.velocity.magnitude : 0) / 20 || (pos - target.position).sqrMagnitude < 600 + 1000 * (targetBody != null ? targetBody.velocity.magnitude : 0) / 20)
                 {
                     // The car is within about 18 degrees of straight ahead of the target, so it
                     // stops and marks heroCarNearBy instead of driving into its nose.
-                    if (Vector3.Dot(targetBody.transform.forward, (pos - target.position).normalized) > 0.95f)
+                    if (Vector3.Dot(target.root.forward, (pos - target.position).normalized) > 0.95f)
                     {
                         vp.targetSpeed = 0;
                         vp.heroCarNearBy = true;
@@ -341,6 +341,7 @@ public class NewChaseFollowAI : MonoBehaviour
             }
             // Beyond sqrt(20), about 4.5 units, steering is linear; closer, it is squared to
             // soften small corrections. The sign is restored below.
+            steerDot = Vector3.Dot(tr.right, (targetPoint - pos).normalized);
             float newSteer = F.PowNatural(steerDot, ((pos - target.position).sqrMagnitude > 20 ? 1 : 2));
             if (newSteer < 0f)
             {
@@ -399,7 +400,7 @@ public class NewChaseFollowAI : MonoBehaviour
 
         Vector3 targetEval = target.position;
         int aa;
-        for (aa = 0; aa < nearestPointHPList.Length; aa++)
+        for (aa = 0; aa < nearestPointHPList.Length && nearestPointHPList[aa] != null; aa++)
         {
             if (!Physics.Linecast(targetEval, nearestPointHPList[aa].position, viewBlockMask))
             {
@@ -411,7 +412,7 @@ public class NewChaseFollowAI : MonoBehaviour
         getNearestPointList1(pos);
 
         VehicleWaypoint rear = (nearestPointPPList.Length > 0 ? nearestPointPPList[0] : null);
-        for (int aa1 = 0; aa1 < nearestPointHPList.Length; aa1++)
+        for (int aa1 = 0; aa1 < nearestPointPPList.Length && nearestPointPPList[aa1] != null; aa1++)
         {
             if (!Physics.Linecast(pos, nearestPointPPList[aa1].position, viewBlockMask))
             {

@@ -59,9 +59,10 @@ public class NewDamageReceiverPolice : MonoBehaviour
                 // gives an impulse of 0.5 times the normal.
                 targetBody.AddForce(vec * mCollision.relativeVelocity.magnitude / 100.0f, ForceMode.Impulse);
                 vp.hitCounter = 4;
-                // Throws this car back along the contact normal so it separates from the player
-                // car.
-                vp.rb.velocity = mCollision.contacts[0].normal * -200.0f;
+                // Throws this car back along the contact normal, which points from the player car
+                // to this one, at 10, the speed PoliceCarController backs a stuck car off at in a
+                // collision, so the two separate.
+                vp.rb.velocity = vec * 10.0f;
             }
         }
     }

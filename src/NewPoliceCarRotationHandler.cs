@@ -18,7 +18,7 @@ public class NewPoliceCarRotationHandler : MonoBehaviour
         if (mCollider.gameObject.CompareTag("Police"))
         {
             // Another police car: turn by which side its heading lies on relative to this one.
-            vp.chaseTurnDirectionClockWise = ((Mathf.Sign(Vector3.Cross(vp.transform.forward, this.gameObject.transform.forward).y) >= 0) ? false : true);
+            vp.chaseTurnDirectionClockWise = ((Mathf.Sign(Vector3.Cross(vp.transform.forward, mCollider.gameObject.transform.forward).y) >= 0) ? false : true);
             vp.hitCounter = 2;
         }
 

@@ -71,17 +71,18 @@ public class NewPursuitFollowAI : MonoBehaviour {
         InitializeTarget ();
         if (vp.ckPtTriggerPursuit == null)
         {
-            // Route mode only: picks the first target from the current step of the path. The
-            // Length >= index + 1 test is the bounds check that keeps the index inside
-            // targetsWayPointPath.
+            // Route mode only: picks the first target from the current step of the path and moves
+            // on to the next step, as arriving at a target does. The Length >= index + 1 test is
+            // the bounds check that keeps the index inside targetsWayPointPath.
             if (targetsWayPointPath.Length >= (targetWaypointReachedIndex + 1) && targetsWayPointPath[targetWaypointReachedIndex].pointOptions.Length > 0)
             {
 
                
-                // Random.Range with int arguments excludes the upper bound, so passing Length - 1
-                // never picks the last option; with a single option the call is Range(0, 0), which
+                // Random.Range with int arguments excludes the upper bound, so passing Length lets
+                // any option be picked; with a single option the call is Range(0, 1), which
                 // returns 0.
-                target = targetsWayPointPath[targetWaypointReachedIndex].pointOptions[Random.Range(0, targetsWayPointPath[targetWaypointReachedIndex].pointOptions.Length - 1)];
+                target = targetsWayPointPath[targetWaypointReachedIndex].pointOptions[Random.Range(0, targetsWayPointPath[targetWaypointReachedIndex].pointOptions.Length)];
+                targetWaypointReachedIndex++;
             }
         }
 	}
@@ -155,10 +156,10 @@ public class NewPursuitFollowAI : MonoBehaviour {
                     // The slerp rate scales with currentSpeed / maxSpeed, so a car standing still
                     // does not turn. At half of maxSpeed the rate is 2.5 * deltaTime.
                     tr.rotation = Quaternion.Slerp(tr.rotation, Quaternion.LookRotation(dirToTarget.normalized * Time.deltaTime, GlobalControl.worldUpDir), Time.deltaTime * 5f * (vp.currentSpeed / vp.maxSpeed));
-                    // The absolute dot product is below 0.9 when the heading is off by more than
-                    // about 26 degrees, whether the target is ahead or behind. The car then slows
-                    // to a fifth of maxSpeed so it can make the turn.
-                    if (Mathf.Abs(Vector3.Dot(dirToTarget.normalized, tr.forward)) < 0.9f && vp.pursuitCarSpeedIncreaseCounter <= 0)
+                    // The dot product is below 0.9 when the heading is off by more than about 26
+                    // degrees, including a target behind. The car then slows to a fifth of
+                    // maxSpeed so it can make the turn.
+                    if (Vector3.Dot(dirToTarget.normalized, tr.forward) < 0.9f && vp.pursuitCarSpeedIncreaseCounter <= 0)
                     {
                         vp.targetSpeed = vp.maxSpeed / 5.0f;
                     }
@@ -177,7 +178,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
                     {
                         if (targetsWayPointPath[targetWaypointReachedIndex].pointOptions.Length > 0)
                         {      
-                        target = targetsWayPointPath[targetWaypointReachedIndex].pointOptions[Random.Range(0, targetsWayPointPath[targetWaypointReachedIndex].pointOptions.Length - 1)];
+                        target = targetsWayPointPath[targetWaypointReachedIndex].pointOptions[Random.Range(0, targetsWayPointPath[targetWaypointReachedIndex].pointOptions.Length)];
                         }
                         targetPoint = null;
                         targetWaypointReachedIndex++;
@@ -276,7 +277,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
                             {
                                 if (targetsWayPointPath[targetWaypointReachedIndex].pointOptions.Length > 0)
                                 {
-                                    target = targetsWayPointPath[targetWaypointReachedIndex].pointOptions[Random.Range(0, targetsWayPointPath[targetWaypointReachedIndex].pointOptions.Length - 1)];
+                                    target = targetsWayPointPath[targetWaypointReachedIndex].pointOptions[Random.Range(0, targetsWayPointPath[targetWaypointReachedIndex].pointOptions.Length)];
                                 }
                                 targetPoint = null;
                                 targetWaypointReachedIndex++;
@@ -399,9 +400,9 @@ public class NewPursuitFollowAI : MonoBehaviour {
                         dirToTarget = targetPoint.transform.position - tr.position;
                         dirToTarget.y = 0.0f;		// Only interested in difference around the y-axis
                         // Uses a tighter 0.95 threshold than the direct branch, about 18 degrees;
-                        // a poorly aligned car drops to half of maxSpeed. The speed boost counter
-                        // overrides this.
-                        if (Mathf.Abs(Vector3.Dot(dirToTarget.normalized, tr.forward)) < 0.95f && vp.pursuitCarSpeedIncreaseCounter <= 0)
+                        // a poorly aligned car, or one whose point lies behind it, drops to half of
+                        // maxSpeed. The speed boost counter overrides this.
+                        if (Vector3.Dot(dirToTarget.normalized, tr.forward) < 0.95f && vp.pursuitCarSpeedIncreaseCounter <= 0)
                         {
                             vp.targetSpeed = vp.maxSpeed / 2.0f;
                         }

@@ -299,7 +299,7 @@ public class PoliceCarController : MonoBehaviour
                         }
                         else
                         {
-                            rb.angularVelocity.Set(0f, 0f, 0f);
+                            rb.angularVelocity = new Vector3(0f, 0f, 0f);
                             startCounter = 0;
                         }
                     }
@@ -468,9 +468,8 @@ public class PoliceCarController : MonoBehaviour
         }
         if (mCollision.gameObject.CompareTag("Police"))
         {
-            // Both vectors are this car's own forward, so their cross is zero and this always sets
-            // clockwise.
-            chaseTurnDirectionClockWise = ((Mathf.Sign(Vector3.Cross(transform.forward, gameObject.transform.forward).y) <= 0)? true : false);
+            // Another police car: turn by which side its heading lies on relative to this one.
+            chaseTurnDirectionClockWise = ((Mathf.Sign(Vector3.Cross(transform.forward, mCollision.gameObject.transform.forward).y) <= 0)? true : false);
             hitCounter = 2;
             if (mCollision.contacts[0].thisCollider.name.Equals("frontCollider"))
             {

@@ -124,6 +124,10 @@ namespace GameTests
 			Run("hold Vertical 0", "collide PoliceCar1 Car07(Clone) 20");
 			Assert.True(DamageReceiver.instance.HealthDamageRatio < 0.9f);
 			Assert.True(cop.GetComponent<PoliceCarController>().hitCounter > 0);
+			Assert.InRange(Vector3.Dot(behind.rb.velocity, (cop.position - Car.position).normalized), 1f, 20f);	// knocked back, away from the hero
+			cop.GetComponent<NewChaseFollowAI>().target = Maps.WP[0, 1].transform;	// a target with no Rigidbody
+			Run("wait 0.5");
+			Assert.Equal(Maps.WP[0, 1].position, behind.targetPointChase);
 			Run("trigger OtherCarDetection CarStop");
 			Assert.False(old.GetComponent<FollowAI>().enabled);
 			Run("leave OtherCarDetection CarStop", "wait 3.1");
@@ -143,6 +147,12 @@ namespace GameTests
 			Vector3 from = Find("PursuitCar").transform.position;
 			Run("wait 2");
 			Assert.True(Find("PursuitCar").transform.position.z > from.z + 10);
+			NewPursuitFollowAI route = Find("PursuitCar").GetComponent<NewPursuitFollowAI>();
+			Find("PursuitPath/Step3").GetComponent<pursuitSetOfWayPoints>().pointOptions = new[] { Maps.WP[3, 0], Maps.WP[2, 3] };
+			for (int frame = 0; frame < 2400 && route.target != Maps.WP[3, 0] && route.target != Maps.WP[2, 3]; frame++) Commands.Frame();
+			Run("wait 0.1");
+			PoliceCarController car = route.GetComponent<PoliceCarController>();
+			Assert.Equal((Maps.WP[2, 3], car.maxSpeed / 2), (route.target, car.targetSpeed));	// the last option, behind: it slows to turn
 			Run("collide Car07(Clone) PursuitCar 15");
 			Assert.Equal(2f / 3, Find("PursuitCar/HealthBar/healthSlider").GetComponent<Slider>().value, 3);
 			Run("collide Car07(Clone) PursuitCar 15", "collide Car07(Clone) PursuitCar 15");
