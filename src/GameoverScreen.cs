@@ -47,13 +47,14 @@ public class GameoverScreen : MonoBehaviour
 	void Start () 
     {	
         // Rating is read first because it picks the completion payout: money[3 - starCount] means
-        // 3 stars uses index 0 and 0 stars index 3, so money must hold at least four entries.
+        // 3 stars uses index 0 and 0 stars index 3, so money must hold at least four entries. A
+        // failed mission earns no payout, so the label shows only the cash picked up.
         int starCount = LevelProperty.instance.ComputePlayerRating();
         health = DamageReceiver.instance.healthBar.value;
         levelTime = LevelProperty.instance.GetLevelCompleteTime;
         int levelCompletetionMoney = LevelProperty.instance.money[3 - starCount];
 
-        cashEarned = ScoreVelrinorManager.instance.moneyEarned + levelCompletetionMoney;
+        cashEarned = ScoreVelrinorManager.instance.moneyEarned + (GameManager.instance.isGameOver ? 0 : levelCompletetionMoney);
         cashEarnedText.text = string.Format("{0} $", cashEarned);
 
         healthValue.value = health;

@@ -137,6 +137,7 @@ namespace GameTests
 			Play(0, 6, "currentUnlockedMap", 0, "currentUnlockedMission", 13, "maxLevelsMap0", 13);
 			Run("trigger NearMiss TrafficCar0/Car_Body", "collide Car07(Clone) TrafficCar0 600", "wait 1.2");
 			Assert.Equal((550, 13, 2), (Pref("totalMoney"), Pref("currentUnlockedMission"), Pref("gamesPlayed")));
+			Assert.Equal("50 $", Text("GameOver/cashEarnedText"));	// what was paid, no mission payout
 			Assert.Null(Pref("stars06"));
 
 			Play(0, 13, "currentUnlockedMap", 0);
