@@ -1,4 +1,4 @@
-// The gameplay jobs J9 and J17-J30: missions driven through the host's commands (taps, keys, axes, waits, contacts),
+// The gameplay jobs: missions driven through the host's commands (taps, keys, axes, waits, contacts),
 // asserting what the player sees or what is saved.
 using ChartboostSDK;
 using UnityEngine;
@@ -16,7 +16,7 @@ namespace GameTests
 		static float Gap(string a) { return Vector3.Distance(Find(a).transform.position, Car.position); }
 
 		[Fact]
-		public void J09_GarageTutorialAfterTheThirdTutorialLevel()
+		public void GarageTutorialAfterTheThirdTutorialLevel()
 		{
 			Play(0, 2, "currentUnlockedMap", 0, "currentUnlockedMission", 2);
 			Run("trigger GateTrigger Checkpoint", "wait 6");
@@ -36,7 +36,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J17_MissionLoadsMapCarAndIntroThenStarts()
+		public void MissionLoadsMapCarAndIntroThenStarts()
 		{
 			Start("currentUnlockedMission", 4);
 			Run("click MainMenu/MenuScreenScript.BtnPlayGame", "click areaBoardHolder/1/AreaSelectionScreen.BtnSelectMission 1/Scroll View/Content/5", "wait 0.6");
@@ -59,7 +59,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J18_DrivingMovesTheCarAndTheHudFollows()
+		public void DrivingMovesTheCarAndTheHudFollows()
 		{
 			Play(0, 4);
 			Run("hold Vertical 1", "wait 3");
@@ -73,7 +73,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J19_CheckpointsOnePointProgressiveAndPointsThenPursuit()
+		public void CheckpointsOnePointProgressiveAndPointsThenPursuit()
 		{
 			Play(0, 4);
 			Run("trigger GateTrigger Checkpoint");
@@ -98,7 +98,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J20_PoliceWaitChaseBumpHitAndTheOlderCopStopsAtCarStop()
+		public void PoliceWaitChaseBumpHitAndTheOlderCopStopsAtCarStop()
 		{
 			Play(0, 9);
 			Transform cop = Find("PoliceCar1").transform, old = Find("FollowAICar").transform;
@@ -141,7 +141,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J21_RammingWrecksThePursuitCarAndEndlessRespawnsIt()
+		public void RammingWrecksThePursuitCarAndEndlessRespawnsIt()
 		{
 			Play(0, 8);
 			Vector3 from = Find("PursuitCar").transform.position;
@@ -173,7 +173,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J22_TrafficStartsAtItsTriggerAndNearMissesPayCombos()
+		public void TrafficStartsAtItsTriggerAndNearMissesPayCombos()
 		{
 			Play(0, 6);
 			Vector3 first = Find("TrafficCar0").transform.position, second = Find("TrafficCar1").transform.position;
@@ -195,7 +195,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J23_AHardHitWrecksTheCarAndEndsTheMission()
+		public void AHardHitWrecksTheCarAndEndsTheMission()
 		{
 			Play(0, 6, "heroCar0", "ur0011111111c00111h14g2p0w0");
 			AudioSource menuMusic = Find("AudioManager/mainMenuMusic").GetComponent<AudioSource>();
@@ -224,7 +224,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J24_EndlessTimerCountsBothWaysTakesExtraTimeAndRunsOut()
+		public void EndlessTimerCountsBothWaysTakesExtraTimeAndRunsOut()
 		{
 			Play(0, 14);
 			Run("wait 1");
@@ -243,7 +243,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J25_PauseFreezesTheMissionAndResumeOrMenuLeaveIt()
+		public void PauseFreezesTheMissionAndResumeOrMenuLeaveIt()
 		{
 			Play(0, 4);
 			Run("wait 1", "click HUD/HudScreen.ButtonPauseGame");
@@ -268,7 +268,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J26_MissionResultShowsStarsPaysUnlocksAndOffersVideoAdsAndNext()
+		public void MissionResultShowsStarsPaysUnlocksAndOffersVideoAdsAndNext()
 		{
 			Play(0, 4, "currentUnlockedMap", 0, "currentUnlockedMission", 4);
 			Chartboost.SupplyInterstitialForTest();
@@ -295,7 +295,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J27_EndlessResultSubmitsTheRunAndShowsStatsRankAndPercentile()
+		public void EndlessResultSubmitsTheRunAndShowsStatsRankAndPercentile()
 		{
 			PlayerPrefs.SetString("LeaderboardPlayerId", "mine");
 			StartWithBoard(0, "Ann:10", "Bob:20", "Cat:100");
@@ -316,7 +316,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J28_TutorialStepsStopTimeUntilATap()
+		public void TutorialStepsStopTimeUntilATap()
 		{
 			Play(0, 0);
 			Run("wait 1.1");
@@ -341,7 +341,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J29_StartAndEndDialoguesFollowStageAndMission()
+		public void StartAndEndDialoguesFollowStageAndMission()
 		{
 			Play(1, 0);
 			Assert.Equal(GameVariables.levelTwoStartDialogue[0], Text("Dialogue/Dialogue Text"));
@@ -352,7 +352,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J30_QuitAndRatingPromptsInGameplay()
+		public void QuitAndRatingPromptsInGameplay()
 		{
 			Play(0, 6, "gamesPlayed", 9);
 			Run("collide Car07(Clone) TrafficCar0 600", "wait 1.1");

@@ -1,4 +1,4 @@
-// The main-menu jobs J1-J16: each driven through the host's commands as a player would, asserting what is shown or saved.
+// The main-menu jobs: each driven through the host's commands as a player would, asserting what is shown or saved.
 using System.Linq;
 using ChartboostSDK;
 using UnityEngine;
@@ -13,7 +13,7 @@ namespace GameTests
 		const string Garage = "Canvas/Garage/GarageScreenScript.";
 
 		[Fact]
-		public void J01_StartLoadsProgressSignsInAndStartsServices()
+		public void StartLoadsProgressSignsInAndStartsServices()
 		{
 			Start("totalMoney", 1234, "totalStars", 7);
 			Assert.Equal("1234", Text("MainMenu/moneyText"));
@@ -27,7 +27,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J02_ScreensOpenAndBackKeyReturnsToMenuThenQuits()
+		public void ScreensOpenAndBackKeyReturnsToMenuThenQuits()
 		{
 			Transform cam = Find("Main Camera").transform;
 			UITweenPosition frame = Find("MainMenu/Frame").GetComponent<UITweenPosition>();
@@ -61,7 +61,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J03_SettingsToggleMusicRateShareAndOpenLinks()
+		public void SettingsToggleMusicRateShareAndOpenLinks()
 		{
 			Run("click MainMenu/MenuScreenScript.BtnSettingScreen", "wait 1", "click Settings/SettingsScreen.ToggleMusicButton");
 			Assert.Equal(-1, Pref("musicMuted"));
@@ -84,7 +84,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J04_ResetProgressWipesSavesAndReloadsTheMenu()
+		public void ResetProgressWipesSavesAndReloadsTheMenu()
 		{
 			Start("totalMoney", 5000, "totalStars", 9, "stars03", 3, "heroCar1", Game.unlockedCarString);
 			(Game.selectedStage, Game.selectedMission) = (1, 14);	// as after an endless run
@@ -99,7 +99,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J05_GarageShowsPodiumCarStatsLockAndPrice()
+		public void GarageShowsPodiumCarStatsLockAndPrice()
 		{
 			Start("totalStars", 3);
 			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "wait 1");
@@ -118,7 +118,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J06_BuyingACarForCashAndAPremiumCarThroughBilling()
+		public void BuyingACarForCashAndAPremiumCarThroughBilling()
 		{
 			Start("totalStars", 3, "totalMoney", 5000);
 			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnRightPressed", "click " + Garage + "BtnUnlock", "key Escape");
@@ -146,7 +146,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J07_SpeedAndHealthUpgradesCostCashAndSaveTheCar()
+		public void SpeedAndHealthUpgradesCostCashAndSaveTheCar()
 		{
 			Start("totalMoney", 2500);
 			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnUpgradeSpeed");
@@ -162,7 +162,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J08_PaintAndWheelsApplyAndLockedOnesAreBought()
+		public void PaintAndWheelsApplyAndLockedOnesAreBought()
 		{
 			Start("totalMoney", 600);
 			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnApplyPaintJob Paint/1");
@@ -182,7 +182,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J10_RewardedVideosInGarageAndStorePayOnceWatched()
+		public void RewardedVideosInGarageAndStorePayOnceWatched()
 		{
 			Start("totalMoney", 100);
 			Chartboost.SupplyAdForTest(true);
@@ -203,7 +203,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J11_StoreCarouselPacksRemoveAdsAndRestore()
+		public void StoreCarouselPacksRemoveAdsAndRestore()
 		{
 			Run("click MainMenu/MenuScreenScript.BtnStoreScreen", "wait 0.5", "click Store/StoreScreenScript.BtnRightPressed", "wait 1");
 			Assert.Equal(-180f, Find("Store/frameTransform").transform.localPosition.x, 0);
@@ -224,7 +224,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J12_StageSelectShowsAreasLocksStarsAndEndlessButtons()
+		public void StageSelectShowsAreasLocksStarsAndEndlessButtons()
 		{
 			Start("currentUnlockedMission", 3, "stars00", 3, "stars01", 1, "missionChaseUnlocked", 1, "endlessChaseScore", 42);
 			Run("click MainMenu/MenuScreenScript.BtnPlayGame");
@@ -249,7 +249,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J13_LeaderboardPagesBoardsTabsNameAndNativeBoard()
+		public void LeaderboardPagesBoardsTabsNameAndNativeBoard()
 		{
 			string[] rivals = Enumerable.Range(1, 30).Select(i => "Rival" + i + ":" + i * 100).Append("mine:2550").ToArray();
 			PlayerPrefs.SetString("LeaderboardPlayerId", "mine");
@@ -277,7 +277,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J14_AchievementsUnlockSaveReportAndSyncAtSignIn()
+		public void AchievementsUnlockSaveReportAndSyncAtSignIn()
 		{
 			Start("totalMoney", 90000, "achievementsCompleted5", 1);
 			Assert.True(Logged("ReportProgress " + GPGSIds.achievement_drift_king + " 100 ok"));
@@ -290,7 +290,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J15_ReignPurchaseCallbacksCreditWhatWasBought()
+		public void ReignPurchaseCallbacksCreditWhatWasBought()
 		{
 			Run("click MainMenu/MenuScreenScript.BtnStoreScreen");
 			IAPDemo.buyItem(IAPDemo.item1);
@@ -305,7 +305,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J16_AnalyticsEventsFollowThePlayer()
+		public void AnalyticsEventsFollowThePlayer()
 		{
 			Start("totalMoney", 3000, "totalStars", 3);
 			Run("click MainMenu/MenuScreenScript.BtnGarageScreen", "click " + Garage + "BtnApplyPaintJob Paint/1",
@@ -316,7 +316,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void J31_AreaMapSlidesHousesMovesTheMarkerAndAimsTheRaycaster()
+		public void AreaMapSlidesHousesMovesTheMarkerAndAimsTheRaycaster()
 		{
 			MoveAreaHouse house = Find("AreaMap/House2").GetComponent<MoveAreaHouse>();
 			Run("click AreaMap/UIStuffHandler.RightBtn");
