@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIScaleEffect : MonoBehaviour
 {
 	
-	float ttt, deltaScale;
+	float pingPongTime, deltaScale;
 	public float speed = 0.5f;
 	public float maxScale = 1.2f;
 	public float minScale = 0.9f;
@@ -14,8 +14,8 @@ public class UIScaleEffect : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		ttt += Time.deltaTime * speed;
-		float scale = minScale + Mathf.PingPong(ttt, deltaScale);
+		pingPongTime += Time.deltaTime * speed;
+		float scale = minScale + Mathf.PingPong(pingPongTime, deltaScale);
 		transform.localScale = Vector3.one * scale;
 	}
 
