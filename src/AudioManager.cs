@@ -84,11 +84,11 @@ public class AudioManager : MonoBehaviour {
         trafficSound[value].Play();
     }
 
-    internal void MuteTrafficSound(bool v)
+    internal void MuteTrafficSound(bool mute)
     {
         for (int i = 0; i < trafficSound.Length; i++)
         {
-            trafficSound[i].mute = v;
+            trafficSound[i].mute = mute;
         }
     }
 
