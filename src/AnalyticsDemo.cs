@@ -91,7 +91,7 @@ public class AnalyticsDemo : MonoBehaviour
         // Assumes the health bar value runs from 0 to 1, so 0.42 is read as 42.
         var playerHealth = DamageReceiver.instance.healthBar.value * 100;
         var playTime = GameTimer.instance.timerText.text;
-        string abc = string.Format("{0} : World {1} Mission {2}", 
+        string missionLabel = string.Format("{0} : World {1} Mission {2}", 
             missionResult, worldIndex, missionIndex);
 
         // Sends two separate parameterless events: one named after the result and one named after
