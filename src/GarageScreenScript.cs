@@ -106,7 +106,7 @@ public class GarageScreenScript : MonoBehaviour
 	public Material tyreMtl;
 	
 	public Color[] carColor;
-	int feaurePart;
+	int featurePart;
 	int selectedWheel;
 	int selectedPaint;
 	int upgradePart;
@@ -266,7 +266,7 @@ public class GarageScreenScript : MonoBehaviour
 		int tempColorID = Int32.Parse(colorBtn.name);
 
 		// An unlocked car is required first. A paint that is not yet owned costs 500, which is
-		// stored in feaurePart and selectedPaint until the purchase prompt is confirmed.
+		// stored in featurePart and selectedPaint until the purchase prompt is confirmed.
 		if(lockButton.gameObject.activeSelf){
 			string lockedMessage = "Unlock the car first.";
 			lockedPanelFrame.ActivateObject();
@@ -282,7 +282,7 @@ public class GarageScreenScript : MonoBehaviour
 			} else {
 				promptPurchaseFrame.ActivateObject ();
 				promptPurchaseFrame.SetTextValue ("Apply paint for 500$?");
-				feaurePart = 1;
+				featurePart = 1;
 				selectedPaint = tempColorID;
 			}
 		} else {
@@ -339,7 +339,7 @@ public class GarageScreenScript : MonoBehaviour
 			} else {
 				promptPurchaseFrame.ActivateObject ();
 				promptPurchaseFrame.SetTextValue ("Apply Wheels for 500$?");
-				feaurePart = 2;
+				featurePart = 2;
 				selectedWheel = tempWheelID;
 			}
 		} else {
@@ -351,9 +351,9 @@ public class GarageScreenScript : MonoBehaviour
 
 	public void ButtonUnlockCarFeature()
 	{
-		// feaurePart 1 means a paint purchase is pending. Any other value is treated as a wheel
+		// featurePart 1 means a paint purchase is pending. Any other value is treated as a wheel
 		// purchase.
-		if (feaurePart == 1) { // Apply Color
+		if (featurePart == 1) { // Apply Color
 			if (500 <= Game.totalMoney) {
 				Game.totalMoney = Game.totalMoney - 500;
 				RefreshMoneyText ();
