@@ -209,8 +209,8 @@ public class GarageScreenScript : MonoBehaviour
 				// velriNorCars.
 				int adjustedCarIndex = GameVariables.carSequenceIndex [currentSelectedCar] - 1;
                 
-				VelriNorCarSettings.VelriNorCarSetting tempSController = VelriNorCarSettings.instance.velriNorCars [adjustedCarIndex];
-				GameVariables.gvCarColor = tempSController.carColors [tempSController.currentColor];
+				VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars [adjustedCarIndex];
+				GameVariables.gvCarColor = carSettings.carColors [carSettings.currentColor];
 				Game.SaveCarIndexValue ();
 				GarageManager.instance.currentCarIndex = Game.currentCarIndex;
 			} else {
@@ -390,20 +390,20 @@ public class GarageScreenScript : MonoBehaviour
 	internal void RefreshCarColor(int carID)
 	{
         int adjustedCarIndex = GameVariables.carSequenceIndex[carID] - 1;
-		VelriNorCarSettings.VelriNorCarSetting tempSController = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
-		int colorCount = tempSController.carColors.Length;
+		VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+		int colorCount = carSettings.carColors.Length;
 		carColor = null;
 		carColor = new Color[colorCount];
 		for (int i = 0; i < colorCount; i++) 
 		{
-			carColor [i] = tempSController.carColors [i];
+			carColor [i] = carSettings.carColors [i];
 		}
 		
-		int tempIndex = tempSController.currentColor;
+		int tempIndex = carSettings.currentColor;
 		GameVariables.gvCarColor = carColor [tempIndex];
-		GameVariables.gvWheelOffset = tempSController.alloyWheelOffset;
+		GameVariables.gvWheelOffset = carSettings.alloyWheelOffset;
 		
-		UpdateSliders(tempSController);
+		UpdateSliders(carSettings);
 	}
     /// <summary>
     /// Updates the sliders.
@@ -463,7 +463,7 @@ public class GarageScreenScript : MonoBehaviour
 		upgradePart = upgradeID;
         int carID = GarageManager.instance.currentCarIndex;
         int adjustedCarIndex = GameVariables.carSequenceIndex [carID] - 1;
-		VelriNorCarSettings.VelriNorCarSetting tempPrev = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+		VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
 
 		if (Game.totalMoney < 1000f) {
 			string noCashMessage = "You don't have enough cash. Get more cash?";
@@ -487,23 +487,23 @@ public class GarageScreenScript : MonoBehaviour
 		float maxValue = 0;
         int carID = GarageManager.instance.currentCarIndex;
         int adjustedCarIndex = GameVariables.carSequenceIndex [carID] - 1;
-		VelriNorCarSettings.VelriNorCarSetting tempSController = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+		VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
 
 		// Speed upgrades lower the gear ratio by 0.1 while it is above the max ratio, because a
 		// lower ratio means more speed. Health upgrades add 5 while it is below max health. Cash
 		// is only taken when a step is applied.
 		if (upgradePart == 1) {
 			factorToUpgrade = 0.1f;
-			stats = tempSController.currentGearRatio;
-			maxValue = tempSController.maxGearRatio;
+			stats = carSettings.currentGearRatio;
+			maxValue = carSettings.maxGearRatio;
 			if(stats > maxValue)
 			{
 				Game.totalMoney = Game.totalMoney - 1000;
 				RefreshMoneyText();
 				stats = stats - factorToUpgrade;
-				tempSController.currentGearRatio = stats;
+				carSettings.currentGearRatio = stats;
 				GarageCarProperty.instance.SetGearRatioValue(stats);
-				UpdateSliders(tempSController);
+				UpdateSliders(carSettings);
 				
 				if(AnalyticsDemo.instance != null){
 					AnalyticsDemo.instance.SendAnalyticsResult("Speed_Upgrade");
@@ -515,16 +515,16 @@ public class GarageScreenScript : MonoBehaviour
             }
 		} else {
 			factorToUpgrade = 5f;
-			stats = tempSController.currentHealth;
-			maxValue = tempSController.maxhealth;
+			stats = carSettings.currentHealth;
+			maxValue = carSettings.maxhealth;
 			if(stats < maxValue)
 			{
 				Game.totalMoney = Game.totalMoney - 1000;
 				RefreshMoneyText();
 				stats = stats + factorToUpgrade;
-				tempSController.currentHealth = stats;
+				carSettings.currentHealth = stats;
 				GarageCarProperty.instance.SetHealthValue(stats);
-				UpdateSliders(tempSController);
+				UpdateSliders(carSettings);
 				
 				if(AnalyticsDemo.instance != null){
 					AnalyticsDemo.instance.SendAnalyticsResult("Health_Upgrade");
@@ -580,9 +580,9 @@ public class GarageScreenScript : MonoBehaviour
 		Game.SaveMoneyInGame();
         int carID = GarageManager.instance.currentCarIndex;
         int adjustedCarIndex = GameVariables.carSequenceIndex[carID] - 1;
-        VelriNorCarSettings.VelriNorCarSetting tempSCont = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+        VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
 		if(AnalyticsDemo.instance != null){
-            AnalyticsDemo.instance.CarUnlockAnalytic(tempSCont.carName);
+            AnalyticsDemo.instance.CarUnlockAnalytic(carSettings.carName);
 		}
         // While the garage alert is set, the next car's price becomes the minimum cash for
         // upgrades. This is skipped from index 11 on, so carSequenceIndex is not read past the car
@@ -592,9 +592,9 @@ public class GarageScreenScript : MonoBehaviour
             if(carID < 11)
             {
                 int nextCar = carID + 1;
-                int nextCarADJIndex = GameVariables.carSequenceIndex[nextCar] - 1;
-                VelriNorCarSettings.VelriNorCarSetting nextCarCont = VelriNorCarSettings.instance.velriNorCars[nextCarADJIndex];
-                Game.minUpgradeCash = nextCarCont.moneyToPurchase;
+                int nextCarAdjustedIndex = GameVariables.carSequenceIndex[nextCar] - 1;
+                VelriNorCarSettings.VelriNorCarSetting nextCarSettings = VelriNorCarSettings.instance.velriNorCars[nextCarAdjustedIndex];
+                Game.minUpgradeCash = nextCarSettings.moneyToPurchase;
             }
             Game.showGarageAlert = false;
         }
@@ -618,10 +618,10 @@ public class GarageScreenScript : MonoBehaviour
         lockButton.gameObject.SetActive(true);
 
         int adjustedCarIndex = GameVariables.carSequenceIndex [GarageManager.instance.currentCarIndex] - 1;
-		VelriNorCarSettings.VelriNorCarSetting tempCont = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+		VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
 
-        starsToUnlock = tempCont.starToUnlock;
-        moneyToPurchase = tempCont.moneyToPurchase;
+        starsToUnlock = carSettings.starToUnlock;
+        moneyToPurchase = carSettings.moneyToPurchase;
 
         starFrame.DeactivateObject();
         cashFrame.DeactivateObject();
