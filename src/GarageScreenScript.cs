@@ -399,8 +399,7 @@ public class GarageScreenScript : MonoBehaviour
 			carColor [i] = carSettings.carColors [i];
 		}
 		
-		int tempIndex = carSettings.currentColor;
-		GameVariables.gvCarColor = carColor [tempIndex];
+		GameVariables.gvCarColor = carColor [carSettings.currentColor];
 		GameVariables.gvWheelOffset = carSettings.alloyWheelOffset;
 		
 		UpdateSliders(carSettings);
@@ -777,8 +776,7 @@ public class GarageScreenScript : MonoBehaviour
 	/// </summary>
 	float TranslatedValueForSpeed(float mValue)
 	{
-		float tValue = mValue / 3f;
-		return 1f - tValue;
+		return 1f - mValue / 3f;
 	}
 	
 	/// <summary>
@@ -787,8 +785,7 @@ public class GarageScreenScript : MonoBehaviour
 	/// </summary>
 	float ConvertMaxHealthValue(float mValue)
 	{
-		float tValue = mValue / 100f;
-		return tValue;
+		return mValue / 100f;
 	}
 
 	void OnDestroy()
