@@ -420,15 +420,15 @@ public class GarageScreenScript : MonoBehaviour
 
 		// The slider value is in raw health units, but the scaled max is multiplied back by 100 to
 		// compare. Each upgrade button hides once its stat reaches the car's cap.
-		bool healthUpgrade = healthSlider.value >= ConvertMaxHealthValue(carObject.maxhealth) * 100;
+		bool healthAtMax = healthSlider.value >= ConvertMaxHealthValue(carObject.maxhealth) * 100;
 		// Speed values are rounded to hundredths before comparing. After repeated 0.1 steps the
 		// gear ratio drifts in float, and an exact compare could leave the button visible at the
 		// cap.
 		int speedValue = (int)Mathf.Round(speedSlider.value * 100);
 		int maxSpeedValue = (int)Mathf.Round(TranslatedValueForSpeed(carObject.maxGearRatio) * 100);
-		bool speedUpgrade = speedValue >= maxSpeedValue;
-		healthButtonUpgrade.SetActive(!healthUpgrade);
-		speedButtonUpgrade.SetActive(!speedUpgrade);
+		bool speedAtMax = speedValue >= maxSpeedValue;
+		healthButtonUpgrade.SetActive(!healthAtMax);
+		speedButtonUpgrade.SetActive(!speedAtMax);
 	}
 
 	public void BtnUpgradeSpeed()
