@@ -735,7 +735,7 @@ public class GarageScreenScript : MonoBehaviour
     /// Grants one star per completed Chartboost video and then detaches itself, so later videos
     /// need a fresh subscription from BtnAddStarsIntoInventory.
     /// </summary>
-    public static void HandledidCompleteRewardedVideo(CBLocation arg1, int arg2)
+    public static void HandledidCompleteRewardedVideo(CBLocation location, int reward)
     {
         Game.totalStars++;
         Game.SaveStarsInGame();

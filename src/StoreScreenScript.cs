@@ -254,7 +254,7 @@ public class StoreScreenScript : MonoBehaviour
 	}
 
 
-	public static void HandledidCompleteRewardedVideo(CBLocation arg1, int arg2)
+	public static void HandledidCompleteRewardedVideo(CBLocation location, int reward)
 	{
 		Game.totalMoney += 500;
 		Game.SaveMoneyInGame();
