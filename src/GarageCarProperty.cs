@@ -65,10 +65,10 @@ public class GarageCarProperty : MonoBehaviour
                 wheelsLockedID[i] = (int.Parse(car[i + indexOfR + 1].ToString()));
             }
 
-            int lengthOfPain = (indexOfH - indexOfC) - 1;
-            paintLockedID = new int[lengthOfPain];
+            int lengthOfPaint = (indexOfH - indexOfC) - 1;
+            paintLockedID = new int[lengthOfPaint];
 
-            for (int i = 0; i < lengthOfPain; i++)
+            for (int i = 0; i < lengthOfPaint; i++)
             {
                 paintLockedID[i] = (int.Parse(car[i + indexOfC + 1].ToString()));
             }
@@ -77,44 +77,44 @@ public class GarageCarProperty : MonoBehaviour
             int healthLength = (indexOfG - indexOfH) - 1;
             // Concatenating onto null yields the substring; an empty field leaves null and
             // float.Parse throws.
-            string stringBuilderHealth = null;
+            string healthText = null;
 
             for (int i = 0; i < healthLength; i++)
             {
-                stringBuilderHealth += (car[i + indexOfH + 1].ToString());
+                healthText += (car[i + indexOfH + 1].ToString());
             }
             // Parsing uses the current culture, matching how SaveCarData writes floats.
-            healthValue = float.Parse(stringBuilderHealth);
+            healthValue = float.Parse(healthText);
 
             int gearLength = (indexOfP - indexOfG) - 1;
-            string stringBuilderGear = null;
+            string gearText = null;
 
             for (int i = 0; i < gearLength; i++)
             {
-                stringBuilderGear += (car[i + indexOfG + 1].ToString());
+                gearText += (car[i + indexOfG + 1].ToString());
             }
-            gearValue = float.Parse(stringBuilderGear);
+            gearValue = float.Parse(gearText);
 
 
-            int pLength = (indexOfW - indexOfP) - 1;
-            string stringBuilderP = null;
+            int paintIDLength = (indexOfW - indexOfP) - 1;
+            string paintIDText = null;
 
-            for (int i = 0; i < pLength; i++)
+            for (int i = 0; i < paintIDLength; i++)
             {
-                stringBuilderP += (car[i + indexOfP + 1].ToString());
+                paintIDText += (car[i + indexOfP + 1].ToString());
             }
-            currentPaintID = int.Parse(stringBuilderP);
+            currentPaintID = int.Parse(paintIDText);
 
 
             // The wheel field runs to the end of the string.
-            int wLength = (car.Length - indexOfW) - 1;
-            string stringBuilderW = null;
+            int wheelIDLength = (car.Length - indexOfW) - 1;
+            string wheelIDText = null;
 
-            for (int i = 0; i < wLength; i++)
+            for (int i = 0; i < wheelIDLength; i++)
             {
-                stringBuilderW += (car[i + indexOfW + 1].ToString());
+                wheelIDText += (car[i + indexOfW + 1].ToString());
             }
-            currentWheelID = float.Parse(stringBuilderW);
+            currentWheelID = float.Parse(wheelIDText);
 
             int trueIndex = GameVariables.carSequenceIndex[carIndex] - 1;
 
