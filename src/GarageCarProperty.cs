@@ -24,7 +24,7 @@ public class GarageCarProperty : MonoBehaviour
         instance = this;
     }
 
-    internal void LoadCarData(int carIndex,string car)
+    internal void LoadCarData(int carIndex,string carData)
     {
 
         //disable  any select buttons coming from previous methods.
@@ -35,7 +35,7 @@ public class GarageCarProperty : MonoBehaviour
 
         // Only records starting with 'u' are parsed; others clear both lock arrays, which the lock
         // handlers show as all locked.
-        if (car[0] != 'u')
+        if (carData[0] != 'u')
         {
             //means non aduu class
 
@@ -49,12 +49,12 @@ public class GarageCarProperty : MonoBehaviour
         {
             //aduu class here
 
-            int indexOfR = car.IndexOf("r");
-            int indexOfC = car.IndexOf("c");
-            int indexOfH = car.IndexOf("h");
-            int indexOfG = car.IndexOf("g");
-            int indexOfP = car.IndexOf("p");
-            int indexOfW = car.IndexOf("w");
+            int indexOfR = carData.IndexOf("r");
+            int indexOfC = carData.IndexOf("c");
+            int indexOfH = carData.IndexOf("h");
+            int indexOfG = carData.IndexOf("g");
+            int indexOfP = carData.IndexOf("p");
+            int indexOfW = carData.IndexOf("w");
 
             // One digit per rim, e.g. "ur0110c..." gives r at 1, c at 6, so four entries 0,1,1,0.
             int lengthOfWheel = (indexOfC - indexOfR) - 1;
@@ -62,7 +62,7 @@ public class GarageCarProperty : MonoBehaviour
 
             for (int i = 0; i < lengthOfWheel; i++)
             {
-                wheelsLockedID[i] = (int.Parse(car[i + indexOfR + 1].ToString()));
+                wheelsLockedID[i] = (int.Parse(carData[i + indexOfR + 1].ToString()));
             }
 
             int lengthOfPaint = (indexOfH - indexOfC) - 1;
@@ -70,7 +70,7 @@ public class GarageCarProperty : MonoBehaviour
 
             for (int i = 0; i < lengthOfPaint; i++)
             {
-                paintLockedID[i] = (int.Parse(car[i + indexOfC + 1].ToString()));
+                paintLockedID[i] = (int.Parse(carData[i + indexOfC + 1].ToString()));
             }
 
 
@@ -81,7 +81,7 @@ public class GarageCarProperty : MonoBehaviour
 
             for (int i = 0; i < healthLength; i++)
             {
-                healthText += (car[i + indexOfH + 1].ToString());
+                healthText += (carData[i + indexOfH + 1].ToString());
             }
             // Parsing uses the current culture, matching how SaveCarData writes floats.
             healthValue = float.Parse(healthText);
@@ -91,7 +91,7 @@ public class GarageCarProperty : MonoBehaviour
 
             for (int i = 0; i < gearLength; i++)
             {
-                gearText += (car[i + indexOfG + 1].ToString());
+                gearText += (carData[i + indexOfG + 1].ToString());
             }
             gearValue = float.Parse(gearText);
 
@@ -101,18 +101,18 @@ public class GarageCarProperty : MonoBehaviour
 
             for (int i = 0; i < paintIDLength; i++)
             {
-                paintIDText += (car[i + indexOfP + 1].ToString());
+                paintIDText += (carData[i + indexOfP + 1].ToString());
             }
             currentPaintID = int.Parse(paintIDText);
 
 
             // The wheel field runs to the end of the string.
-            int wheelIDLength = (car.Length - indexOfW) - 1;
+            int wheelIDLength = (carData.Length - indexOfW) - 1;
             string wheelIDText = null;
 
             for (int i = 0; i < wheelIDLength; i++)
             {
-                wheelIDText += (car[i + indexOfW + 1].ToString());
+                wheelIDText += (carData[i + indexOfW + 1].ToString());
             }
             currentWheelID = float.Parse(wheelIDText);
 
