@@ -31,8 +31,8 @@ public class ButtonLockHandlerPaint : MonoBehaviour
         for (int i = 0; i < paintImages.Length; i++)
         {
             // carSequenceIndex holds 1-based positions, hence the minus one.
-            int currentDefault = GameVariables.carSequenceIndex[selectedCar] - 1;
-            paintImages[i].color = VelriNorCarSettings.instance.velriNorCars[currentDefault].carColors[i];
+            int adjustedCarIndex = GameVariables.carSequenceIndex[selectedCar] - 1;
+            paintImages[i].color = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex].carColors[i];
         }
     }
 
