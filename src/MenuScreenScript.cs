@@ -221,21 +221,21 @@ public class MenuScreenScript : MonoBehaviour
 		}
 	}
 
-	public static void ReportAch(int acheivement_Id)
+	public static void ReportAch(int achievementId)
 	{
 		// Once marked as reported to Play Games an achievement is never sent again; with no id
 		// table nothing is sent.
-		if (ScoresDemo.achievementsCompletedGooglePlay[acheivement_Id] || ScoresDemo.googleAchievementIds == null) return;
+		if (ScoresDemo.achievementsCompletedGooglePlay[achievementId] || ScoresDemo.googleAchievementIds == null) return;
 		
 		if (PlayGamesPlatform.Instance != null && PlayGamesPlatform.Instance.IsAuthenticated()) 
 		{
 			// The reported flag is set only inside the success callback, so a failed report is
 			// retried on the next sync.
-			PlayGamesPlatform.Instance.ReportProgress( ScoresDemo.googleAchievementIds[acheivement_Id], 100.0f, (bool success) => {
+			PlayGamesPlatform.Instance.ReportProgress( ScoresDemo.googleAchievementIds[achievementId], 100.0f, (bool success) => {
 				if (success)
 				{
-					ScoresDemo.achievementsCompletedGooglePlay[acheivement_Id] = true;
-					Game.setAchievementGooglepLayStatus(true, acheivement_Id);
+					ScoresDemo.achievementsCompletedGooglePlay[achievementId] = true;
+					Game.setAchievementGooglepLayStatus(true, achievementId);
 				}
 			});
 		}
