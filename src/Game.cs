@@ -298,7 +298,7 @@ public class Game
         checkAndUnlockAcheivements();
     }
 
-    public static void setAchievementGooglepLayStatus(bool value, int index)
+    public static void setAchievementGooglePlayStatus(bool value, int index)
     {
         // Out-of-range indexes above the array are ignored; negative indexes are not checked.
         if (index >= ScoresDemo.achievementsCompletedGooglePlay.Length)

@@ -235,7 +235,7 @@ public class MenuScreenScript : MonoBehaviour
 				if (success)
 				{
 					ScoresDemo.achievementsCompletedGooglePlay[achievementId] = true;
-					Game.setAchievementGooglepLayStatus(true, achievementId);
+					Game.setAchievementGooglePlayStatus(true, achievementId);
 				}
 			});
 		}
