@@ -22,9 +22,9 @@ public class SocialDemo : MonoBehaviour
 
 		if (singleton == null) {
 
-			GameObject nWorkSpace = new GameObject ();
+			GameObject socialObject = new GameObject ();
 
-			singleton = nWorkSpace.AddComponent <SocialDemo> ();
+			singleton = socialObject.AddComponent <SocialDemo> ();
 
 			singleton.name = "SocialDemo";
 
