@@ -13,8 +13,7 @@ public class RateGameHotfoot : MonoBehaviour {
 	public void RateNow ()
 	{
 		AudioManager.instance.buttonClickSound.Play();
-		string url = "";
-		url = "https://play.google.com/store/apps/details?id=com.velrinor.hotfoot2";
+		string url = "https://play.google.com/store/apps/details?id=com.velrinor.hotfoot2";
 		Application.OpenURL(url);
 		// RateNow, RateNowStatic and RateNever all store the same value, 1.
 		Game.SaveRatedGame(1);
@@ -22,8 +21,7 @@ public class RateGameHotfoot : MonoBehaviour {
 	public static void RateNowStatic ()
 	{
 		AudioManager.instance.buttonClickSound.Play();
-		string url = "";
-		url = "https://play.google.com/store/apps/details?id=com.velrinor.hotfoot2";
+		string url = "https://play.google.com/store/apps/details?id=com.velrinor.hotfoot2";
 		Application.OpenURL(url);
 		Game.SaveRatedGame(1);
 	}

@@ -65,8 +65,7 @@ public class SocialDemo : MonoBehaviour
 	/// </summary>
 	public static void captureScreenShotCallback (byte[] data)
 	{
-		string downloadLink = "";
-		downloadLink = "https://play.google.com/store/apps/details?id=com.example.hotfoot2";
+		string downloadLink = "https://play.google.com/store/apps/details?id=com.example.hotfoot2";
 		SocialManager.Share (data, "ReignSocialImage", " Playing this awesome car game, HotFoot - City Racer. Try it: " + downloadLink, "HootFoot", "Awesome Game",
 			SocialShareDataTypes.AndroidText);
 	}
@@ -78,9 +77,8 @@ public class SocialDemo : MonoBehaviour
 
 	public static void shareGameText ()
 	{
-		string downloadLink = "";
+		string downloadLink = "https://play.google.com/store/apps/details?id=com.example.hotfoot2";
 
-		downloadLink = "https://play.google.com/store/apps/details?id=com.example.hotfoot2";
 
 
 
