@@ -50,10 +50,10 @@ public class LeaderboardScreen : MonoBehaviour
 
 			int currentScore = Mathf.RoundToInt (GameTimer.instance.TotalTimeInLevel);	
 			float earnedCash = ScoreVelrinorManager.instance.moneyEarned;
-			int m_chkPointCount = ScoreVelrinorManager.instance.chkPointCount;
+			int checkpointCount = ScoreVelrinorManager.instance.chkPointCount;
 			cashEarnedText.text = string.Format ("{0} $", earnedCash);
 			levelTimeText.text = currentScore.ToString ();
-			dropsMadeText.text = m_chkPointCount.ToString ();
+			dropsMadeText.text = checkpointCount.ToString ();
 
 			if (LevelsMissionManager.instance.currentStage == 0) {
 				Game.endlessChaseScore = Mathf.Max(Game.endlessChaseScore,currentScore);
