@@ -24,7 +24,7 @@ public class GarageCarProperty : MonoBehaviour
         instance = this;
     }
 
-    internal void LoadCarData(int carIndex,string car)
+    internal void LoadCarData(int carIndex,string carData)
     {
 
         //disable  any select buttons coming from previous methods.
@@ -35,7 +35,7 @@ public class GarageCarProperty : MonoBehaviour
 
         // Only records starting with 'u' are parsed; others clear both lock arrays, which the lock
         // handlers show as all locked.
-        if (car[0] != 'u')
+        if (carData[0] != 'u')
         {
             //means non aduu class
 
@@ -49,12 +49,12 @@ public class GarageCarProperty : MonoBehaviour
         {
             //aduu class here
 
-            int indexOfR = car.IndexOf("r");
-            int indexOfC = car.IndexOf("c");
-            int indexOfH = car.IndexOf("h");
-            int indexOfG = car.IndexOf("g");
-            int indexOfP = car.IndexOf("p");
-            int indexOfW = car.IndexOf("w");
+            int indexOfR = carData.IndexOf("r");
+            int indexOfC = carData.IndexOf("c");
+            int indexOfH = carData.IndexOf("h");
+            int indexOfG = carData.IndexOf("g");
+            int indexOfP = carData.IndexOf("p");
+            int indexOfW = carData.IndexOf("w");
 
             // One digit per rim, e.g. "ur0110c..." gives r at 1, c at 6, so four entries 0,1,1,0.
             int lengthOfWheel = (indexOfC - indexOfR) - 1;
@@ -62,59 +62,59 @@ public class GarageCarProperty : MonoBehaviour
 
             for (int i = 0; i < lengthOfWheel; i++)
             {
-                wheelsLockedID[i] = (int.Parse(car[i + indexOfR + 1].ToString()));
+                wheelsLockedID[i] = (int.Parse(carData[i + indexOfR + 1].ToString()));
             }
 
-            int lengthOfPain = (indexOfH - indexOfC) - 1;
-            paintLockedID = new int[lengthOfPain];
+            int lengthOfPaint = (indexOfH - indexOfC) - 1;
+            paintLockedID = new int[lengthOfPaint];
 
-            for (int i = 0; i < lengthOfPain; i++)
+            for (int i = 0; i < lengthOfPaint; i++)
             {
-                paintLockedID[i] = (int.Parse(car[i + indexOfC + 1].ToString()));
+                paintLockedID[i] = (int.Parse(carData[i + indexOfC + 1].ToString()));
             }
 
 
             int healthLength = (indexOfG - indexOfH) - 1;
             // Concatenating onto null yields the substring; an empty field leaves null and
             // float.Parse throws.
-            string stringBuilderHealth = null;
+            string healthText = null;
 
             for (int i = 0; i < healthLength; i++)
             {
-                stringBuilderHealth += (car[i + indexOfH + 1].ToString());
+                healthText += (carData[i + indexOfH + 1].ToString());
             }
             // Parsing uses the current culture, matching how SaveCarData writes floats.
-            healthValue = float.Parse(stringBuilderHealth);
+            healthValue = float.Parse(healthText);
 
             int gearLength = (indexOfP - indexOfG) - 1;
-            string stringBuilderGear = null;
+            string gearText = null;
 
             for (int i = 0; i < gearLength; i++)
             {
-                stringBuilderGear += (car[i + indexOfG + 1].ToString());
+                gearText += (carData[i + indexOfG + 1].ToString());
             }
-            gearValue = float.Parse(stringBuilderGear);
+            gearValue = float.Parse(gearText);
 
 
-            int pLength = (indexOfW - indexOfP) - 1;
-            string stringBuilderP = null;
+            int paintIDLength = (indexOfW - indexOfP) - 1;
+            string paintIDText = null;
 
-            for (int i = 0; i < pLength; i++)
+            for (int i = 0; i < paintIDLength; i++)
             {
-                stringBuilderP += (car[i + indexOfP + 1].ToString());
+                paintIDText += (carData[i + indexOfP + 1].ToString());
             }
-            currentPaintID = int.Parse(stringBuilderP);
+            currentPaintID = int.Parse(paintIDText);
 
 
             // The wheel field runs to the end of the string.
-            int wLength = (car.Length - indexOfW) - 1;
-            string stringBuilderW = null;
+            int wheelIDLength = (carData.Length - indexOfW) - 1;
+            string wheelIDText = null;
 
-            for (int i = 0; i < wLength; i++)
+            for (int i = 0; i < wheelIDLength; i++)
             {
-                stringBuilderW += (car[i + indexOfW + 1].ToString());
+                wheelIDText += (carData[i + indexOfW + 1].ToString());
             }
-            currentWheelID = float.Parse(stringBuilderW);
+            currentWheelID = float.Parse(wheelIDText);
 
             int trueIndex = GameVariables.carSequenceIndex[carIndex] - 1;
 

@@ -106,7 +106,7 @@ public class GarageScreenScript : MonoBehaviour
 	public Material tyreMtl;
 	
 	public Color[] carColor;
-	int feaurePart;
+	int featurePart;
 	int selectedWheel;
 	int selectedPaint;
 	int upgradePart;
@@ -209,8 +209,8 @@ public class GarageScreenScript : MonoBehaviour
 				// velriNorCars.
 				int adjustedCarIndex = GameVariables.carSequenceIndex [currentSelectedCar] - 1;
                 
-				VelriNorCarSettings.VelriNorCarSetting tempSController = VelriNorCarSettings.instance.velriNorCars [adjustedCarIndex];
-				GameVariables.gvCarColor = tempSController.carColors [tempSController.currentColor];
+				VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars [adjustedCarIndex];
+				GameVariables.gvCarColor = carSettings.carColors [carSettings.currentColor];
 				Game.SaveCarIndexValue ();
 				GarageManager.instance.currentCarIndex = Game.currentCarIndex;
 			} else {
@@ -266,7 +266,7 @@ public class GarageScreenScript : MonoBehaviour
 		int tempColorID = Int32.Parse(colorBtn.name);
 
 		// An unlocked car is required first. A paint that is not yet owned costs 500, which is
-		// stored in feaurePart and selectedPaint until the purchase prompt is confirmed.
+		// stored in featurePart and selectedPaint until the purchase prompt is confirmed.
 		if(lockButton.gameObject.activeSelf){
 			string lockedMessage = "Unlock the car first.";
 			lockedPanelFrame.ActivateObject();
@@ -282,7 +282,7 @@ public class GarageScreenScript : MonoBehaviour
 			} else {
 				promptPurchaseFrame.ActivateObject ();
 				promptPurchaseFrame.SetTextValue ("Apply paint for 500$?");
-				feaurePart = 1;
+				featurePart = 1;
 				selectedPaint = tempColorID;
 			}
 		} else {
@@ -339,7 +339,7 @@ public class GarageScreenScript : MonoBehaviour
 			} else {
 				promptPurchaseFrame.ActivateObject ();
 				promptPurchaseFrame.SetTextValue ("Apply Wheels for 500$?");
-				feaurePart = 2;
+				featurePart = 2;
 				selectedWheel = tempWheelID;
 			}
 		} else {
@@ -351,9 +351,9 @@ public class GarageScreenScript : MonoBehaviour
 
 	public void ButtonUnlockCarFeature()
 	{
-		// feaurePart 1 means a paint purchase is pending. Any other value is treated as a wheel
+		// featurePart 1 means a paint purchase is pending. Any other value is treated as a wheel
 		// purchase.
-		if (feaurePart == 1) { // Apply Color
+		if (featurePart == 1) { // Apply Color
 			if (500 <= Game.totalMoney) {
 				Game.totalMoney = Game.totalMoney - 500;
 				RefreshMoneyText ();
@@ -390,20 +390,19 @@ public class GarageScreenScript : MonoBehaviour
 	internal void RefreshCarColor(int carID)
 	{
         int adjustedCarIndex = GameVariables.carSequenceIndex[carID] - 1;
-		VelriNorCarSettings.VelriNorCarSetting tempSController = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
-		int colorCount = tempSController.carColors.Length;
+		VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+		int colorCount = carSettings.carColors.Length;
 		carColor = null;
 		carColor = new Color[colorCount];
 		for (int i = 0; i < colorCount; i++) 
 		{
-			carColor [i] = tempSController.carColors [i];
+			carColor [i] = carSettings.carColors [i];
 		}
 		
-		int tempIndex = tempSController.currentColor;
-		GameVariables.gvCarColor = carColor [tempIndex];
-		GameVariables.gvWheelOffset = tempSController.alloyWheelOffset;
+		GameVariables.gvCarColor = carColor [carSettings.currentColor];
+		GameVariables.gvWheelOffset = carSettings.alloyWheelOffset;
 		
-		UpdateSliders(tempSController);
+		UpdateSliders(carSettings);
 	}
     /// <summary>
     /// Updates the sliders.
@@ -421,15 +420,15 @@ public class GarageScreenScript : MonoBehaviour
 
 		// The slider value is in raw health units, but the scaled max is multiplied back by 100 to
 		// compare. Each upgrade button hides once its stat reaches the car's cap.
-		bool healthUpgrade = healthSlider.value >= ConvertMaxHealthValue(carObject.maxhealth) * 100;
+		bool healthAtMax = healthSlider.value >= ConvertMaxHealthValue(carObject.maxhealth) * 100;
 		// Speed values are rounded to hundredths before comparing. After repeated 0.1 steps the
 		// gear ratio drifts in float, and an exact compare could leave the button visible at the
 		// cap.
 		int speedValue = (int)Mathf.Round(speedSlider.value * 100);
 		int maxSpeedValue = (int)Mathf.Round(TranslatedValueForSpeed(carObject.maxGearRatio) * 100);
-		bool speedUpgrade = speedValue >= maxSpeedValue;
-		healthButtonUpgrade.SetActive(!healthUpgrade);
-		speedButtonUpgrade.SetActive(!speedUpgrade);
+		bool speedAtMax = speedValue >= maxSpeedValue;
+		healthButtonUpgrade.SetActive(!healthAtMax);
+		speedButtonUpgrade.SetActive(!speedAtMax);
 	}
 
 	public void BtnUpgradeSpeed()
@@ -463,7 +462,7 @@ public class GarageScreenScript : MonoBehaviour
 		upgradePart = upgradeID;
         int carID = GarageManager.instance.currentCarIndex;
         int adjustedCarIndex = GameVariables.carSequenceIndex [carID] - 1;
-		VelriNorCarSettings.VelriNorCarSetting tempPrev = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+		VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
 
 		if (Game.totalMoney < 1000f) {
 			string noCashMessage = "You don't have enough cash. Get more cash?";
@@ -487,23 +486,23 @@ public class GarageScreenScript : MonoBehaviour
 		float maxValue = 0;
         int carID = GarageManager.instance.currentCarIndex;
         int adjustedCarIndex = GameVariables.carSequenceIndex [carID] - 1;
-		VelriNorCarSettings.VelriNorCarSetting tempSController = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+		VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
 
 		// Speed upgrades lower the gear ratio by 0.1 while it is above the max ratio, because a
 		// lower ratio means more speed. Health upgrades add 5 while it is below max health. Cash
 		// is only taken when a step is applied.
 		if (upgradePart == 1) {
 			factorToUpgrade = 0.1f;
-			stats = tempSController.currentGearRatio;
-			maxValue = tempSController.maxGearRatio;
+			stats = carSettings.currentGearRatio;
+			maxValue = carSettings.maxGearRatio;
 			if(stats > maxValue)
 			{
 				Game.totalMoney = Game.totalMoney - 1000;
 				RefreshMoneyText();
 				stats = stats - factorToUpgrade;
-				tempSController.currentGearRatio = stats;
+				carSettings.currentGearRatio = stats;
 				GarageCarProperty.instance.SetGearRatioValue(stats);
-				UpdateSliders(tempSController);
+				UpdateSliders(carSettings);
 				
 				if(AnalyticsDemo.instance != null){
 					AnalyticsDemo.instance.SendAnalyticsResult("Speed_Upgrade");
@@ -515,16 +514,16 @@ public class GarageScreenScript : MonoBehaviour
             }
 		} else {
 			factorToUpgrade = 5f;
-			stats = tempSController.currentHealth;
-			maxValue = tempSController.maxhealth;
+			stats = carSettings.currentHealth;
+			maxValue = carSettings.maxhealth;
 			if(stats < maxValue)
 			{
 				Game.totalMoney = Game.totalMoney - 1000;
 				RefreshMoneyText();
 				stats = stats + factorToUpgrade;
-				tempSController.currentHealth = stats;
+				carSettings.currentHealth = stats;
 				GarageCarProperty.instance.SetHealthValue(stats);
-				UpdateSliders(tempSController);
+				UpdateSliders(carSettings);
 				
 				if(AnalyticsDemo.instance != null){
 					AnalyticsDemo.instance.SendAnalyticsResult("Health_Upgrade");
@@ -580,9 +579,9 @@ public class GarageScreenScript : MonoBehaviour
 		Game.SaveMoneyInGame();
         int carID = GarageManager.instance.currentCarIndex;
         int adjustedCarIndex = GameVariables.carSequenceIndex[carID] - 1;
-        VelriNorCarSettings.VelriNorCarSetting tempSCont = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+        VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
 		if(AnalyticsDemo.instance != null){
-            AnalyticsDemo.instance.CarUnlockAnalytic(tempSCont.carName);
+            AnalyticsDemo.instance.CarUnlockAnalytic(carSettings.carName);
 		}
         // While the garage alert is set, the next car's price becomes the minimum cash for
         // upgrades. This is skipped from index 11 on, so carSequenceIndex is not read past the car
@@ -592,9 +591,9 @@ public class GarageScreenScript : MonoBehaviour
             if(carID < 11)
             {
                 int nextCar = carID + 1;
-                int nextCarADJIndex = GameVariables.carSequenceIndex[nextCar] - 1;
-                VelriNorCarSettings.VelriNorCarSetting nextCarCont = VelriNorCarSettings.instance.velriNorCars[nextCarADJIndex];
-                Game.minUpgradeCash = nextCarCont.moneyToPurchase;
+                int nextCarAdjustedIndex = GameVariables.carSequenceIndex[nextCar] - 1;
+                VelriNorCarSettings.VelriNorCarSetting nextCarSettings = VelriNorCarSettings.instance.velriNorCars[nextCarAdjustedIndex];
+                Game.minUpgradeCash = nextCarSettings.moneyToPurchase;
             }
             Game.showGarageAlert = false;
         }
@@ -618,10 +617,10 @@ public class GarageScreenScript : MonoBehaviour
         lockButton.gameObject.SetActive(true);
 
         int adjustedCarIndex = GameVariables.carSequenceIndex [GarageManager.instance.currentCarIndex] - 1;
-		VelriNorCarSettings.VelriNorCarSetting tempCont = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
+		VelriNorCarSettings.VelriNorCarSetting carSettings = VelriNorCarSettings.instance.velriNorCars[adjustedCarIndex];
 
-        starsToUnlock = tempCont.starToUnlock;
-        moneyToPurchase = tempCont.moneyToPurchase;
+        starsToUnlock = carSettings.starToUnlock;
+        moneyToPurchase = carSettings.moneyToPurchase;
 
         starFrame.DeactivateObject();
         cashFrame.DeactivateObject();
@@ -736,7 +735,7 @@ public class GarageScreenScript : MonoBehaviour
     /// Grants one star per completed Chartboost video and then detaches itself, so later videos
     /// need a fresh subscription from BtnAddStarsIntoInventory.
     /// </summary>
-    public static void HandledidCompleteRewardedVideo(CBLocation arg1, int arg2)
+    public static void HandledidCompleteRewardedVideo(CBLocation location, int reward)
     {
         Game.totalStars++;
         Game.SaveStarsInGame();
@@ -777,8 +776,7 @@ public class GarageScreenScript : MonoBehaviour
 	/// </summary>
 	float TranslatedValueForSpeed(float mValue)
 	{
-		float tValue = mValue / 3f;
-		return 1f - tValue;
+		return 1f - mValue / 3f;
 	}
 	
 	/// <summary>
@@ -787,8 +785,7 @@ public class GarageScreenScript : MonoBehaviour
 	/// </summary>
 	float ConvertMaxHealthValue(float mValue)
 	{
-		float tValue = mValue / 100f;
-		return tValue;
+		return mValue / 100f;
 	}
 
 	void OnDestroy()
