@@ -37,13 +37,13 @@ public class CheckpointTrigger : MonoBehaviour {
 		typeInt = (int)type;
 			// Only Progressive keeps flagPoints; PointsThenPursuit also starts at index 0 below.
 			// Both need checkPointArray to have at least one element or Start throws.
-			if (typeInt != 1) {             //not progressive then
+			if (typeInt != (int)CheckpointProperty.Progressive) {             //not progressive then
 			flagPoints = null;              //nullity the flag points
 		} else {                            //if progressive then
 			currentPointIndex = 0; 
 			transform.position = checkPointArray [currentPointIndex].position;  //assign 1st checkpoint position
 		}
-		if (typeInt ==3)
+		if (typeInt ==(int)CheckpointProperty.PointsThenPursuit)
 		{
 			currentPointIndex = 0; 
 			transform.position = checkPointArray [currentPointIndex].position;  //assign 1st checkpoint position
@@ -58,7 +58,7 @@ public class CheckpointTrigger : MonoBehaviour {
 	private void Update () {		
 		// EndlessPursuit never drives the camera zoom here, matching its early return in
 		// OnTriggerEnter.
-		if(Game.gameState==GameState.Running && typeInt !=4)
+		if(Game.gameState==GameState.Running && typeInt !=(int)CheckpointProperty.EndlessPursuit)
 		{
 			// Eases toward the targets set by SlowTimeScale; at 60 fps each frame covers about 8%
 			// of the remaining gap.
@@ -69,7 +69,7 @@ public class CheckpointTrigger : MonoBehaviour {
 	
 	private void OnDrawGizmos()
 	{
-		if (typeInt == 4) {
+		if (typeInt == (int)CheckpointProperty.EndlessPursuit) {
 			Gizmos.color = new Color32 (255,153,0,255);
 		}
 		Gizmos.DrawWireCube(transform.position, transform.localScale);
@@ -80,14 +80,14 @@ public class CheckpointTrigger : MonoBehaviour {
 		{
 			return;
 		}
-		if (typeInt == 4) {
+		if (typeInt == (int)CheckpointProperty.EndlessPursuit) {
 						return;
 				}				
 				if (mCollider.gameObject.CompareTag ("GateTrigger")) {			// if the game object triggered "GateTrigger" tag
-						if (typeInt == 0) {                                     // if one point level
+						if (typeInt == (int)CheckpointProperty.Onepoint) {                                     // if one point level
 								GameTimer.instance.LevelCompleted ();          // enable Game complete
 								mParticle.gameObject.SetActive (false);
-						} else if (typeInt == 1) {                              // if the point is progressive
+						} else if (typeInt == (int)CheckpointProperty.Progressive) {                              // if the point is progressive
 				
 								// The chase is started for the point just reached, before the
 								// index advances.
@@ -112,7 +112,7 @@ public class CheckpointTrigger : MonoBehaviour {
 										return;
 								}
 								transform.position = checkPointArray [currentPointIndex].position;      //else ssign checkpointposition to future transform
-						} else if (typeInt == 2) {			
+						} else if (typeInt == (int)CheckpointProperty.Endless) {			
 									StartCoroutine(SlowTimeScale());
 									ScoreVelrinorManager.instance.AddCheckpoint();
 									GameTimer.instance.AddExtraTime();
