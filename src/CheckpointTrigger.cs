@@ -118,7 +118,7 @@ public class CheckpointTrigger : MonoBehaviour {
 									GameTimer.instance.AddExtraTime();
 									// Endless mode relocates this same trigger to a random
 									// waypoint near the car's root.
-									DebugPotentialWaypoints(mCollider.transform.root.position);
+									MoveToRandomWaypoint(mCollider.transform.root.position);
 
 						} else {                                                      // if the type is not progressive
 			
@@ -159,7 +159,7 @@ public class CheckpointTrigger : MonoBehaviour {
 	}
 			 	
 
-	void DebugPotentialWaypoints(Vector3 carPos)
+	void MoveToRandomWaypoint(Vector3 carPos)
 	{
 		float start = StartRange;
 		float end = EndRange;
@@ -168,8 +168,8 @@ public class CheckpointTrigger : MonoBehaviour {
 		
 		for(int i = 0; i < AllWayPoints.instance.allWP.Length; i++)
 		{
-			Vector3 dummyPos = AllWayPoints.instance.allWP[i].transform.position;
-			float distance = Vector3.Distance(carPos, dummyPos);
+			Vector3 waypointPos = AllWayPoints.instance.allWP[i].transform.position;
+			float distance = Vector3.Distance(carPos, waypointPos);
 			// Keeps waypoints in an open ring around the car, for example 50 to 225 units before
 			// the third checkpoint.
 			if(distance > start && distance < end)
