@@ -23,7 +23,7 @@ public class DamageReceiver : MonoBehaviour
 	 	
 	[Header ("Health UI")]
 	public Slider healthBar;	
-	RectTransform heathBarRect;
+	RectTransform healthBarRect;
 	CanvasGroup barCanvasGroup;
 	
 	public RectTransform CanvasRect;
@@ -80,7 +80,7 @@ public class DamageReceiver : MonoBehaviour
 
 		if(healthBar != null)
 		{
-			heathBarRect = healthBar.gameObject.GetComponent<RectTransform>();
+			healthBarRect = healthBar.gameObject.GetComponent<RectTransform>();
 			barCanvasGroup = healthBar.gameObject.GetComponent<CanvasGroup>();
 			healthBar.value = HealthDamageRatio;
 		}
@@ -91,9 +91,9 @@ public class DamageReceiver : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		float carVelovity = vp.velMag;
+		float carVelocity = vp.velMag;
 		// For example, velMag 20 gives about 44.7, which falls in the 50-particle band.
-		float kph = carVelovity * 2.23694f;
+		float kph = carVelocity * 2.23694f;
 		if(smoke != null)
 		{
 			if(kph > 45f)
@@ -122,7 +122,7 @@ public class DamageReceiver : MonoBehaviour
 			Vector2 worldObjPos = mainCamera.WorldToViewportPoint(myTransform.TransformPoint(0,0,-2.1f));
 			Vector2 correctedPos = new Vector2(worldObjPos.x * CanvasRect.sizeDelta.x - CanvasRect.sizeDelta.x * 0.5f,worldObjPos.y * CanvasRect.sizeDelta.y - CanvasRect.sizeDelta.y * 0.5f);
 			   
-			heathBarRect.anchoredPosition = correctedPos;
+			healthBarRect.anchoredPosition = correctedPos;
 
 			// Values are compared at two decimals, so lerping stops once the bar is within 1% of
 			// the health ratio.
@@ -132,7 +132,7 @@ public class DamageReceiver : MonoBehaviour
 			}            
 			// Cancels the yaw difference between camera and car so the bar stays aligned with the
 			// screen.
-			heathBarRect.localEulerAngles = new Vector3(0, 0, mainCamera.transform.eulerAngles.y - myTransform.eulerAngles.y - 180);    
+			healthBarRect.localEulerAngles = new Vector3(0, 0, mainCamera.transform.eulerAngles.y - myTransform.eulerAngles.y - 180);    
 			
 		}
 		
