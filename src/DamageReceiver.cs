@@ -93,18 +93,18 @@ public class DamageReceiver : MonoBehaviour
 	{
 		float carVelocity = vp.velMag;
 		// For example, velMag 20 gives about 44.7, which falls in the 50-particle band.
-		float kph = carVelocity * 2.23694f;
+		float mph = carVelocity * 2.23694f;
 		if(smoke != null)
 		{
-			if(kph > 45f)
+			if(mph > 45f)
 			{
 				smoke.maxParticles = 100;               
 			}
-			else if(kph > 20f)
+			else if(mph > 20f)
 			{
 				smoke.maxParticles = 50;
 			}
-			else if(kph > 10f)
+			else if(mph > 10f)
 			{
 				smoke.maxParticles = 30;
 			}
