@@ -52,9 +52,9 @@ public class GameoverScreen : MonoBehaviour
         int starCount = LevelProperty.instance.ComputePlayerRating();
         health = DamageReceiver.instance.healthBar.value;
         levelTime = LevelProperty.instance.GetLevelCompleteTime;
-        int levelCompletetionMoney = LevelProperty.instance.money[3 - starCount];
+        int levelCompletionMoney = LevelProperty.instance.money[3 - starCount];
 
-        cashEarned = ScoreVelrinorManager.instance.moneyEarned + (GameManager.instance.isGameOver ? 0 : levelCompletetionMoney);
+        cashEarned = ScoreVelrinorManager.instance.moneyEarned + (GameManager.instance.isGameOver ? 0 : levelCompletionMoney);
         cashEarnedText.text = string.Format("{0} $", cashEarned);
 
         healthValue.value = health;
@@ -102,15 +102,15 @@ public class GameoverScreen : MonoBehaviour
             Game.SaveStarValue(Game.selectedStage, Game.selectedMission, starCount);
             // Health bonus: a slider value of 0.75 gives 750 extra cash, which is saved into the
             // vault but not added to the label here.
-            int compltionReward = (int)(healthValue.value * 1000);
+            int completionReward = (int)(healthValue.value * 1000);
             if (LevelProperty.instance.tutorialLevel)
             {
-                compltionReward = 0;
+                completionReward = 0;
                 mainMenuButton.gameObject.SetActive(false);
                 restartButton.gameObject.SetActive(false);
             }
 
-            Game.AddMoneyToVault(cashEarned + compltionReward);
+            Game.AddMoneyToVault(cashEarned + completionReward);
 
             // Advances the saved selection to the following mission: mission 13 of stages 0 and 1
             // rolls over to mission 0 of the next stage (set to -1, then incremented). From stage
