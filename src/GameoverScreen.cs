@@ -338,7 +338,7 @@ public class GameoverScreen : MonoBehaviour
     /// Static so it can still run if the ad returns after the screen has changed; it finds the
     /// screen again through ScreenHandlerGameplay.
     /// </summary>
-    public static void HandledidCompleteRewardedVideo(CBLocation arg1, int arg2)
+    public static void HandledidCompleteRewardedVideo(CBLocation location, int reward)
     {
         Game.AddMoneyToVault(500);
         Game.SaveGameSettings();
