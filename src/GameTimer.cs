@@ -46,13 +46,13 @@ public class GameTimer : MonoBehaviour {
 			return;
 		}
 		
-		float tempTime  =  Time.time - levelStartTime;
+		float elapsedTime  =  Time.time - levelStartTime;
 		
 		// A timeForLevel below 1 means an endless level that counts up.
 		if(timeForLevel<1)                                   // endless level
-			currentTime = tempTime;
+			currentTime = elapsedTime;
 		else                                                 // normal level
-			currentTime = timeForLevel - tempTime;
+			currentTime = timeForLevel - elapsedTime;
 						
 		// Rounded to hundredths; the label only changes when the whole-second part changes.
 		float	time= Mathf.Round(currentTime*100)/100;
