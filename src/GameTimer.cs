@@ -94,7 +94,7 @@ public class GameTimer : MonoBehaviour {
 		if(timeForLevel >= 0 && time < 0)
 		{	
 			time = 0;
-			Stoptimer();
+			StopTimer();
 			timerText.text = time.ToString();
 		}
                        
@@ -121,7 +121,7 @@ public class GameTimer : MonoBehaviour {
 	}
 	
 	
-	internal void Stoptimer(){
+	internal void StopTimer(){
 		timerState	= 0;
 		GameManager.instance.timeUp = true;
 		GameManager.instance.GameOver(true);
