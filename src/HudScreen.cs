@@ -158,7 +158,7 @@ public class HudScreen : MonoBehaviour
 	}
 
 
-	internal void AnimateBonusMoneyStubb (int mCash) 
+	internal void AnimateBonusMoneyStub (int mCash) 
 	{
 		animatedMoneyLabel.gameObject.SetActive (true);
 		// A negative fader state starts a new popup amount; while the popup is showing or fading,

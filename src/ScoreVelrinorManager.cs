@@ -30,7 +30,7 @@ public class ScoreVelrinorManager : MonoBehaviour {
     internal void AddNearMissMoney(int mMoney)
     {
         moneyEarned += mMoney;
-        HudScreen.instance.AnimateBonusMoneyStubb(mMoney);
+        HudScreen.instance.AnimateBonusMoneyStub(mMoney);
 
         HudScreen.instance.UpdateCashLabel(moneyEarned);
     }
@@ -60,7 +60,7 @@ public class ScoreVelrinorManager : MonoBehaviour {
 	public void AddCheckpointMoney(int checkpointMoney)
 	{
 		moneyEarned += checkpointMoney;
-		HudScreen.instance.AnimateBonusMoneyStubb(checkpointMoney);
+		HudScreen.instance.AnimateBonusMoneyStub(checkpointMoney);
 
 		HudScreen.instance.UpdateCashLabel(moneyEarned);
 	}
