@@ -53,8 +53,8 @@ public class ScoreVelrinorManager : MonoBehaviour {
 		HudScreen.instance.UpdateCheckPointLabel(chkPointCount);
 
 		// Reward grows with both count and remaining time: checkpoint 3 with 20 s left pays 60.
-		int timeInCurrentCheckpoint = chkPointCount * Mathf.RoundToInt(GameTimer.instance.currentTime);
-		AddCheckpointMoney(timeInCurrentCheckpoint);
+		int checkpointReward = chkPointCount * Mathf.RoundToInt(GameTimer.instance.currentTime);
+		AddCheckpointMoney(checkpointReward);
 	}
 
 	public void AddCheckpointMoney(int checkpointMoney)
