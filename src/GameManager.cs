@@ -136,7 +136,7 @@ public class GameManager : MonoBehaviour {
         // game-over screen.
         if (LevelsMissionManager.instance.currentMission == 14)
         {
-            ScreenHandlerGameplay.instance.EnableLeaderbaordSceen();
+            ScreenHandlerGameplay.instance.EnableLeaderboardScreen();
 
             int playerScore = Mathf.RoundToInt(GameTimer.instance.TotalTimeInLevel);
 
@@ -180,7 +180,7 @@ public class GameManager : MonoBehaviour {
 
         else
         {
-            ScreenHandlerGameplay.instance.EnableGameoverSceen();
+            ScreenHandlerGameplay.instance.EnableGameoverScreen();
             Game.checkAndUnlockAcheivements();
         }
 
@@ -298,7 +298,7 @@ public class GameManager : MonoBehaviour {
 
 	internal void PauseGame()
 	{
-		ScreenHandlerGameplay.instance.EnablePauseSceen();
+		ScreenHandlerGameplay.instance.EnablePauseScreen();
 		// Game.lastState is checked so the Initializing state is not overwritten by a pause.
 		if (Game.lastState != GameState.Initializing) {
 			Game.SetState(GameState.Paused);

@@ -82,7 +82,7 @@ public class PauseScreen : MonoBehaviour
 
     void OnDisable()
     {
-        ScreenHandlerGameplay.instance.EnableGameplayHUDSceen();
+        ScreenHandlerGameplay.instance.EnableGameplayHUDScreen();
     }
 
     public void ToggleMusicButton()

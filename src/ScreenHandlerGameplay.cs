@@ -81,18 +81,18 @@ public class ScreenHandlerGameplay : MonoBehaviour {
         }
 	}
 
-	internal void EnableGameplayHUDSceen () 
+	internal void EnableGameplayHUDScreen () 
     {
 		hudScreen.SetActive (true);
 		EventSystem.current.SetSelectedGameObject(EventSystem.current.firstSelectedGameObject);
 	}
 	
-	internal void EnablePauseSceen () 
+	internal void EnablePauseScreen () 
     {
         pauseScreen.SetActive (true);
 	}
 
-	internal void EnableGameoverSceen () 
+	internal void EnableGameoverScreen () 
     {
 		gameOverScreen.SetActive (true);
 	}
@@ -105,7 +105,7 @@ public class ScreenHandlerGameplay : MonoBehaviour {
         loadingScreen.GetComponent<GarageFrameProperty>().SetTextValue( mValue );
     }
 
-    internal void EnableLeaderbaordSceen()
+    internal void EnableLeaderboardScreen()
     {
         leaderBoardSCreen.SetActive(true);
     }
