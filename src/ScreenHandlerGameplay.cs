@@ -101,8 +101,8 @@ public class ScreenHandlerGameplay : MonoBehaviour {
     {
         loadingScreen.SetActive(true);
         // Picks a random hint; loadingHints must not be empty.
-        string mValue = GameVariables.loadingHints[Random.Range(0, GameVariables.loadingHints.Length)];
-        loadingScreen.GetComponent<GarageFrameProperty>().SetTextValue( mValue );
+        string hint = GameVariables.loadingHints[Random.Range(0, GameVariables.loadingHints.Length)];
+        loadingScreen.GetComponent<GarageFrameProperty>().SetTextValue( hint );
     }
 
     internal void EnableLeaderboardScreen()
