@@ -140,11 +140,11 @@ public class GameManager : MonoBehaviour {
 
             int playerScore = Mathf.RoundToInt(GameTimer.instance.TotalTimeInLevel);
 
-            float healthCount = DamageReceiver.instance.healthBar.value;
+            float healthValue = DamageReceiver.instance.healthBar.value;
 
             // An empty health bar means the run ended by crash; anything else plays the time-up
             // sound.
-            if (healthCount == 0)
+            if (healthValue == 0)
             {
                 AudioManager.instance.PlayGameOverCrashSound();
             }
