@@ -197,8 +197,7 @@ public class GameManager : MonoBehaviour {
             }
             else
             {
-                int x = UnityEngine.Random.Range(0, 2);
-                if (x == 1)
+                if (UnityEngine.Random.Range(0, 2) == 1)
                 {
                     showInterstitialAdVungle = true;
                 }
