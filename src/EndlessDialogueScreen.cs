@@ -124,11 +124,11 @@ public class EndlessDialogueScreen : MonoBehaviour
 		textlabel.text = string.Empty;
 		
 		int myRank = 1000, totalRanks = 1000;
-		string[] splited = VelrinorBoard.instance.dailyRank.Split ('/');
-		if (splited.Length >= 2)
+		string[] parts = VelrinorBoard.instance.dailyRank.Split ('/');
+		if (parts.Length >= 2)
 		{
-			myRank = int.Parse (splited [0]);
-			totalRanks = int.Parse (splited [1]);
+			myRank = int.Parse (parts [0]);
+			totalRanks = int.Parse (parts [1]);
 			
 			float percentile = ((float)myRank) / ((float)totalRanks);
 			
