@@ -211,7 +211,7 @@ public class EndlessDialogueScreen : MonoBehaviour
 	/// Static, so it can run after the dialogue is gone; the cash goes into the vault and is saved
 	/// before any UI is touched.
 	/// </summary>
-	public static void HandledidCompleteRewardedVideo(CBLocation arg1, int arg2)
+	public static void HandledidCompleteRewardedVideo(CBLocation location, int reward)
 	{
 		Game.AddMoneyToVault (500);
 		Game.SaveGameSettings ();		
