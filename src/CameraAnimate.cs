@@ -80,14 +80,14 @@ public class CameraAnimate : MonoBehaviour {
 		// bends the path. Example: from (0,0,0) to (10,0,0) the pivot is (4,-1,-1).
 		center = (initPos + targetPos)*0.5f;
 		center -= Vector3.one;
-		Vector3 rayZ = initPos - center;
-		Vector3 rayDesZ = targetPos - center;
+		Vector3 startOffset = initPos - center;
+		Vector3 targetOffset = targetPos - center;
 		// This reaches 1 after one second, and Vector3.Slerp clamps t, so the camera then holds at
 		// the target.
 		float fracComplete = (Time.time - startTime) / 1f; 
 		if (camAnimState != 2) 
 		{
-			transform.position = Vector3.Slerp (rayZ, rayDesZ, fracComplete);
+			transform.position = Vector3.Slerp (startOffset, targetOffset, fracComplete);
 			transform.position += center;
 		}
 		else
