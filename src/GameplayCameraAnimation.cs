@@ -54,13 +54,13 @@ public class GameplayCameraAnimation : MonoBehaviour {
 				
 				if(gameOverAnimation)  //game lost
 				{  
-						Vector3 temp = target.TransformPoint (0f,3f,-5f);
-						myTransform.position = Vector3.MoveTowards (myTransform.position, temp, Time.deltaTime * 15);
+						Vector3 behindCar = target.TransformPoint (0f,3f,-5f);
+						myTransform.position = Vector3.MoveTowards (myTransform.position, behindCar, Time.deltaTime * 15);
 						cam.LookAt(target.position);
 						
 						// An exact equality test is met because MoveTowards lands precisely on the
 						// target.
-						if(myTransform.position == temp)
+						if(myTransform.position == behindCar)
 						{
 							if(OnLevelSuccessAnimationFinish!=null)
 								OnLevelSuccessAnimationFinish();
