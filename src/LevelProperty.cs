@@ -29,14 +29,14 @@ public class LevelProperty : MonoBehaviour
         // entries as endlessStartPositions.
         if(multipleStartPoints)
         {
-            int startPosition = Random.Range(0, endlessStartPositions.Length);
-            Vector3 positionForEndlessRace = endlessStartPositions[startPosition].position;
-            Quaternion rotationOfObject = endlessStartPositions[startPosition].rotation;
+            int startIndex = Random.Range(0, endlessStartPositions.Length);
+            Vector3 positionForEndlessRace = endlessStartPositions[startIndex].position;
+            Quaternion rotationOfObject = endlessStartPositions[startIndex].rotation;
 
             carStartPosition.position = positionForEndlessRace;      
             carStartPosition.rotation = rotationOfObject;
 
-            Vector3 destination = endlessFirstTarget[startPosition].position;
+            Vector3 destination = endlessFirstTarget[startIndex].position;
 
             destinationTarget.position = destination;            
         }
