@@ -8,8 +8,7 @@ public class MapProperty : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		// currentMission must be a valid index into missions, or this throws.
-		int currentLevel = LevelsMissionManager.instance.currentMission;
-		Application.LoadLevelAdditive (missions [currentLevel]);
+		Application.LoadLevelAdditive (missions [LevelsMissionManager.instance.currentMission]);
 	}
 	void Start () {
 	

@@ -77,8 +77,7 @@ public class MiniMapScript : MonoBehaviour
         }
 
         // The circular radius is always 64, whatever the rect size.
-        Vector2 clampVect = Vector2.ClampMagnitude(point, 64f);
-        return clampVect;
+        return Vector2.ClampMagnitude(point, 64f);
     }
 
     public Vector3 GetTransformRotation(Vector3 mRotation)
