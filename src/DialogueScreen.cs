@@ -21,7 +21,7 @@ public class DialogueScreen : MonoBehaviour {
 	public GameObject characterBoss;
     public GameObject characterMystery;
 
-    Rect topLeftRect;
+    Rect topRightRect;
 
 	public GameObject skipText;
 
@@ -53,7 +53,7 @@ public class DialogueScreen : MonoBehaviour {
 
         // Right quarter of the width and upper half of the screen in Unity's bottom-left screen
         // coordinates.
-        topLeftRect = new Rect(Screen.width * 0.75f, Screen.height * 0.5f, Screen.width * 0.25f, Screen.height * 0.5f);
+        topRightRect = new Rect(Screen.width * 0.75f, Screen.height * 0.5f, Screen.width * 0.25f, Screen.height * 0.5f);
 	}
 	
 	void Update () {
