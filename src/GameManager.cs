@@ -136,15 +136,15 @@ public class GameManager : MonoBehaviour {
         // game-over screen.
         if (LevelsMissionManager.instance.currentMission == 14)
         {
-            ScreenHandlerGameplay.instance.EnableLeaderbaordSceen();
+            ScreenHandlerGameplay.instance.EnableLeaderboardScreen();
 
             int playerScore = Mathf.RoundToInt(GameTimer.instance.TotalTimeInLevel);
 
-            float healthCount = DamageReceiver.instance.healthBar.value;
+            float healthValue = DamageReceiver.instance.healthBar.value;
 
             // An empty health bar means the run ended by crash; anything else plays the time-up
             // sound.
-            if (healthCount == 0)
+            if (healthValue == 0)
             {
                 AudioManager.instance.PlayGameOverCrashSound();
             }
@@ -180,7 +180,7 @@ public class GameManager : MonoBehaviour {
 
         else
         {
-            ScreenHandlerGameplay.instance.EnableGameoverSceen();
+            ScreenHandlerGameplay.instance.EnableGameoverScreen();
             Game.checkAndUnlockAcheivements();
         }
 
@@ -197,8 +197,7 @@ public class GameManager : MonoBehaviour {
             }
             else
             {
-                int x = UnityEngine.Random.Range(0, 2);
-                if (x == 1)
+                if (UnityEngine.Random.Range(0, 2) == 1)
                 {
                     showInterstitialAdVungle = true;
                 }
@@ -298,7 +297,7 @@ public class GameManager : MonoBehaviour {
 
 	internal void PauseGame()
 	{
-		ScreenHandlerGameplay.instance.EnablePauseSceen();
+		ScreenHandlerGameplay.instance.EnablePauseScreen();
 		// Game.lastState is checked so the Initializing state is not overwritten by a pause.
 		if (Game.lastState != GameState.Initializing) {
 			Game.SetState(GameState.Paused);

@@ -30,7 +30,7 @@ public class ScoreVelrinorManager : MonoBehaviour {
     internal void AddNearMissMoney(int mMoney)
     {
         moneyEarned += mMoney;
-        HudScreen.instance.AnimateBonusMoneyStubb(mMoney);
+        HudScreen.instance.AnimateBonusMoneyStub(mMoney);
 
         HudScreen.instance.UpdateCashLabel(moneyEarned);
     }
@@ -53,14 +53,14 @@ public class ScoreVelrinorManager : MonoBehaviour {
 		HudScreen.instance.UpdateCheckPointLabel(chkPointCount);
 
 		// Reward grows with both count and remaining time: checkpoint 3 with 20 s left pays 60.
-		int timeInCurrentCheckpoint = chkPointCount * Mathf.RoundToInt(GameTimer.instance.currentTime);
-		AddCheckpointMoney(timeInCurrentCheckpoint);
+		int checkpointReward = chkPointCount * Mathf.RoundToInt(GameTimer.instance.currentTime);
+		AddCheckpointMoney(checkpointReward);
 	}
 
 	public void AddCheckpointMoney(int checkpointMoney)
 	{
 		moneyEarned += checkpointMoney;
-		HudScreen.instance.AnimateBonusMoneyStubb(checkpointMoney);
+		HudScreen.instance.AnimateBonusMoneyStub(checkpointMoney);
 
 		HudScreen.instance.UpdateCashLabel(moneyEarned);
 	}

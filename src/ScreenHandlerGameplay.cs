@@ -81,18 +81,18 @@ public class ScreenHandlerGameplay : MonoBehaviour {
         }
 	}
 
-	internal void EnableGameplayHUDSceen () 
+	internal void EnableGameplayHUDScreen () 
     {
 		hudScreen.SetActive (true);
 		EventSystem.current.SetSelectedGameObject(EventSystem.current.firstSelectedGameObject);
 	}
 	
-	internal void EnablePauseSceen () 
+	internal void EnablePauseScreen () 
     {
         pauseScreen.SetActive (true);
 	}
 
-	internal void EnableGameoverSceen () 
+	internal void EnableGameoverScreen () 
     {
 		gameOverScreen.SetActive (true);
 	}
@@ -101,11 +101,11 @@ public class ScreenHandlerGameplay : MonoBehaviour {
     {
         loadingScreen.SetActive(true);
         // Picks a random hint; loadingHints must not be empty.
-        string mValue = GameVariables.loadingHints[Random.Range(0, GameVariables.loadingHints.Length)];
-        loadingScreen.GetComponent<GarageFrameProperty>().SetTextValue( mValue );
+        string hint = GameVariables.loadingHints[Random.Range(0, GameVariables.loadingHints.Length)];
+        loadingScreen.GetComponent<GarageFrameProperty>().SetTextValue( hint );
     }
 
-    internal void EnableLeaderbaordSceen()
+    internal void EnableLeaderboardScreen()
     {
         leaderBoardSCreen.SetActive(true);
     }
