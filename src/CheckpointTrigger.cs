@@ -9,8 +9,8 @@ using System.Collections;
 public class CheckpointTrigger : MonoBehaviour {
 	
 	/// <summary>
-	/// Code below compares typeInt against the ordinal, so reordering these members changes
-	/// behaviour: 0 Onepoint, 1 Progressive, 2 Endless, 3 PointsThenPursuit, 4 EndlessPursuit.
+	/// typeInt holds the ordinal: 0 Onepoint, 1 Progressive, 2 Endless, 3 PointsThenPursuit,
+	/// 4 EndlessPursuit.
 	/// </summary>
 	public enum CheckpointProperty
 	{
