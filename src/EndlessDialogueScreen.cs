@@ -154,7 +154,7 @@ public class EndlessDialogueScreen : MonoBehaviour
 
 	public void BtnGarageScreen ()
 	{
-		ScreenHandlerGameplay.instance.EnableLoadingSceen ();
+		ScreenHandlerGameplay.instance.EnableLoadingScreen ();
 		Application.LoadLevel ("MainMenu");
 		if (AudioManager.instance != null) {
 			AudioManager.instance.buttonClickSound.Play ();

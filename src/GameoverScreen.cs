@@ -226,7 +226,7 @@ public class GameoverScreen : MonoBehaviour
             else
                 Game.selectedMission--;
         }
-        ScreenHandlerGameplay.instance.EnableLoadingSceen();
+        ScreenHandlerGameplay.instance.EnableLoadingScreen();
         Application.LoadLevel(Application.loadedLevel);
 
         if (AudioManager.instance != null)
@@ -242,7 +242,7 @@ public class GameoverScreen : MonoBehaviour
     /// </summary>
     public void ButtonQuit()
     {
-        ScreenHandlerGameplay.instance.EnableGameQuitSceen();
+        ScreenHandlerGameplay.instance.EnableGameQuitScreen();
     }
     
     /// <summary>
@@ -250,7 +250,7 @@ public class GameoverScreen : MonoBehaviour
     /// </summary>
     public void ButtonMainMenu()
     {
-        ScreenHandlerGameplay.instance.EnableLoadingSceen();
+        ScreenHandlerGameplay.instance.EnableLoadingScreen();
         Application.LoadLevel("MainMenu");
         if (AudioManager.instance != null)
         {
@@ -264,7 +264,7 @@ public class GameoverScreen : MonoBehaviour
     /// </summary>
     public void ButtonNextLevel()
     {
-        ScreenHandlerGameplay.instance.EnableLoadingSceen();
+        ScreenHandlerGameplay.instance.EnableLoadingScreen();
         Application.LoadLevel(Application.loadedLevel);
         if (AudioManager.instance != null)
         {
@@ -298,7 +298,7 @@ public class GameoverScreen : MonoBehaviour
 
     public void ButtonGarageScreen()
     {
-        ScreenHandlerGameplay.instance.EnableLoadingSceen();
+        ScreenHandlerGameplay.instance.EnableLoadingScreen();
         Application.LoadLevel("MainMenu");
         AudioManager.instance.buttonClickSound.Play();
         Game.currentScreen = GameScreens.Garage;

@@ -112,7 +112,7 @@ public class HudScreen : MonoBehaviour
     /// </summary>
     public void ButtonRestart()
     { 
-        ScreenHandlerGameplay.instance.EnableLoadingSceen();
+        ScreenHandlerGameplay.instance.EnableLoadingScreen();
         Application.LoadLevel(Application.loadedLevel);
         AudioManager.instance.buttonClickSound.Play();
     }

@@ -169,7 +169,7 @@ public class LeaderboardScreen : MonoBehaviour
 
 	public void ButtonRestart ()
 	{
-		ScreenHandlerGameplay.instance.EnableLoadingSceen ();
+		ScreenHandlerGameplay.instance.EnableLoadingScreen ();
 		Application.LoadLevel (Application.loadedLevel);
 		if (AudioManager.instance != null) {			
 			AudioManager.instance.buttonClickSound.Play ();
@@ -180,12 +180,12 @@ public class LeaderboardScreen : MonoBehaviour
 	
 	public void ButtonQuit ()
 	{
-		ScreenHandlerGameplay.instance.EnableGameQuitSceen ();
+		ScreenHandlerGameplay.instance.EnableGameQuitScreen ();
 	}
 	
 	public void ButtonMainMenu ()
 	{
-		ScreenHandlerGameplay.instance.EnableLoadingSceen ();
+		ScreenHandlerGameplay.instance.EnableLoadingScreen ();
 		Application.LoadLevel ("MainMenu");
 		if (AudioManager.instance != null) {			
 			AudioManager.instance.buttonClickSound.Play ();

@@ -51,7 +51,7 @@ public class PauseScreen : MonoBehaviour
         // Hiding this screen triggers OnDisable, which re-enables the HUD before the scene load.
         OnBackButtonPressed();
         Application.LoadLevel("MainMenu");
-        ScreenHandlerGameplay.instance.EnableLoadingSceen();
+        ScreenHandlerGameplay.instance.EnableLoadingScreen();
         // Restores the gameplay time scale, presumably changed while paused, before the new scene
         // runs.
         Time.timeScale = Game.timeScaleInGame;
@@ -61,7 +61,7 @@ public class PauseScreen : MonoBehaviour
     public void BtnRestartGame()
     {
         OnBackButtonPressed();
-        ScreenHandlerGameplay.instance.EnableLoadingSceen();
+        ScreenHandlerGameplay.instance.EnableLoadingScreen();
         Application.LoadLevel(Application.loadedLevelName);
         Time.timeScale = Game.timeScaleInGame;
     }

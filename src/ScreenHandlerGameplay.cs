@@ -97,7 +97,7 @@ public class ScreenHandlerGameplay : MonoBehaviour {
 		gameOverScreen.SetActive (true);
 	}
 
-    internal void EnableLoadingSceen()
+    internal void EnableLoadingScreen()
     {
         loadingScreen.SetActive(true);
         // Picks a random hint; loadingHints must not be empty.
@@ -110,7 +110,7 @@ public class ScreenHandlerGameplay : MonoBehaviour {
         leaderBoardSCreen.SetActive(true);
     }
 
-    internal void EnableGameQuitSceen()
+    internal void EnableGameQuitScreen()
     {
         quitScreen.SetActive(true);
     }
