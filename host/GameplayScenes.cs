@@ -21,8 +21,7 @@ namespace GameHost
 			Maps.Register();
 			Missions.Register();
 			foreach (string car in GameVariables.carSequence) {
-				string name = car;
-				Host.RegisterPrefab("Car_prefabs/" + name, () => HeroCar.Build(name));
+				Host.RegisterPrefab("Car_prefabs/" + car, () => HeroCar.Build(car));
 			}
 		}
 

@@ -24,8 +24,7 @@ namespace GameHost
 		{
 			Host.RegisterScene("MainMenu", 1, Build);
 			foreach (string car in GameVariables.carSequence) {
-				string name = car;
-				Host.RegisterPrefab("Garage Cars/N" + name, () => PodiumCar(name));
+				Host.RegisterPrefab("Garage Cars/N" + car, () => PodiumCar(car));
 			}
 		}
 
