@@ -59,7 +59,6 @@ namespace UnityEngine
 		static Msg Find(Type type, string name)
 		{
 			if (messages.TryGetValue((type, name), out Msg msg)) return msg;
-			msg = null;
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			for (Type t = type; msg == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(flags))
@@ -349,7 +348,7 @@ namespace UnityEngine
 			inFixed = true;
 			Starts();
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.live && mb.started) Send(mb, "FixedUpdate");
-			foreach (Rigidbody rb in bodies.ToArray()) if (!rb.destroyed && rb.go.activeInHierarchy) rb.Integrate(0.02f);
+			foreach (Rigidbody rb in bodies.ToArray()) if (!rb.destroyed && rb.go.activeInHierarchy) rb.Integrate(Time.fixedDeltaTime);
 			contacts.RemoveAll(c => c.ca.destroyed || c.cb.destroyed);
 			foreach (Contact c in contacts.ToArray())
 				if (c.forA == null) { SendContact(c.ca, "OnTriggerStay", c.cb); SendContact(c.cb, "OnTriggerStay", c.ca); }

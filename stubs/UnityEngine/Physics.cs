@@ -71,7 +71,7 @@ namespace UnityEngine
 			Transform t = transform;
 			t.position = t.position + v * dt;
 			float w = av.magnitude;
-			if (w > 0f) t.rotation = Quaternion.AngleAxis(w * dt * 57.29578f, av / w) * t.rotation;
+			if (w > 0f) t.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, av / w) * t.rotation;
 		}
 	}
 
