@@ -563,7 +563,7 @@ public class NewChaseFollowAI : MonoBehaviour
         return (Mathf.Abs(a.position.x - b.position.x) + Mathf.Abs(a.position.z - b.position.z));
     }
 
-    public VehicleWaypoint getNearestPoint(Vector3 abct)
+    public VehicleWaypoint getNearestPoint(Vector3 position)
     {
         float distance = 0.0f;
         VehicleWaypoint wayPoint = null;
@@ -572,12 +572,12 @@ public class NewChaseFollowAI : MonoBehaviour
             if (aa == 0)
             {
                 wayPoint = AllWayPoints.allWPStatic[aa];
-                distance = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[aa].position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[aa].position.z);
+                distance = Mathf.Abs(position.x - AllWayPoints.allWPStatic[aa].position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[aa].position.z);
             }
-            else if (distance > Mathf.Abs(abct.x - AllWayPoints.allWPStatic[aa].position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[aa].position.z))
+            else if (distance > Mathf.Abs(position.x - AllWayPoints.allWPStatic[aa].position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[aa].position.z))
             {
                 wayPoint = AllWayPoints.allWPStatic[aa];
-                distance = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[aa].position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[aa].position.z);
+                distance = Mathf.Abs(position.x - AllWayPoints.allWPStatic[aa].position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[aa].position.z);
             }
         }
 
@@ -585,10 +585,10 @@ public class NewChaseFollowAI : MonoBehaviour
     }
 
     /// <summary>
-    /// Insertion sort keeping the ten waypoints nearest to abct by x plus z distance. With fewer
+    /// Insertion sort keeping the ten waypoints nearest to position by x plus z distance. With fewer
     /// than ten waypoints, trailing slots keep their old entries.
     /// </summary>
-    public void getNearestPointList(Vector3 abct)
+    public void getNearestPointList(Vector3 position)
     {
         int aa;
         for (aa = 0; aa < distance.Length; aa++)
@@ -597,35 +597,35 @@ public class NewChaseFollowAI : MonoBehaviour
         }
 
         int disLength = 10;
-        for (int aa1 = 0; aa1 < AllWayPoints.allWPStatic.Length; aa1++)
+        for (int i = 0; i < AllWayPoints.allWPStatic.Length; i++)
         {
-            float temp = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[aa1].position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[aa1].position.z);
-            if (distance[disLength - 1] > temp)
+            float pointDistance = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].position.z);
+            if (distance[disLength - 1] > pointDistance)
             {
-                int aa2 = disLength - 1;
+                int insertIndex = disLength - 1;
                 // Finds the lowest slot whose distance exceeds the new one; equal distances keep
                 // the earlier waypoint first.
-                for (int aa3 = disLength - 2; aa3 >= 0; aa3--)
+                for (int j = disLength - 2; j >= 0; j--)
                 {
-                    if (distance[aa3] > temp)
+                    if (distance[j] > pointDistance)
                     {
-                        aa2 = aa3;
+                        insertIndex = j;
                     }
                 }
 
-                for (int aa4 = disLength - 1; aa4 > aa2; aa4--)
+                for (int j = disLength - 1; j > insertIndex; j--)
                 {
-                    nearestPointHPList[aa4] = nearestPointHPList[aa4 - 1];
-                    distance[aa4] = distance[aa4 - 1];
+                    nearestPointHPList[j] = nearestPointHPList[j - 1];
+                    distance[j] = distance[j - 1];
                 }
 
-                nearestPointHPList[aa2] = AllWayPoints.allWPStatic[aa1];
-                distance[aa2] = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[aa1].position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[aa1].position.z);
+                nearestPointHPList[insertIndex] = AllWayPoints.allWPStatic[i];
+                distance[insertIndex] = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].position.z);
             }
         }
     }
 
-    public void getNearestPointList1(Vector3 abct)
+    public void getNearestPointList1(Vector3 position)
     {
         int aa;
         for (aa = 0; aa < distance.Length; aa++)
@@ -634,28 +634,28 @@ public class NewChaseFollowAI : MonoBehaviour
         }
 
         int disLength = 10;
-        for (int aa1 = 0; aa1 < AllWayPoints.allWPStatic.Length; aa1++)
+        for (int i = 0; i < AllWayPoints.allWPStatic.Length; i++)
         {
-            float temp = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[aa1].position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[aa1].position.z);
-            if (distance[disLength - 1] > temp)
+            float pointDistance = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].position.z);
+            if (distance[disLength - 1] > pointDistance)
             {
-                int aa2 = disLength - 1;
-                for (int aa3 = disLength - 2; aa3 >= 0; aa3--)
+                int insertIndex = disLength - 1;
+                for (int j = disLength - 2; j >= 0; j--)
                 {
-                    if (distance[aa3] > temp)
+                    if (distance[j] > pointDistance)
                     {
-                        aa2 = aa3;
+                        insertIndex = j;
                     }
                 }
 
-                for (int aa4 = disLength - 1; aa4 > aa2; aa4--)
+                for (int j = disLength - 1; j > insertIndex; j--)
                 {
-                    nearestPointPPList[aa4] = nearestPointPPList[aa4 - 1];
-                    distance[aa4] = distance[aa4 - 1];
+                    nearestPointPPList[j] = nearestPointPPList[j - 1];
+                    distance[j] = distance[j - 1];
                 }
 
-                nearestPointPPList[aa2] = AllWayPoints.allWPStatic[aa1];
-                distance[aa2] = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[aa1].position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[aa1].position.z);
+                nearestPointPPList[insertIndex] = AllWayPoints.allWPStatic[i];
+                distance[insertIndex] = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].position.z);
             }
         }
     }
