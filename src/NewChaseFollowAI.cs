@@ -392,7 +392,7 @@ public class NewChaseFollowAI : MonoBehaviour
     /// </summary>
     public void getNextTargetPoint()
     {
-        getNearestPointList(target.position);
+        getNearestPointHPList(target.position);
 
         // Falls back to the nearest waypoint when none of the ten has a clear line from the
         // target.
@@ -409,7 +409,7 @@ public class NewChaseFollowAI : MonoBehaviour
             }
         }
 
-        getNearestPointList1(pos);
+        getNearestPointPPList(pos);
 
         VehicleWaypoint rear = (nearestPointPPList.Length > 0 ? nearestPointPPList[0] : null);
         for (int aa1 = 0; aa1 < nearestPointPPList.Length && nearestPointPPList[aa1] != null; aa1++)
@@ -588,7 +588,7 @@ public class NewChaseFollowAI : MonoBehaviour
     /// Insertion sort keeping the ten waypoints nearest to position by x plus z distance. With fewer
     /// than ten waypoints, trailing slots keep their old entries.
     /// </summary>
-    public void getNearestPointList(Vector3 position)
+    public void getNearestPointHPList(Vector3 position)
     {
         int aa;
         for (aa = 0; aa < distance.Length; aa++)
@@ -625,7 +625,7 @@ public class NewChaseFollowAI : MonoBehaviour
         }
     }
 
-    public void getNearestPointList1(Vector3 position)
+    public void getNearestPointPPList(Vector3 position)
     {
         int aa;
         for (aa = 0; aa < distance.Length; aa++)
