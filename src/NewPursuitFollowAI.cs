@@ -641,7 +641,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
         return (Mathf.Abs(vx.x - b.transform.position.x) + Mathf.Abs(a.transform.position.z - b.transform.position.z));
     }
 
-    public VehicleWaypoint getNearestPoint(Vector3 abct)
+    public VehicleWaypoint getNearestPoint(Vector3 position)
     {
         // Returns null when the waypoint list is empty. Ties keep the earlier waypoint because the
         // comparison is strict.
@@ -653,15 +653,15 @@ public class NewPursuitFollowAI : MonoBehaviour {
             if (i == 0)
             {
                 nearPoint = AllWayPoints.allWPStatic[i];
-                minDistance = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z);
+                minDistance = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z);
                 
             }
             else
             {
-                if (minDistance > (Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z)))
+                if (minDistance > (Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z)))
                 {
                     nearPoint = AllWayPoints.allWPStatic[i];
-                    minDistance = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z);
+                    minDistance = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z);
                 }
             }
 
@@ -672,7 +672,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
         return nearPoint;
     }
 
-    public VehicleWaypoint[] getNearestPointList(Vector3 abct)
+    public VehicleWaypoint[] getNearestPointList(Vector3 position)
     {
         // Keeps the 10 closest waypoints in ascending order by insertion. Unused slots stay null
         // with a sentinel distance, so fewer than 10 waypoints leave trailing nulls.
@@ -682,7 +682,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
         for (int i = 0; i < AllWayPoints.allWPStatic.Length; i++)
         {
 
-            float distanceFinal = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z);
+            float distanceFinal = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z);
             if (minDistance[smallestArraySize - 1] > distanceFinal)
             {
                 int shiftStartIndex = smallestArraySize - 1;
@@ -702,7 +702,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
                     minDistance[j] = minDistance[j - 1];
                 }
                 waypointsWithMinCost[shiftStartIndex] = AllWayPoints.allWPStatic[i];
-                minDistance[shiftStartIndex] = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z);
+                minDistance[shiftStartIndex] = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z);
 
             }
 
