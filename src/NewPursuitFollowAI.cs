@@ -168,11 +168,9 @@ public class NewPursuitFollowAI : MonoBehaviour {
 				
 				// Enough? Find next target/waypoint?
 
-                Vector3 vx = tr.position;
-
                 // Uses the Manhattan distance on x and z, ignoring height. A gap under 3 units
                 // counts as arrival at the target.
-                if (Mathf.Abs(vx.x - target.transform.position.x) + Mathf.Abs(tr.position.z - target.transform.position.z) < 3)
+                if (Mathf.Abs(tr.position.x - target.transform.position.x) + Mathf.Abs(tr.position.z - target.transform.position.z) < 3)
                 {
                     if (targetsWayPointPath.Length >= (targetWaypointReachedIndex + 1))
                     {
@@ -261,11 +259,9 @@ public class NewPursuitFollowAI : MonoBehaviour {
 				
 				// Enough? Find next target/waypoint?
 
-                Vector3 v = tr.position;
-
                 // Intermediate points use a wider arrival radius of 8 units, compared with 3 units
                 // on the direct path.
-                if (Mathf.Abs(v.x - targetPoint.transform.position.x) + Mathf.Abs(tr.position.z - targetPoint.transform.position.z) < 8)
+                if (Mathf.Abs(tr.position.x - targetPoint.transform.position.x) + Mathf.Abs(tr.position.z - targetPoint.transform.position.z) < 8)
                 {
                     // The car has reached the target itself, not just a point on the way to it, so
                     // it advances to the next route step or to a new endless node.
@@ -379,8 +375,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
                     {
                         // When a wall or other object on viewBlockMask lies between the car and
                         // its next point, the path is recomputed from the nearest waypoint.
-                        bool checkLineOfSight = !Physics.Linecast(tr.position, targetPoint.transform.position, viewBlockMask);
-                        if (checkLineOfSight == false)
+                        if (Physics.Linecast(tr.position, targetPoint.transform.position, viewBlockMask))
                         {
                             getNextTargetPoint();
                           
@@ -448,11 +443,10 @@ public class NewPursuitFollowAI : MonoBehaviour {
         reverseTime = 0.0f;
         stoppedTime = 0.0f;
         yield return new WaitForFixedUpdate();
-        Vector3 vx = tr.position;
 
         // Checks whether the car has drifted more than 50 Manhattan units from its next point;
         // nothing is done yet when that is true.
-        if(Mathf.Abs(vx.x - targetPoint.transform.position.x)+ Mathf.Abs(tr.position.z - targetPoint.transform.position.z) > 50)
+        if(Mathf.Abs(tr.position.x - targetPoint.transform.position.x)+ Mathf.Abs(tr.position.z - targetPoint.transform.position.z) > 50)
         {
            
         }
@@ -517,8 +511,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
 
         }
 
-        VehicleWaypoint k = getSHortestPath(nearPointObj, nearPointObj);
-        targetPoint = k;
+        targetPoint = getSHortestPath(nearPointObj, nearPointObj);
         
     }
 
@@ -636,9 +629,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
     /// </summary>
     public static float hCost(VehicleWaypoint a, VehicleWaypoint b)
     {
-        Vector3 vx = a.transform.position;
-        
-        return (Mathf.Abs(vx.x - b.transform.position.x) + Mathf.Abs(a.transform.position.z - b.transform.position.z));
+        return (Mathf.Abs(a.transform.position.x - b.transform.position.x) + Mathf.Abs(a.transform.position.z - b.transform.position.z));
     }
 
     public VehicleWaypoint getNearestPoint(Vector3 position)
@@ -822,8 +813,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
 
         // The reward grows with each car destroyed. Example: the 3rd wreck with 40 seconds left
         // pays 3 * 40 = 120.
-        int x = noOfPursuitCarDestroyed * Mathf.RoundToInt(GameTimer.instance.currentTime);
-        ScoreVelrinorManager.instance.AddCheckpointMoney(x);
+        ScoreVelrinorManager.instance.AddCheckpointMoney(noOfPursuitCarDestroyed * Mathf.RoundToInt(GameTimer.instance.currentTime));
 
     }
 
