@@ -168,11 +168,9 @@ public class NewPursuitFollowAI : MonoBehaviour {
 				
 				// Enough? Find next target/waypoint?
 
-                Vector3 vx = tr.position;
-
                 // Uses the Manhattan distance on x and z, ignoring height. A gap under 3 units
                 // counts as arrival at the target.
-                if (Mathf.Abs(vx.x - target.transform.position.x) + Mathf.Abs(tr.position.z - target.transform.position.z) < 3)
+                if (Mathf.Abs(tr.position.x - target.transform.position.x) + Mathf.Abs(tr.position.z - target.transform.position.z) < 3)
                 {
                     if (targetsWayPointPath.Length >= (targetWaypointReachedIndex + 1))
                     {
@@ -261,11 +259,9 @@ public class NewPursuitFollowAI : MonoBehaviour {
 				
 				// Enough? Find next target/waypoint?
 
-                Vector3 v = tr.position;
-
                 // Intermediate points use a wider arrival radius of 8 units, compared with 3 units
                 // on the direct path.
-                if (Mathf.Abs(v.x - targetPoint.transform.position.x) + Mathf.Abs(tr.position.z - targetPoint.transform.position.z) < 8)
+                if (Mathf.Abs(tr.position.x - targetPoint.transform.position.x) + Mathf.Abs(tr.position.z - targetPoint.transform.position.z) < 8)
                 {
                     // The car has reached the target itself, not just a point on the way to it, so
                     // it advances to the next route step or to a new endless node.
@@ -379,8 +375,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
                     {
                         // When a wall or other object on viewBlockMask lies between the car and
                         // its next point, the path is recomputed from the nearest waypoint.
-                        bool checkLineOfSight = !Physics.Linecast(tr.position, targetPoint.transform.position, viewBlockMask);
-                        if (checkLineOfSight == false)
+                        if (Physics.Linecast(tr.position, targetPoint.transform.position, viewBlockMask))
                         {
                             getNextTargetPoint();
                           
@@ -448,11 +443,10 @@ public class NewPursuitFollowAI : MonoBehaviour {
         reverseTime = 0.0f;
         stoppedTime = 0.0f;
         yield return new WaitForFixedUpdate();
-        Vector3 vx = tr.position;
 
         // Checks whether the car has drifted more than 50 Manhattan units from its next point;
         // nothing is done yet when that is true.
-        if(Mathf.Abs(vx.x - targetPoint.transform.position.x)+ Mathf.Abs(tr.position.z - targetPoint.transform.position.z) > 50)
+        if(Mathf.Abs(tr.position.x - targetPoint.transform.position.x)+ Mathf.Abs(tr.position.z - targetPoint.transform.position.z) > 50)
         {
            
         }
@@ -517,8 +511,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
 
         }
 
-        VehicleWaypoint k = getSHortestPath(nearPointObj, nearPointObj);
-        targetPoint = k;
+        targetPoint = getSHortestPath(nearPointObj, nearPointObj);
         
     }
 
@@ -636,12 +629,10 @@ public class NewPursuitFollowAI : MonoBehaviour {
     /// </summary>
     public static float hCost(VehicleWaypoint a, VehicleWaypoint b)
     {
-        Vector3 vx = a.transform.position;
-        
-        return (Mathf.Abs(vx.x - b.transform.position.x) + Mathf.Abs(a.transform.position.z - b.transform.position.z));
+        return (Mathf.Abs(a.transform.position.x - b.transform.position.x) + Mathf.Abs(a.transform.position.z - b.transform.position.z));
     }
 
-    public VehicleWaypoint getNearestPoint(Vector3 abct)
+    public VehicleWaypoint getNearestPoint(Vector3 position)
     {
         // Returns null when the waypoint list is empty. Ties keep the earlier waypoint because the
         // comparison is strict.
@@ -653,15 +644,15 @@ public class NewPursuitFollowAI : MonoBehaviour {
             if (i == 0)
             {
                 nearPoint = AllWayPoints.allWPStatic[i];
-                minDistance = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z);
+                minDistance = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z);
                 
             }
             else
             {
-                if (minDistance > (Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z)))
+                if (minDistance > (Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z)))
                 {
                     nearPoint = AllWayPoints.allWPStatic[i];
-                    minDistance = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z);
+                    minDistance = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z);
                 }
             }
 
@@ -672,7 +663,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
         return nearPoint;
     }
 
-    public VehicleWaypoint[] getNearestPointList(Vector3 abct)
+    public VehicleWaypoint[] getNearestPointList(Vector3 position)
     {
         // Keeps the 10 closest waypoints in ascending order by insertion. Unused slots stay null
         // with a sentinel distance, so fewer than 10 waypoints leave trailing nulls.
@@ -682,7 +673,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
         for (int i = 0; i < AllWayPoints.allWPStatic.Length; i++)
         {
 
-            float distanceFinal = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z);
+            float distanceFinal = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z);
             if (minDistance[smallestArraySize - 1] > distanceFinal)
             {
                 int shiftStartIndex = smallestArraySize - 1;
@@ -702,7 +693,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
                     minDistance[j] = minDistance[j - 1];
                 }
                 waypointsWithMinCost[shiftStartIndex] = AllWayPoints.allWPStatic[i];
-                minDistance[shiftStartIndex] = Mathf.Abs(abct.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(abct.z - AllWayPoints.allWPStatic[i].transform.position.z);
+                minDistance[shiftStartIndex] = Mathf.Abs(position.x - AllWayPoints.allWPStatic[i].transform.position.x) + Mathf.Abs(position.z - AllWayPoints.allWPStatic[i].transform.position.z);
 
             }
 
@@ -822,8 +813,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
 
         // The reward grows with each car destroyed. Example: the 3rd wreck with 40 seconds left
         // pays 3 * 40 = 120.
-        int x = noOfPursuitCarDestroyed * Mathf.RoundToInt(GameTimer.instance.currentTime);
-        ScoreVelrinorManager.instance.AddCheckpointMoney(x);
+        ScoreVelrinorManager.instance.AddCheckpointMoney(noOfPursuitCarDestroyed * Mathf.RoundToInt(GameTimer.instance.currentTime));
 
     }
 
