@@ -438,7 +438,7 @@ public class NewChaseFollowAI : MonoBehaviour
                 AllWayPoints.allWPStatic[aa2].sorted = false;
             }
 
-            // hCost 0 marks the goal; getSHortestPath stops when it reaches a point with zero
+            // hCost 0 marks the goal; getShortestPath stops when it reaches a point with zero
             // hCost.
             front.hCost = 0;
             rear.gCost = 0;
@@ -450,7 +450,7 @@ public class NewChaseFollowAI : MonoBehaviour
 
             // Returns the neighbour of rear on the best path, so only the next step becomes
             // targetPoint.
-            targetPoint = getSHortestPath(rear, rear).position;
+            targetPoint = getShortestPath(rear, rear).position;
         }
     }
 
@@ -458,7 +458,7 @@ public class NewChaseFollowAI : MonoBehaviour
     /// Recursive best-first search over surroundingPoints using gCost plus hCost; returns the first
     /// step from a toward the goal. A dead end gets hCost 9999999 so callers avoid it.
     /// </summary>
-    public VehicleWaypoint getSHortestPath(VehicleWaypoint a, VehicleWaypoint parent)
+    public VehicleWaypoint getShortestPath(VehicleWaypoint a, VehicleWaypoint parent)
     {
         a.sorted = true;
 
@@ -527,7 +527,7 @@ public class NewChaseFollowAI : MonoBehaviour
 
             if (!min.sorted)
             {
-                getSHortestPath(min, a);
+                getShortestPath(min, a);
             }
 
             min1 = min;

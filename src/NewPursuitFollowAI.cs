@@ -324,7 +324,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
                         if (vp.ckPtTriggerPursuit == null)
                         {
 
-                            // Route mode walks the path that getSHortestPath linked through
+                            // Route mode walks the path that getShortestPath linked through
                             // childPoint. A null childPoint stops the car just below.
                             targetPoint = targetPoint.childPoint;
                         }
@@ -511,7 +511,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
 
         }
 
-        targetPoint = getSHortestPath(nearPointObj, nearPointObj);
+        targetPoint = getShortestPath(nearPointObj, nearPointObj);
         
     }
 
@@ -523,7 +523,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
     /// changes which neighbour is cheapest. It writes the cost back into a.hCost, links
     /// a.childPoint, and returns the chosen neighbour.
     /// </summary>
-    public VehicleWaypoint getSHortestPath(VehicleWaypoint a, VehicleWaypoint parent)
+    public VehicleWaypoint getShortestPath(VehicleWaypoint a, VehicleWaypoint parent)
     {
         a.sorted = true;
         // Only the goal has hCost 0, because hCost is a distance and every other waypoint sits at
@@ -589,7 +589,7 @@ public class NewPursuitFollowAI : MonoBehaviour {
             }
             if (!minpoint.sorted)
             {
-                getSHortestPath(minpoint, a);
+                getShortestPath(minpoint, a);
             }
 
             referenceMin = minpoint;
